@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Reference type with public fields, so assigning it shares the object, unlike Unity's Vector3
+/// struct.
+/// </summary>
+public class Base_Vector3 {
+	
+	public float x;
+	public float y;
+	public float z;
+}

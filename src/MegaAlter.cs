@@ -1,0 +1,8 @@
+		
+/// <summary>
+/// Whether a value changes the offset, the scale, or both.
+/// </summary>
+public enum MegaAlter				
+	{
+		Offset, Scale, Both
+	}

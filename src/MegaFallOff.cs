@@ -1,0 +1,7 @@
+/// <summary>
+/// Shapes of falloff curves to choose from when weighting an effect.
+/// </summary>
+public enum MegaFallOff
+	{
+		Gauss, Linear, Point,
+	}

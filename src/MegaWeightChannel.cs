@@ -1,0 +1,8 @@
+		
+/// <summary>
+/// Vertex colour channel used for weights; None turns off weighting.
+/// </summary>
+public enum MegaWeightChannel		
+	{
+		Red, Green, Blue, Alpha, None
+	}
