@@ -21,10 +21,10 @@ public class AutoAdapted:MonoBehaviour
 	private string s_LoadPositionData = string.Empty;
 
 	/// <summary>
-	/// The flags are read only here, so SetIsLoadLanguageOrPosition changes nothing unless it runs
-	/// before Awake.
+	/// The flags are read in Start, so SetIsLoadLanguageOrPosition right after AddComponent still
+	/// counts.
 	/// </summary>
-	void Awake() {
+	void Start() {
 		if(isLoadLanguage)
 		{
 			StartCoroutine(LoadLanguage());
@@ -136,7 +136,7 @@ public class AutoAdapted:MonoBehaviour
 	}
 
 	//****************************************
-	public void SetIsLoadLanguageOrPosition (bool isLang,bool isPos)
+	public void SetIsLoadLanguageOrPosition (bool isLang,bool isPos = false)
 	{
 		isLoadLanguage = isLang;
 		isLoadPosition = isPos;

@@ -68,6 +68,16 @@ public class BufferManager : MonoBehaviour {
 	public virtual void AddBuffer(int i_Group, enum_CharaterBufferType bufferType, float lastTime, float param1 = 0, float param2 = 0, GameObject go_Effect = null)
         {
         }
+
+	// 两个持续特效：第二个挂在第一个下面，随buffer一起移除
+	public void AddBuffer(int i_Group, enum_CharaterBufferType bufferType, float lastTime, float param1, float param2, GameObject go_Effect, GameObject go_Effect2)
+	{
+		if (go_Effect != null && go_Effect2 != null)
+		{
+			go_Effect2.transform.parent = go_Effect.transform;
+		}
+		AddBuffer(i_Group, bufferType, lastTime, param1, param2, go_Effect);
+	}
 	
 	public virtual void DeBuffer(cls_Buffer buffer)
         {

@@ -1,9 +1,7 @@
-using Seven.NetWork;
 using UnityEngine;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
-using Sfs2X.Entities.Data;
 
 // 只能火车竞赛版本（DEMOUiManager）
 public class DemoUIManager : MonoBehaviour

@@ -37,7 +37,7 @@ public class EvilDragonsController : cls_Prop {
         // The buffer receives both effect objects for the fear duration f_LastTime.
         other.GetComponent<SinglePlayerController>().m_BufferManager.AddBuffer(i_Group,enum_CharaterBufferType.邪恶龙_恐惧, f_LastTime,0, 0, ice,ice2);
         SingleModeManager.GetThis().UIController.GetComponent<DemoUIManager>().Show_PropAlert(s_Annoucement);
-        cls_OutputPanel.instance.Showm_Announcement2(s_Annoucement2);
+        SingleModeManager.GetThis().UIController.GetComponent<DemoUIManager>().Show_Announcement(s_Annoucement2);
         Destroy(gameObject);
     }
     /// <summary>
@@ -62,17 +62,17 @@ public class EvilDragonsController : cls_Prop {
             // player's team.
             if (LevelManager.m_NetGameMode != enum_NetGameMode.MODE_组队模式)
             {
-                cls_OutputPanel.instance.Showm_Announcement2(s_Annoucement2);
+                NetWorkPlayingUI.GetNetWorkPlayingUI().Showm_Announcement2(s_Annoucement2);
             }
             else
             {
                 if (player.GetIsBlueTeam())
                 {
-                    cls_OutputPanel.instance.Showm_Announcement3(s_Annoucement2);
+                    NetWorkPlayingUI.GetNetWorkPlayingUI().Showm_Announcement3(s_Annoucement2);
                 }
                 else
                 {
-                    cls_OutputPanel.instance.Showm_Announcement2(s_Annoucement2);
+                    NetWorkPlayingUI.GetNetWorkPlayingUI().Showm_Announcement2(s_Annoucement2);
                 }
             }
            

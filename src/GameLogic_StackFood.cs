@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using SmartFoxClientAPI;
 using SmartFoxClientAPI.Data;
-using CLASSES;
 using JsonFx.Json;
 
 

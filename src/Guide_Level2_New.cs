@@ -237,7 +237,7 @@ public class Guide_Level2_New : NewGuideManager
 
                             // Any joystick direction counts here. This uses the scaled
                             // Time.deltaTime, so it does not grow while timeScale is 0.
-                            if (this.m_Player.m_CurrentControlDirect != enum_CONTROLLER_Direct.Control_无)
+                            if (this.m_Player.m_CurrentControlDirect != enum_CONTROLLER_Direct.Control_空)
                                 this.f_LastTime += Time.deltaTime;
                             if (this.f_LastTime > Guide_Level2_New.f_PassControlTime)
                             {
@@ -329,7 +329,7 @@ public class Guide_Level2_New : NewGuideManager
                         {
                             this.ShowDirectionAnimate(true);
 
-                            if (this.m_Player.m_CurrentControlDirect != enum_CONTROLLER_Direct.Control_无)
+                            if (this.m_Player.m_CurrentControlDirect != enum_CONTROLLER_Direct.Control_空)
                                 this.f_LastTime += this.deltaTime;
                             if (this.f_LastTime > Guide_Level2_New.f_PassControlTime)
                             {

@@ -3,14 +3,7 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using JsonFx.Json;
-using Sfs2X.Entities.Data;
-using Sfs2X.Util;
 using UnityEngine;
-using Sfs2X.Logging;
-using Sfs2X.Entities;
-using Sfs2X;
-using Sfs2X.Core;
-using Sfs2X.Requests;
 
 public class LevelManager : MonoBehaviour 
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Login and account result codes in the 100000 range; 100004 is not used in this list.
+/// Login and account result codes in the 100000 range.
 /// </summary>
 public enum LoginException
 {
@@ -7,6 +7,7 @@ public enum LoginException
 	登陆失败 = 100001 , 
 	帐号已存在 = 100002,
 	注册成功 = 100003 , 
+	切换账号成功 = 100004 , 
 	邮件发送成功 = 100005 , 
 	邮件发送失败 = 100006 , 
 	修改成功 = 100007 , 

@@ -143,7 +143,7 @@ public class TalkingManager : MonoBehaviour
 	{
 		if(GlobalController.m_CurrentGameSettings.b_NewPlayerMention)
 		{
-			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)NewGuideStep.好友添加界面)
+			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)enum_NewGuideStep.强制玩家点击第一个好友)
 			{
 				GameObject hallmanager = GameObject.Find("HallManager");	
 				if(hallmanager)
@@ -264,7 +264,7 @@ public class TalkingManager : MonoBehaviour
 
 		if(GlobalController.m_CurrentGameSettings.b_NewPlayerMention)
 		{
-			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)NewGuideStep.好友信息查看界面)
+			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)enum_NewGuideStep.强制玩家添加好友)
 			{
 				GameObject hallmanager = GameObject.Find("HallManager");	
 				if(hallmanager)
@@ -408,7 +408,7 @@ public class TalkingManager : MonoBehaviour
 		//新手引导显示对应步骤
 		if(GlobalController.m_CurrentGameSettings.b_NewPlayerMention)
 		{
-			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)NewGuideStep.聊天界面)
+			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)enum_NewGuideStep.强制玩家点击好友)
 			{
 				GameObject hallmanager = GameObject.Find("HallManager");	
 				if(hallmanager)
@@ -472,7 +472,7 @@ public class TalkingManager : MonoBehaviour
 		//新手引导显示对应步骤
 		if(GlobalController.m_CurrentGameSettings.b_NewPlayerMention)
 		{
-			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)NewGuideStep.点击好友界面)
+			if(GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)enum_NewGuideStep.强制玩家点击添加好友面板)
 			{
 				if(HallManager.shareInstance)
 				{

@@ -47,7 +47,7 @@ public class UI_SystemMessgeBox : MonoBehaviour
         }
 
         // During the new player guide at the panda key step, closing this box advances the guide.
-        if (GlobalController.m_CurrentGameSettings.b_NewPlayerMention && GlobalController.m_CurrentGameSettings.i_NewGuideStep == Setp.getPandaKey)
+        if (GlobalController.m_CurrentGameSettings.b_NewPlayerMention && GlobalController.m_CurrentGameSettings.i_NewGuideStep == (int)enum_NewGuideStep.显示商城)
         {
             HallManager.shareInstance.m_NewGuideUI.ShowStep(GlobalController.m_CurrentGameSettings.i_NewGuideStep);
         }

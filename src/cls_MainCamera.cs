@@ -217,7 +217,7 @@ public class cls_MainCamera : MonoBehaviour {
 			{
 				isInControl=false;
 
-				if(GlobalController.GetThis().m_GameMode!=GameMode.Single_PVE)
+				if(GlobalController.GetThis().m_GameMode!=enum_GameMode.Single_通关模式)
 				{
 
 					SendCameraMSG(1);
@@ -271,7 +271,7 @@ public class cls_MainCamera : MonoBehaviour {
 		}
 		// Outside single player the camera state is sent roughly once a second, even when there is
 		// no input.
-		if(GlobalController.GetThis().m_GameMode!=GameMode.Single_PVE)
+		if(GlobalController.GetThis().m_GameMode!=enum_GameMode.Single_通关模式)
 		{
 			SendCameraMSG();
 		}

@@ -633,7 +633,7 @@ public class cls_Player : MonoBehaviour {
 
 		if (m_GameStatus == enum_GameStatus.GameWin) {
 
-			if(GlobalController.GetThis().m_GameMode == enum_GameMode.SingleMode){
+			if(GlobalController.GetThis().m_GameMode == enum_GameMode.Single_通关模式){
 				m_PlayerModel.transform.forward = -Camera.main.transform.forward;
 				m_Animation.AnimationPlaySpeed( 1.0f );
 				m_Animation.play("win",WrapMode.Loop);

@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.smartfoxserver.v2.entities.data;
-using com.smartfoxserver.v2.entities;
 
 /// <summary>
 /// Static access goes through the instance that woke most recently.

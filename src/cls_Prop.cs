@@ -28,7 +28,7 @@ public class cls_Prop : MonoBehaviour {
 		{
 			// Single-player pickups always count; online pickups count only while the level is in
 			// play.
-			if (GlobalController.GetThis ().m_GameMode == enum_GameMode.Single_NoNet) 
+			if (GlobalController.GetThis ().m_GameMode == enum_GameMode.Single_通关模式) 
 			{
 				Single_Trigger (other);
 				SingleModeManager.GetThis().GetGameLoginc().PlayerGetProps(i_Index);

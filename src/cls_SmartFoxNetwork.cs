@@ -1770,7 +1770,7 @@ public class cls_SmartFoxNetwork : MonoBehaviour {
 				}else{
 					if(null != talkingManager){
 						talkingManager.UpdateLastTalking(Chat);
-						if(Chat.flag == (int)enum_ChatFlag.聊天信息_后端到前端){
+						if(Chat.flag == (int)enum_ChatFlag.房间公聊){
 							if(roomManager == null){
 								GameObject GO = GameObject.Find("PlayerRoomManager");
 								if(GO){
@@ -2155,7 +2155,7 @@ public class cls_SmartFoxNetwork : MonoBehaviour {
                             cls_ObjectCClass.ShowMessageBox(1, string.Empty, ((LoginException)result).ToString(), "确定", string.Empty, string.Empty, string.Empty);
 							
 							if(result == (int)LoginException.切换账号成功 
-								|| result == (int)LoginException.注册信息提交成功){
+								|| result == (int)LoginException.注册成功){
 								
 								UI_HallChangeInfo.Get_UI_ChangeInfo().Renew();
 							}

@@ -18,5 +18,7 @@ public enum enumEquipmentID{
 	leftWaist			= 11,
 	rightWaist  		= 12,
 	
-	body				= 100
+	body				= 100,
+	fish				= 101,
+	emote				= 102
 }

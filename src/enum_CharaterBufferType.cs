@@ -28,4 +28,5 @@ public enum enum_CharaterBufferType{
 	炸弹   		        = 18 , 
 	电网   		 		= 19 ,
 	蒙眼   		 		= 20 ,
+	邪恶龙_恐惧   		= 21 ,
 }

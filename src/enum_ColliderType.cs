@@ -9,4 +9,5 @@ public enum enum_ColliderType
 	WinPlace = 3 , 
 	BeginPlace = 4 , 
 	Player = 5 , 
+	gauze = 6 , 
 }

@@ -1,0 +1,6 @@
+// Replacement for NGUI's UIFont: a plain font asset (only its name is read).
+using UnityEngine;
+
+public class UIFont : MonoBehaviour
+{
+}
