@@ -924,14 +924,11 @@ public class HallManager : MonoBehaviour
 					m_GameRoomList.SetActive(true);
 					m_MainPage.SetActive(false);
 					cls_SmartFoxNetwork.GetSmartFoxNetwork().SendMessageRequestRoomList();
-					b_RoomList = true;
 	            }
 			}
 			else
 			{
 				UICamera.ResetEnableCamera();
-				b_RoomList = false;
-				f_CurTime = 0;
 				m_GameRoomList.SetActive(false);
 				m_GameRoomUI.SetActive(false);
 				m_MainPage.SetActive(true);
