@@ -64,7 +64,7 @@ public class LoginManager : MonoBehaviour
 
 					if(!string.IsNullOrEmpty(newVersion) && GlobalController.CheckVersion(oldVersion,newVersion))
 					{
-						CancelInvoke("ConnectTimeOut");
+						cls_SmartFoxNetwork.GetSmartFoxNetwork().CancelInvoke("ConnectTimeOut");
 						cls_ObjectCClass.DestroyWaittingAlart();
 						cls_ObjectCClass.ShowMessageBox(1,string.Empty,"发现最新版本"+newVersion+"，您需要更新才能继续游戏","确定",string.Empty,string.Empty,string.Empty);
 					}
@@ -169,6 +169,7 @@ public class LoginManager : MonoBehaviour
 		}
 		
 		
+		cls_SmartFoxNetwork.GetSmartFoxNetwork().SendMessageRegist(username, password, email);
 		m_GlobalManager.GetComponent<GlobalController>().PlayUICommonSoundSure();
 	}
 	

@@ -1239,6 +1239,7 @@ public class cls_SmartFoxNetwork : MonoBehaviour {
 	// 发送注册请求
 	public void SendMessageRegist(string username , string password , string email) {
 		Set_Connect_Server_State( CONNECT_SERVER_STATE.Connect_Regist );
+		registInfo = new MSG_RegistInfo { str_Account = username, str_Password = password, str_Email = email };
 		try {
 			smartFox.Connect(serverName, serverPort);
 		} catch (Exception e) {
