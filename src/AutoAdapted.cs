@@ -69,11 +69,11 @@ public class AutoAdapted:MonoBehaviour
 				GUILanguage languge = JsonReader.Deserialize<GUILanguage> (strContent);
 				SettingLanguage (languge, gameObject);
 			} else {
-				// A missing file on other platforms removes this component. On Android a failed
-				// load leaves it in place.
+				// A missing file on other platforms removes this component at once.
 				Destroy (this);
 			}
 		}
+		if (!isLoadPosition) Destroy (this);
 	}
 	
 	//------------------------------------------------------------------
