@@ -52,6 +52,7 @@ public class AccountTests : GameTest
 		Wait(() => Application.loadedLevelName == "hall");
 
 		Assert.InRange(Time.time - asked, 3f, 3.5f);
+		lock (Engine.Logs) Assert.Contains("得到服务器版本号1.0.0", Engine.Logs);
 		Assert.Contains(server.Received, r => r.Module == "1" && r.Action == "101");
 	}
 
