@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,8 +18,12 @@ public abstract class GameTest : IDisposable
 	{
 		if (SmartFox.Connection != null) SmartFox.Connection.Dispose();
 		SmartFox.Connection = null;
+		// The previous test's network object is gone: its handlers leave the static events.
+		foreach (FieldInfo f in typeof(SmartFoxClientAPI.SFSEvent).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			f.SetValue(null, null);
 		Engine.Reset();
 		UICamera.ResetEnableCamera();
+		GlobalController.current_Language = Language.CN;
 		AssetBundleManager.UnloadAllMirroring(0);
 		GlobalController.m_CurrentGameSettings = new GlobalController.GameSettings();
 		dataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
