@@ -1417,6 +1417,7 @@ public class ShopUI : MonoBehaviour
 			msg_CommodityList = JsonReader.Deserialize<MSG_ShoppingList>(GlobalController.GetThis().s_ShopDataPreload);
 			if (msg_CommodityList != null && msg_CommodityList.list != null && msg_CommodityList.list.Count > 0) {
 				shopCommodityList = msg_CommodityList.list;
+				equipList = msg_CommodityList.equipList;
 				for (int i = 0; i < msg_CommodityList.list.Count; i++) {
 					tempHashTable.Add (msg_CommodityList.list [i].propId, msg_CommodityList.list [i]);
 				}
