@@ -123,6 +123,7 @@ namespace Host
 			manager.m_soundSlider = Child(hall, "m_soundSlider", typeof(UISlider));
 			manager.m_musicSlider = Child(hall, "m_musicSlider", typeof(UISlider));
 			Wire(manager);
+			manager.m_ShoppingMall = null;		// the shop is made when it first opens
 			hall.SetActive(true);
 		}
 
@@ -149,13 +150,13 @@ namespace Host
 		/// <summary>
 		/// Fills each empty public field of the script with a child named after it: a GameObject field
 		/// gets a child carrying a UILabel (the scenes' fields are mostly labels and panels), a
-		/// component field a child carrying that component.
+		/// component field a child carrying that component. Fields the scenes don't set ([HideInInspector]) stay empty.
 		/// </summary>
 		public static void Wire(Component script)
 		{
 			foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
-				if (f.GetValue(script) as UnityEngine.Object != null) continue;
+				if (f.GetValue(script) as UnityEngine.Object != null || f.IsDefined(typeof(HideInInspector))) continue;
 				if (f.FieldType == typeof(GameObject))
 					f.SetValue(script, Child(script.gameObject, f.Name, typeof(UILabel)));
 				else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)

@@ -265,6 +265,7 @@ public class AccountTests : GameTest
 
 		Assert.Equal(action == "416" ? new[] { "bob", "pw" } : new[] { "neo|pw1|neo@mail.example|Neo|0|0" }, Sent("4", action));
 		Wait(() => Shown().Contains(box));
+		if (relogin != null) Wait(() => server.LastLoginName == relogin);
 		Idle(1);
 		Assert.Equal(relogin ?? guest, server.LastLoginName);
 	}
