@@ -11,6 +11,7 @@ public class cls_ShowTextAnim : MonoBehaviour {
 		cls_ShowTextAnim textAnim = label.gameObject.GetComponent<cls_ShowTextAnim>();
 		if (textAnim == null) {
 			textAnim = label.gameObject.AddComponent<cls_ShowTextAnim>();
+			textAnim.label_Show = label;
 		}
 		textAnim.ShowText (content,isDestroyFinish);
 	}

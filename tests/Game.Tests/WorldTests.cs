@@ -180,6 +180,209 @@ public class WorldTests : GameTest
 		Assert.Equal(GlobalController.GetThis().GetLoadLevelName() + " 8", string.Join(" ", server.Received.Last(r => r.Action == "701").Args));
 	}
 
+	// ---------------------------------------------------------------- effects
+
+	[Theory]
+	[InlineData(typeof(FoodAddEffect), 1.2f)]
+	[InlineData(typeof(FoodPiecesController), 3f)]
+	[InlineData(typeof(HamburgTileEffect), 2f)]
+	[InlineData(typeof(AddScoreEffectController), 2f)]
+	[InlineData(typeof(cls_HideItSelfDelay), 1f)]
+	[InlineData(typeof(Effect_Flashing), 4f)]
+	public void ShortLivedEffectsGoOnTime(Type type, float seconds)
+	{
+		Camera camera = W.MainCamera(Vector3.zero, Vector3.zero);
+		Component effect = W.Make(type, typeof(AudioSource));
+		GameObject go = effect.gameObject;
+		if (effect is AddScoreEffectController score)
+		{
+			score.Intian(Vector3.up, Vector3.zero);
+			Assert.Same(camera.transform, go.transform.parent);
+			Assert.Equal(Vector3.up, go.transform.localPosition);
+		}
+		GameObject flashed = Host.Scenes.Child(go, "Flashed", typeof(MeshRenderer));
+		if (effect is Effect_Flashing flashing) flashing.Init(new System.Collections.ArrayList { flashed });
+		Engine.Run(seconds - 0.06f);
+		Assert.True(effect != null && go.activeSelf);
+		Engine.Run(0.12f);
+		// The flashing removes only itself, leaving its objects on shader 3; the delayed hide only hides.
+		Assert.True(effect == null == (type != typeof(cls_HideItSelfDelay)));
+		Assert.True(go == null == (effect is not Effect_Flashing && type != typeof(cls_HideItSelfDelay)));
+		if (type == typeof(cls_HideItSelfDelay)) Assert.False(go.activeSelf);
+		if (type == typeof(Effect_Flashing)) Assert.Equal("ICar/VertexAlphaColor", flashed.renderer.material.shader.name);
+		NoErrors();
+	}
+
+	[Fact]
+	public void LoopingEffectsFollowGameTime()
+	{
+		Effect_Alpha alpha = W.Make<Effect_Alpha>(typeof(MeshRenderer));
+		alpha.alpha = Effect_Alpha.TEX_ALPHA.Base_Alpha;
+		cls_UVMove uv = W.Make<cls_UVMove>(typeof(MeshRenderer));
+		cls_AlphaAnimation blink = W.Make<cls_AlphaAnimation>(typeof(UISprite));
+		Effect_Rotation turn = W.Make<Effect_Rotation>();
+		Effect_ClimbTilingOffset sheet = W.Make<Effect_ClimbTilingOffset>(typeof(MeshRenderer));
+		sheet.ColumnsNum = sheet.RowNum = 2;
+		UI_WaittingAnim waiting = W.Make<UI_WaittingAnim>();
+		waiting.go_Animation.AddComponent<UISprite>();
+		Effect_MoveAndScaleRepeating bob = W.Make<Effect_MoveAndScaleRepeating>();
+		bob.b_Scale = true;
+		bob.transform.parent = new GameObject("Holder").transform;
+		Engine.Step();
+		Assert.Equal(new Vector2(0.5f, 0.5f), sheet.renderer.material.mainTextureScale);
+		Assert.Equal(new Vector2(0f, 0.5f), sheet.renderer.material.mainTextureOffset);
+		Engine.Run(0.48f);
+
+		Assert.Equal(0.25f, alpha.renderer.material.GetColor("_Color").a, 3);
+		Assert.Equal(new Vector2(0.25f, 0f), uv.renderer.material.mainTextureOffset);
+		Assert.Equal(Mathf.Abs(Mathf.Sin(2f)), blink.GetComponent<UISprite>().alpha, 3);
+		Assert.Equal(355f, turn.transform.eulerAngles.y, 1);
+		Assert.Equal(new Vector2(0.5f, 0.5f), sheet.renderer.material.mainTextureOffset);
+		Assert.Equal("Ui_Loading_Animetion_12", waiting.go_Animation.GetComponent<UISprite>().spriteName);
+		Assert.InRange(bob.transform.position.x, -0.26f, -0.23f);
+		Assert.InRange(bob.transform.localScale.x, 1.47f, 1.5f);
+		bob.transform.parent.position = Vector3.forward;
+		Engine.Step();
+		Assert.Equal(1f, bob.transform.position.z, 3);
+		UI_WaittingAnim.DeleteWaittingUI();
+		Engine.Step();
+		Assert.True(waiting == null);
+		NoErrors();
+	}
+
+	[Fact]
+	public void OneShotEffectsPlayTheirShapeAndSettle()
+	{
+		// Scaling runs through its values once per Beign.
+		Effect_Scaling pulse = W.Make<Effect_Scaling>();
+		pulse.f_To = new[] { 1f, 2f, 1f };
+		pulse.f_ScaleTime = new[] { 0.5f, 0.5f };
+		pulse.m_Target.transform.localScale = Vector3.one * 2;
+		Effect_FallDown fall = W.Make<Effect_FallDown>();
+		fall.transform.localPosition = Vector3.up * 3;
+		fall.Init(2f, 1f);
+		cls_ScaleByAnimLine pop = W.Make<cls_ScaleByAnimLine>();
+		pop.animCurve = new AnimationCurve(new Keyframe(0, -1), new Keyframe(1, 3));
+		Engine.Step();
+		pulse.Beign();
+		pop.PlayAnim(1f, true);
+		Engine.Run(0.26f);
+		Assert.InRange(pulse.m_Target.transform.localScale.x, 2.9f, 3.1f);
+		Assert.InRange(pop.transform.localScale.x, 1.9f, 2.1f);
+		Engine.Run(0.5f);
+		Assert.Equal(0.01f, pop.transform.localScale.x, 3);
+		Engine.Run(0.5f);
+		Assert.Equal(Vector3.one * 2, pulse.m_Target.transform.localScale);
+		Assert.True(fall == null && pop == null);
+		Assert.Equal(1f, GameObject.Find("Effect_FallDown").transform.localPosition.y, 4);
+		Assert.Equal(Vector3.one, GameObject.Find("cls_ScaleByAnimLine").transform.localScale);
+
+		// The slider's glow follows its value: 236 wide less 36 gives 200, half filled sits at 50.
+		UISlider slider = new GameObject("Slider", typeof(UISlider)).GetComponent<UISlider>();
+		slider.fullSize = new Vector2(236, 20);
+		slider.sliderValue = 0.5f;
+		NGUI_SliderEffect glow = W.Make<NGUI_SliderEffect>();
+		glow.transform.parent = slider.transform;
+		glow.m_TargetEffect.AddComponent<ParticleRenderer>();
+		// The guide's frame spans a 768-high screen's width, starting red and clear.
+		Screen.width = 1366;
+		Screen.height = 768;
+		Effect_FireScreen frame = W.Make<Effect_FireScreen>();
+		UISprite edge = Host.Scenes.Child(frame.go_Left, "Edge", typeof(UISprite)).GetComponent<UISprite>();
+		// One of the three burger effects stays.
+		HamburgTileEffect burger = W.Make<HamburgTileEffect>();
+		// Billboards face the camera.
+		W.MainCamera(Vector3.zero, new Vector3(30, 90, 0));
+		FaceToCamera face = W.Make<FaceToCamera>();
+		FaceToUICamera uiFace = W.Make<FaceToUICamera>();
+		uiFace.camera_UI = new GameObject("UICamera", typeof(Camera)).camera;
+		uiFace.camera_UI.transform.eulerAngles = new Vector3(0, 180, 0);
+		FaceToCamera2 upright = W.Make<FaceToCamera2>();
+		Engine.Run(0.2f);
+		Assert.Equal(50f, glow.m_TargetSlider.transform.localPosition.x);
+		Assert.Equal(50f, glow.m_TargetEffect.transform.localPosition.x);
+		Assert.Equal(new Vector2(0.5f, 1), glow.m_TargetSlider.renderer.material.mainTextureScale);
+		Assert.Equal(-683f, frame.go_Left.transform.localPosition.x, 0);
+		Assert.Equal(new Color(1, 0, 0, 0), edge.color);
+		Assert.Equal(1, new[] { burger.m_Effect1, burger.m_Effect2, burger.m_Effect3 }.Count(e => e.activeSelf));
+		Assert.True(Vector3.Distance(-Camera.main.transform.forward, face.transform.forward) < 0.001f);
+		Assert.True(Vector3.Distance(Vector3.forward, uiFace.transform.forward) < 0.001f);
+		Assert.True(Vector3.Distance(Vector3.left, upright.transform.forward) < 0.001f);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TweenedMoversAndTextsCallBackAndClearUp()
+	{
+		// A straight move ends by calling its target (here the board's open/close switch) and goes.
+		UI_PlayAnimCloseOrOpen board = W.Make<UI_PlayAnimCloseOrOpen>();
+		board.animGO.AddComponent<Animation>();
+		cls_MoveAnim mover = W.Make<cls_MoveAnim>();
+		mover.is_DelteToTarget = true;
+		mover.PlayAniMoveTo(Vector3.zero, new Vector3(4, 0, 0), 1f, iTween.EaseType.linear, board.gameObject, "CallBackPlayAnimOpenOrClose");
+		// A sprite fades out and rises over its time, then goes; a text shows, fades after a wait, and only its animation goes.
+		cls_ShowSpriteAnim sprite = W.Make<cls_ShowSpriteAnim>();
+		sprite.f_moveUpSpeed = 1;
+		UILabel label = new GameObject("Score", typeof(UILabel)).GetComponent<UILabel>();
+		cls_ShowTextAnim.ShowTextUP("+5", label);
+		Engine.Run(0.4f);
+		Assert.InRange(mover.transform.localPosition.x, 1.5f, 1.7f);
+		Assert.Equal("+5", label.text);
+		Assert.Equal(1f, label.alpha);
+		Engine.Run(0.7f);
+		Assert.True(mover == null && sprite == null);
+		Assert.Equal(new[] { "CloseBoard" }, board.animGO.animation.Played);
+		board.SendMessage("CallBackPlayAnimOpenOrClose");
+		Assert.Equal("OpenBoard", board.animGO.animation.Played.Last());
+		Engine.Run(0.5f);
+		Assert.Equal(0f, label.alpha);
+		Assert.True(label != null && label.GetComponent<cls_ShowTextAnim>() == null);
+		Assert.True(label.transform.localScale.x > 1.3f && label.transform.position.y > 0.1f);
+		NoErrors();
+	}
+
+	[Fact]
+	public void CameraShakesRunTheirCourseAndHiddenBuildingsComeBack()
+	{
+		// The follow cameras' shake: eight steps, a second start meanwhile is ignored.
+		CameraShake.BeginShake(0.1f);
+		CameraShake.BeginShake(1f);
+		Vector3[] steps = Enumerable.Range(0, 8).Select(i => CameraShake.CameraShakePosition()).ToArray();
+		Assert.Equal(new Vector3(0, 0.2f, 0), steps[0]);
+		Assert.Equal(new Vector3(0.2f, 0, 0), steps[7]);
+		Assert.False(CameraShake.CameraIsShaking());
+
+		// The hall camera's shake: durations add up, then it rests at (0, 1.7, 0).
+		cameraShake shake = W.Make<cameraShake>();
+		shake.doShakeCamera(0.2f, 0.5f);
+		shake.doShakeCamera(0.2f, 0.5f);
+		Engine.Run(0.36f);
+		Assert.False(shake.isDone());
+		Assert.True(Vector3.Distance(new Vector3(0, 1.7f, 0), shake.camTransform.localPosition) <= 0.5f);
+		Engine.Run(0.1f);
+		Assert.True(shake.isDone());
+		Assert.Equal(new Vector3(0, 1.7f, 0), shake.camTransform.localPosition);
+
+		// A building in the camera's trigger shows the hide material while it stays, and comes back 0.2 s after.
+		Engine.RegisterAsset("MaterialhideBulding", new Material((Shader)null));
+		GameObject building = new GameObject("House", typeof(MeshRenderer));
+		building.tag = "hideBuilding";
+		Material own = building.renderer.material;
+		own.mainTexture = new Texture2D(4, 4);
+		Component eye = W.Make<CameraHideBuilding>();
+		for (int i = 0; i < 10; i++)
+		{
+			eye.SendMessage("OnTriggerStay", building.collider ?? building.AddComponent<BoxCollider>());
+			Engine.Step();
+		}
+		Assert.NotSame(own, building.renderer.material);
+		Assert.Same(own.mainTexture, building.renderer.material.mainTexture);
+		Engine.Run(0.24f);
+		Assert.Same(own, building.renderer.material);
+		Assert.Null(building.GetComponent<HideBuildingController>());
+		NoErrors();
+	}
+
 	static void NoErrors()
 	{
 		lock (Engine.Logs) Assert.True(!Engine.Logs.Any(l => l.StartsWith("Error")), string.Join("\n", Engine.Logs.Where(l => l.StartsWith("Error"))));
