@@ -51,6 +51,30 @@ static class W
 		return go;
 	}
 
+	/// <summary>
+	/// The panda body (with its animation, tray and equipment points) and its head (with the face
+	/// morph) in the loaded bundle, as the character bundle holds them.
+	/// </summary>
+	public static void Panda()
+	{
+		GameObject body = Prefab("An_Panda_Empty_01", typeof(Animation));
+		const string spine = "Bip01/Bip01 Pelvis/Bip01 Spine/", neck = spine + "Bip01 Neck/", head = neck + "Bip01 Head/guadian_";
+		foreach (string path in new[] { "Ca_Panda_Body_01", "Bip01/Bip01 Prop1/objBox01", head + "maozi", head + "bizi", head + "huxu", head + "yanjing",
+			spine + "guadian_lingjie", spine + "guadian_pifeng", neck + "Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi",
+			neck + "Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi", neck + "Bip01 L Clavicle/guadian_zuojian",
+			neck + "Bip01 R Clavicle/guadian_youjian", "Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao" })
+		{
+			Transform t = body.transform;
+			foreach (string part in path.Split('/'))
+				t = t.Find(part) ?? Host.Scenes.Child(t.gameObject, part, typeof(MeshRenderer)).transform;
+		}
+		GameObject face = Prefab("An_Panda_Head", typeof(MegaMorph), typeof(MegaModifyObject), typeof(GetHeadMeshRender));
+		face.GetComponent<MegaModifyObject>().enabled = false;
+		face.GetComponent<GetHeadMeshRender>().skr.sharedMesh = new Mesh();
+		AssetLoadManager.GetThis().hash_SceneResources[body.name] = body;
+		AssetLoadManager.GetThis().hash_SceneResources[face.name] = face;
+	}
+
 	/// <summary>A fresh AssetLoadManager holding the given prefabs under their names.</summary>
 	public static AssetLoadManager Bundle(params GameObject[] prefabs)
 	{
@@ -79,9 +103,10 @@ static class W
 		return player;
 	}
 
-	/// <summary>An online player (its controller idle) with the given animal id.</summary>
+	/// <summary>An online player (its controller idle) with the given animal id, and the level's joystick it sets up.</summary>
 	public static Collider OnlinePlayer(int id)
 	{
+		if (JoyStickController.joyStick == null) JoyStickController.joyStick = Make<JoyStickController>(typeof(BoxCollider));
 		Collider player = Thing("Player" + id, "Player");
 		player.gameObject.SetActive(false);
 		PlayerController3 controller = player.gameObject.AddComponent<PlayerController3>();

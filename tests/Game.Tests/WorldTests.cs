@@ -138,8 +138,6 @@ public class WorldTests : GameTest
 		LoginAsGuest();
 		server.ClearReceived();
 		W.Make<LevelManager>().enabled = false;
-		W.Make<JoyStickController>(typeof(BoxCollider));
-		Engine.Step();
 		Collider me = W.OnlinePlayer(1), other = W.OnlinePlayer(7);
 		Component hole = W.Make<HoleController>();
 		FootballController ball = W.Make<FootballController>(typeof(Rigidbody), typeof(SphereCollider));
@@ -380,6 +378,235 @@ public class WorldTests : GameTest
 		Engine.Run(0.24f);
 		Assert.Same(own, building.renderer.material);
 		Assert.Null(building.GetComponent<HideBuildingController>());
+		NoErrors();
+	}
+
+	// ---------------------------------------------------------------- cameras and bridges
+
+	[Theory]
+	[InlineData(typeof(CameraController))]
+	[InlineData(typeof(cls_MainCamera))]
+	public void FollowCamerasSit52BehindTurnWithThePadsRightStickAndSendTheirYawEachSecond(Type type)
+	{
+		LoginAsGuest();
+		GlobalController.GetThis().SetGameMode("Level_1");
+		Collider me = W.OnlinePlayer(1);
+		Camera camera = W.MainCamera(Vector3.zero, Vector3.zero);
+		camera.gameObject.SetActive(false);
+		dynamic follow = camera.gameObject.AddComponent(type);
+		follow.cameraTarget = me.transform;
+		camera.gameObject.SetActive(true);
+		GameObject direction = new GameObject("LevelDirection_1");
+		follow.SetLevelDirectionGO(direction);
+		NibiruManager pad = W.Make<NibiruManager>();
+		Engine.Step();
+		Assert.True(Vector3.Distance(new Vector3(0, 2.778f, -4.886f), camera.transform.position) < 0.01f);
+
+		pad.SendMessage("SetNibiruJoyStick_RX", "0.5");
+		Engine.Run(0.1f);
+		pad.SendMessage("SetNibiruJoyStick_RX", "0");
+		Assert.Equal(10f, camera.transform.eulerAngles.y, 2);
+		Assert.Equal(10f, direction.transform.eulerAngles.y, 2);
+		Assert.False(me.GetComponent<cls_Player>().b_FaceToCamera);
+		Engine.Step();
+		Assert.True(Vector3.Distance(new Vector3(0, 1, 0) - camera.transform.forward * 5.2f, camera.transform.position) < 0.01f);
+		server.ClearReceived();
+		Assert.True(Engine.RunUntil(() => server.Received.Any(r => r.Action == "813"), 1.5f));
+		Assert.Equal("10.00", server.Received.First(r => r.Action == "813").Args[0]);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheSinglePlayCameraGlidesToALockedPoseAndStaysThere()
+	{
+		Camera camera = W.MainCamera(Vector3.zero, Vector3.zero);
+		CameraSinglePlay follow = camera.gameObject.AddComponent<CameraSinglePlay>();
+		follow.cameraTarget = W.Player(new Vector3(5, 0, 5)).transform;
+		Engine.Step();
+		follow.SetPositionAndLock(new Vector3(2, 3, 4), new Vector3(30, 90, 0));
+		Engine.Run(0.7f);
+		Assert.True(Vector3.Distance(new Vector3(1, 1.5f, 2), camera.transform.position) < 0.15f);
+		Engine.Run(0.8f);
+		follow.cameraTarget.position = Vector3.zero;
+		Engine.Run(0.5f);
+		Assert.Equal(new Vector3(2, 3, 4), camera.transform.position);
+		Assert.True(Vector3.Distance(new Vector3(30, 90, 0), camera.transform.eulerAngles) < 0.01f);
+		NoErrors();
+	}
+
+	// ---------------------------------------------------------------- morphs and the hall's turntable
+
+	[Fact]
+	public void ThePlayersMouthOpensWithFoodAndSpeedAndTheRunLoopFollowsSpeed()
+	{
+		Collider player = W.Player(Vector3.zero);
+		GameObject head = Host.Scenes.Child(player.gameObject, "Ca_Panda_Head_01", typeof(MegaMorph), typeof(MegaModifyObject));
+		MegaMorph legs = Host.Scenes.Child(player.gameObject, "Legs", typeof(MegaMorph), typeof(MovingMorpher)).GetComponent<MegaMorph>();
+		MorGamePlaying mouth = player.gameObject.AddComponent<MorGamePlaying>();
+		SinglePlayerController controller = player.GetComponent<SinglePlayerController>();
+		mouth.Init(player.gameObject);
+		for (int i = 0; i < 10; i++) controller.m_FoodsList.Add(player.transform);
+		Engine.Step();
+		// Ten foods at rest: 0.03 each, on zhangzui2's channel 5 at weight 100.
+		Assert.Equal(30f, head.GetComponent<MegaMorph>().GetPercent(5), 2);
+		Assert.Equal(0f, head.GetComponent<MegaMorph>().GetPercent(0));
+		player.rigidbody.velocity = new Vector3(0, 0, controller.f_MaxSpeed);
+		Engine.Step();
+		Assert.Equal(100f, head.GetComponent<MegaMorph>().GetPercent(5), 2);
+		// Top speed plays 1/1.4 of the run loop.
+		Assert.Equal(1f / 1.4f, legs.animtime, 3);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheHallTurntableShowsTheLockedPandasAndGlidesToAPickWhileTheFacesPlay()
+	{
+		LoginAsGuest();
+		W.Panda();
+		GameObject ring = new GameObject("Players");
+		Vector3[] seats = { Vector3.right, Vector3.forward, Vector3.left, Vector3.back };
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject seat = Host.Scenes.Child(ring, "Seat" + i);
+			seat.transform.localPosition = seats[i] * 3;
+			Host.Scenes.Child(Host.Scenes.Child(seat, "name"), "LabelName", typeof(UILabel));
+			Host.Scenes.Child(seat.transform.Find("name").gameObject, "PropName", typeof(UILabel));
+			seat.SetActive(false);
+			HallPlayerSelect select = seat.AddComponent<HallPlayerSelect>();
+			foreach (var f in typeof(HallPlayerSelect).GetFields().Where(f => f.FieldType == typeof(AnimationClip)))
+				f.SetValue(select, new AnimationClip { name = f.Name });
+			seat.SetActive(true);
+		}
+		Camera camera = W.MainCamera(new Vector3(0, 2, -5), Vector3.zero);
+		camera.gameObject.SetActive(false);
+		RotationCameraTest turntable = camera.gameObject.AddComponent<RotationCameraTest>();
+		turntable.m_Target = ring.transform;
+		camera.gameObject.SetActive(true);
+		Engine.Run(0.5f);
+
+		// The profile's grade 1 unlocks only the first panda, which wears the light and faces the camera.
+		Assert.Equal("20级解锁", ring.transform.Find("1player/name/LabelName").GetComponent<UILabel>().text);
+		Assert.Equal("超人套装", ring.transform.Find("3player/name/PropName").GetComponent<UILabel>().text);
+		Assert.NotNull(ring.transform.Find("0player/E_Panda_Light_01"));
+		Assert.Null(ring.transform.Find("1player/E_Panda_Light_01"));
+		Assert.True(Vector3.Distance(new Vector3(5, 2, 0), camera.transform.position) < 0.001f);
+		// Each panda's face runs one of the five face morphs: it opens over a second.
+		MegaMorph face = ring.transform.Find("0player").GetComponent<HallPlayerSelect>().m_playerGO.GetComponentInChildren<MegaMorph>();
+		Assert.InRange(Enumerable.Range(0, 5).Max(c => face.GetPercent(c)), 40f, 50f);
+		Assert.Equal(0f, face.GetPercent(5));
+
+		turntable.BeginTween(ring.transform.GetChild(1).gameObject);
+		Engine.Run(0.5f);
+		Assert.True(turntable.GetIsTween());
+		turntable.BeginTween(ring.transform.GetChild(2).gameObject);
+		Engine.Run(0.52f);
+		Assert.False(turntable.GetIsTween());
+		Assert.True(Vector3.Distance(new Vector3(0, 2, 5), camera.transform.position) < 0.001f);
+		NoErrors();
+	}
+
+	// ---------------------------------------------------------------- other screens and bridges
+
+	[Fact]
+	public void SmallScreensDrawFromTheirSettings()
+	{
+		OpenLogin();
+		// The level grid: without a save, ten levels with only the first open are written.
+		GameSelectManager select = W.Make<GameSelectManager>();
+		Engine.Step();
+		select.SendMessage("OnGUI");
+		cls_PlayerLevelInfo[] levels = JsonFx.Json.JsonReader.Deserialize<cls_PlayerLevelInfo[]>(System.IO.File.ReadAllText(dataFolder + "/playerLevel.ini"));
+		Assert.Equal(Enumerable.Range(0, 10), levels.Select(l => l.i_Level));
+		Assert.Equal(new[] { 1, 0 }, levels.Select(l => l.i_Status).Distinct());
+		Assert.Equal(1, levels[0].i_Status);
+		select.SendMessage("SingleModel");
+		Assert.True(select.m_SingleModel.activeSelf && !select.m_OverstepModel.activeSelf && !select.m_MultiplyModel.activeSelf);
+
+		// The loading screen shows the picture and texts of level N, the last one past the end.
+		GlobalController.GetThis().SetLoadLevelName("Level_9");
+		UI_GameLoading loading = W.Make<UI_GameLoading>();
+		loading.s_Titles = new[] { "T1", "T2" };
+		loading.s_Contents = new[] { "C1", "C2" };
+		loading.LevelsMainPics = new[] { new GameObject("Main1"), new GameObject("Main2") };
+		loading.LevelsChildPics = new[] { new GameObject("Child1"), new GameObject("Child2") };
+		// The credits scroll up at their speed and stop at the bottom.
+		UI_ShowDeveloper credits = W.Make<UI_ShowDeveloper>();
+		credits.f_MoveSpeed = 100;
+		credits.f_buttomArea = 150;
+		// Lightmaps: near maps make them dual.
+		LightmapManager maps = W.Make<LightmapManager>();
+		maps.tex_Lightmaps_Far_NetWorkLevel1 = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+		maps.tex_Lightmaps_Near_NetWorkLevel1 = new Texture2D[0];
+		// The AI player is cloned where its spawner stands.
+		AIManager spawner = W.Make<AIManager>();
+		spawner.transform.position = new Vector3(1, 2, 3);
+		Engine.Run(1f);
+		Assert.Equal("T2 C2", loading.pic_Title.text + " " + loading.pic_Content.text);
+		Assert.True(loading.LevelsMainPics[1].activeSelf && loading.LevelsChildPics[1].activeSelf && !loading.LevelsMainPics[0].activeSelf);
+		Assert.Equal(100f, credits.go_root.transform.localPosition.y, 0);
+		Assert.Equal(LightmapsMode.Single, LightmapSettings.lightmapsMode);
+		Assert.Same(maps.tex_Lightmaps_Far_NetWorkLevel1[1], LightmapSettings.lightmaps[1].lightmapFar);
+		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("AIPlayer").transform.position);
+		Engine.Run(1f);
+		Assert.Equal(150f, credits.go_root.transform.localPosition.y);
+		credits.SendMessage("OnCallBackDestroy");
+		Engine.Step();
+		Assert.True(credits == null);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheFloatingJoystickFollowsALeftHalfPressClampedTo03()
+	{
+		JoyStickController.isCanMove = true;
+		JoyStickController stick = W.Make<JoyStickController>(typeof(BoxCollider));
+		stick.mCamera = new GameObject("UICamera", typeof(Camera)).camera;
+		stick.mCamera.orthographic = true;
+		Engine.Step();
+		Assert.False(stick.mstickBG.activeSelf);
+		Input.mousePosition = new Vector3(100, 320, 0);
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		Assert.True(stick.mstickBG.activeSelf && stick.mstickGO.activeSelf);
+		Assert.Equal(stick.mCamera.ScreenToWorldPoint(Input.mousePosition), stick.transform.position);
+		Input.mousePosition = new Vector3(400, 320, 0);
+		Engine.Step();
+		Assert.Equal(new Vector2(0.3f, 0), JoyStickController.GetJoyStickInput());
+		Input.SetMouseButton(0, false);
+		Engine.Step();
+		Assert.Equal(Vector2.zero, JoyStickController.GetJoyStickInput());
+		Assert.False(stick.mstickBG.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void PlatformBridgesDoNothingOffTheDeviceButTheirCallbacksReachTheGame()
+	{
+		OpenLogin();
+		GlobalController.GetThis().serverPlatform = enum_LoginServerPlatform.服务器平台_dalderix;
+		SoltatoPlatform soltato = W.Make<SoltatoPlatform>();
+		NibiruManager pad = W.Make<NibiruManager>();
+		Engine.Step();
+		SoltatoPlatform.Soltato_Login();
+		SoltatoPlatform.Soltato_Pay();
+		pad.SendMessage("CallBackControllerKeyDown", "108");
+		pad.SendMessage("SetNibiruJoyStick_LY", "-0.5");
+		Assert.Equal(-0.5f, NibiruManager.GetNibiruJoyStick_LY());
+		pad.SendMessage("SetNibiruJoyStick_LY", "0");
+
+		// The platform's login callback logs in with the account it handed over, under a waiting spinner.
+		soltato.SendMessage("SetAccountName", "sol");
+		soltato.SendMessage("SetPassword", "pw");
+		soltato.SendMessage("CallBackSoltatoLogin");
+		Assert.NotNull(GameObject.Find("UI_Waitting(Clone)"));
+		Assert.True(Engine.RunUntil(() => server.LastLoginName == "sol", 5), Log());
+		Assert.Equal("pw|cyletia", server.LastLoginPassword);
+
+		// The system message box on screen is reused for a later message.
+		cls_ObjectCClass.ShowMessageBox(0, "Note", "one", "OK");
+		Engine.Step();
+		cls_ObjectCClass.ShowMessageBox(0, "Note", "two", "OK");
+		Assert.Equal("[box] Note two\n", Shown());
 		NoErrors();
 	}
 
