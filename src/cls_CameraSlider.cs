@@ -40,16 +40,16 @@ public class cls_CameraSlider : MonoBehaviour
     {
         f_SlideTime += Time.deltaTime;
         
-        // The end is reached once the aim is the stored final pose; the game then starts 3 seconds
-        // later.
-        if (vec_CurAimPostion != vec_FinalPosition)
+        // The end is reached once the camera is back at the stored final pose; the game then
+        // starts 3 seconds later.
+        if (transform.position != vec_FinalPosition)
         {
             transform.position = Vector3.Lerp(vec_CurStartPositon, vec_CurAimPostion, f_SlideTime * CameraSlidersInfo[i_CurSliderRoad].f_SliderSpeed);
             transform.rotation = Quaternion.Lerp(qua_CurStartRotation, qua_CurAimRotation, f_SlideTime * CameraSlidersInfo[i_CurSliderRoad].f_SliderSpeed);
 
             // Exact equality: it works because the lerp clamps to the end point once the factor is
             // at or above 1.
-            if (transform.position == vec_CurAimPostion)
+            if (transform.position == vec_CurAimPostion && vec_CurAimPostion != vec_FinalPosition)
             {
                 i_CurSliderRoad += 1;
                 

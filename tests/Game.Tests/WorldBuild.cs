@@ -116,6 +116,15 @@ static class W
 		return player;
 	}
 
+	/// <summary>The single-play level's manager as far as the intro camera reads it (its loading left out).</summary>
+	public static SingleModeManager SingleLevel()
+	{
+		SingleModeManager level = new GameObject("SingleModeManager").AddComponent<SingleModeManager>();
+		level.enabled = false;
+		typeof(SingleModeManager).GetField("m_SingleModeManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, level);
+		return level;
+	}
+
 	public static void Enter(Component target, Collider other)
 	{
 		target.gameObject.SendMessage("OnTriggerEnter", other);

@@ -434,6 +434,26 @@ public class WorldTests : GameTest
 		NoErrors();
 	}
 
+	[Fact]
+	public void TheLevelIntroFliesThroughItsWaypointsAndBackToThePlayPose()
+	{
+		W.SingleLevel().s_SliderInfo = "[" + string.Join(",", new[] { "0,10,0", "10,10,0", "10,10,10" }.Select(p =>
+			"{\"position\":{" + string.Join(",", p.Split(',').Select((v, i) => "\"" + "xyz"[i] + "\":" + v)) + "},\"rotation\":{\"w\":1},\"f_SliderSpeed\":1}")) + "]";
+		Camera camera = W.MainCamera(new Vector3(0, 2, -5), new Vector3(20, 0, 0));
+		cls_CameraSlider intro = camera.gameObject.AddComponent<cls_CameraSlider>();
+		intro.BeginSliding();
+		Assert.Equal(new Vector3(0, 10, 0), camera.transform.position);
+		Engine.Run(0.5f);
+		Assert.True(Vector3.Distance(new Vector3(5, 10, 0), camera.transform.position) < 0.01f);
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(new Vector3(10, 10, 5), camera.transform.position) < 0.5f);
+		Engine.Run(1.7f);
+		Assert.True(Vector3.Distance(new Vector3(0, 2, -5), camera.transform.position) < 0.001f);
+		Assert.True(Quaternion.Angle(Quaternion.Euler(20, 0, 0), camera.transform.rotation) < 0.01f);
+		Assert.False(intro.enabled);
+		NoErrors();
+	}
+
 	// ---------------------------------------------------------------- morphs and the hall's turntable
 
 	[Fact]
