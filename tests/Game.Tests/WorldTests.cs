@@ -181,13 +181,13 @@ public class WorldTests : GameTest
 	// ---------------------------------------------------------------- effects
 
 	[Theory]
-	[InlineData(typeof(FoodAddEffect), 1.2f)]
-	[InlineData(typeof(FoodPiecesController), 3f)]
-	[InlineData(typeof(HamburgTileEffect), 2f)]
-	[InlineData(typeof(AddScoreEffectController), 2f)]
-	[InlineData(typeof(cls_HideItSelfDelay), 1f)]
-	[InlineData(typeof(Effect_Flashing), 4f)]
-	public void ShortLivedEffectsGoOnTime(Type type, float seconds)
+	[InlineData(typeof(FoodAddEffect), 1.2f, "gone")]
+	[InlineData(typeof(FoodPiecesController), 3f, "gone")]
+	[InlineData(typeof(HamburgTileEffect), 2f, "gone")]
+	[InlineData(typeof(AddScoreEffectController), 2f, "gone")]
+	[InlineData(typeof(cls_HideItSelfDelay), 1f, "hidden")]
+	[InlineData(typeof(Effect_Flashing), 4f, "removed")]
+	public void ShortLivedEffectsEndOnTime(Type type, float seconds, string end)
 	{
 		Camera camera = W.MainCamera(Vector3.zero, Vector3.zero);
 		Component effect = W.Make(type, typeof(AudioSource));
@@ -200,14 +200,13 @@ public class WorldTests : GameTest
 		}
 		GameObject flashed = Host.Scenes.Child(go, "Flashed", typeof(MeshRenderer));
 		if (effect is Effect_Flashing flashing) flashing.Init(new System.Collections.ArrayList { flashed });
+		Func<string> state = () => go == null ? "gone" : !go.activeSelf ? "hidden" : effect == null ? "removed" : "running";
 		Engine.Run(seconds - 0.06f);
-		Assert.True(effect != null && go.activeSelf);
+		Assert.Equal("running", state());
 		Engine.Run(0.12f);
-		// The flashing removes only itself, leaving its objects on shader 3; the delayed hide only hides.
-		Assert.True(effect == null == (type != typeof(cls_HideItSelfDelay)));
-		Assert.True(go == null == (effect is not Effect_Flashing && type != typeof(cls_HideItSelfDelay)));
-		if (type == typeof(cls_HideItSelfDelay)) Assert.False(go.activeSelf);
-		if (type == typeof(Effect_Flashing)) Assert.Equal("ICar/VertexAlphaColor", flashed.renderer.material.shader.name);
+		Assert.Equal(end, state());
+		// The flashing leaves its objects on shader 3.
+		if (end == "removed") Assert.Equal("ICar/VertexAlphaColor", flashed.renderer.material.shader.name);
 		NoErrors();
 	}
 
@@ -437,8 +436,8 @@ public class WorldTests : GameTest
 	[Fact]
 	public void TheLevelIntroFliesThroughItsWaypointsAndBackToThePlayPose()
 	{
-		W.SingleLevel().s_SliderInfo = "[" + string.Join(",", new[] { "0,10,0", "10,10,0", "10,10,10" }.Select(p =>
-			"{\"position\":{" + string.Join(",", p.Split(',').Select((v, i) => "\"" + "xyz"[i] + "\":" + v)) + "},\"rotation\":{\"w\":1},\"f_SliderSpeed\":1}")) + "]";
+		const string leg = "{{\"position\":{{\"x\":{0},\"y\":10,\"z\":{1}}},\"rotation\":{{\"w\":1}},\"f_SliderSpeed\":1}}";
+		W.SingleLevel().s_SliderInfo = "[" + string.Format(leg, 0, 0) + "," + string.Format(leg, 10, 0) + "," + string.Format(leg, 10, 10) + "]";
 		Camera camera = W.MainCamera(new Vector3(0, 2, -5), new Vector3(20, 0, 0));
 		cls_CameraSlider intro = camera.gameObject.AddComponent<cls_CameraSlider>();
 		intro.BeginSliding();
