@@ -83,7 +83,7 @@ public class HambugryController : cls_Prop {
             StarLevelManager.GetStarLevelManager().AddCount(enum_StarLevelEvents.星级事件_连续吃汉堡, 1);
             StarLevelManager.GetStarLevelManager().AddCount(enum_StarLevelEvents.星级事件_叠加汉堡个数, 1);
          }
-         player.CreateFoods(foodID);
+         player.CreateFoods(new int[] { foodID });
          
          Destroy(this.gameObject);
     }
