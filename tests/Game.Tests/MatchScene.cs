@@ -27,6 +27,11 @@ public abstract class MatchTest : GameTest
 		Engine.SceneBuilder = s => { if (s == "MultiPlay") BuildMatch(); else if (s == "PlayerRoom") BuildRoom(); else host(s); };
 	}
 
+	public override void Dispose()
+	{
+		lock (Engine.Logs) System.IO.File.AppendAllLines("/tmp/match-errors.txt", new[] { "== " + GetType().Name }.Concat(Engine.Logs.Where(l => l.StartsWith("Error") || l.Contains("Exception")).Select(l => l.Split('\n')[0] + " | " + string.Join(" ", l.Split('\n').Skip(1).Take(2)))));
+		base.Dispose();
+	}
 	// ---------------------------------------------------------------- getting into a match
 
 	protected static MSG_AnimalGameRole Role(int id, string account, string name, float x, int desk = 0)
