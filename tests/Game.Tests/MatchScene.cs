@@ -16,10 +16,14 @@ public abstract class MatchTest : GameTest
 {
 	protected const int Me = 10001, Bear = 10002;
 	protected LevelManager level;
+	int markers;
 	protected NetWorkPlayingUI ui;
 
 	protected MatchTest()
 	{
+		// A fresh process: the earlier tests' cls_SmartFoxNetwork objects leave their handlers on SmartFox's static events.
+		foreach (FieldInfo f in typeof(SmartFoxClientAPI.SFSEvent).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		// The profile as the server sends it, with a match-sized animal id (the game treats ids above 10000 as players).
 		string profile = string.Join("\n", File.ReadAllLines(System.IO.Path.Combine(server.DataDir, "replies", "6_601.txt")).Where(l => !l.StartsWith("#")));
 		server.SetReply("6", "601", profile.Replace("\"animalId\":1,", "\"animalId\":" + Me + ","));
@@ -27,11 +31,6 @@ public abstract class MatchTest : GameTest
 		Engine.SceneBuilder = s => { if (s == "MultiPlay") BuildMatch(); else if (s == "PlayerRoom") BuildRoom(); else host(s); };
 	}
 
-	public override void Dispose()
-	{
-		lock (Engine.Logs) System.IO.File.AppendAllLines("/tmp/match-errors.txt", new[] { "== " + GetType().Name }.Concat(Engine.Logs.Where(l => l.StartsWith("Error") || l.Contains("Exception")).Select(l => l.Split('\n')[0] + " | " + string.Join(" ", l.Split('\n').Skip(1).Take(2)))));
-		base.Dispose();
-	}
 	// ---------------------------------------------------------------- getting into a match
 
 	protected static MSG_AnimalGameRole Role(int id, string account, string name, float x, int desk = 0)
@@ -45,7 +44,8 @@ public abstract class MatchTest : GameTest
 		LoginAsGuest();
 		server.SetReply("7", "707", "{\"lv\":\"" + lv + "\",\"desk\":\"7\",\"tlp\":8,\"list\":[]}");
 		Application.LoadLevel("PlayerRoom");
-		Assert.True(Engine.RunUntil(() => GlobalController.GetThis().GetLoadLevelName() == lv, 3), Log());
+		Assert.True(Engine.RunUntil(() => GameObject.Find("PlayerRoomManager/m_deskName").GetComponent<UILabel>().text == "房间号:7", 3), Log());
+		Assert.Equal(lv, GlobalController.GetThis().GetLoadLevelName());
 	}
 
 	/// <summary>From the room: 704 loads MultiPlay, the level asks 804, the reply spawns me (at 0) and Bear (at 3), then the 3-2-1-go countdown.</summary>
@@ -82,10 +82,12 @@ public abstract class MatchTest : GameTest
 
 	protected PlayerController3 P(int id) { return level.GetPlayerControllerByID(id); }
 
-	/// <summary>The arguments of each request of that action the server got (joined by ','), waiting a moment for the socket.</summary>
+	/// <summary>The arguments of each request of that action the server got (joined by ','), once a marker sent after them has arrived.</summary>
 	protected string[] Sent(string action)
 	{
-		Thread.Sleep(30);
+		string marker = "marker" + (++markers);
+		cls_SmartFoxNetwork.GetSmartFoxNetwork().SendMessage("F", "R", new ArrayList { "0", marker }, "str");
+		Assert.True(server.WaitFor("0", marker, 3000));
 		lock (server.Received) return server.Received.Where(r => r.Action == action).Select(r => string.Join(",", r.Args)).ToArray();
 	}
 
@@ -97,7 +99,7 @@ public abstract class MatchTest : GameTest
 		return ui.m_BuffGrid.GetComponentsInChildren<UI_BufferGrid>().Select(g => g.go_EffectBg.GetComponent<UISprite>().spriteName).ToArray();
 	}
 
-	protected static void Touch(GameObject thing, PlayerController3 player) { thing.SendMessage("OnTriggerEnter", player.collider); }
+	protected static void Touch(GameObject thing, Component other) { thing.SendMessage("OnTriggerEnter", other.collider); }
 
 	/// <summary>808: the server places a prop; returns the placed object.</summary>
 	protected GameObject Place(int id, int idx, float x = 0, float z = 0)
@@ -224,6 +226,7 @@ public abstract class MatchTest : GameTest
 		foreach (string item in new[] { "Prefabs/UI/UI_ResultMultyItem", "Prefabs/UI/UI_ResultTeamItem" })
 			Scenes.Wire(Scenes.Prefab(item).AddComponent<UI_GameResultPlayerInfo>());
 
+		Scenes.Wire(Scenes.Prefab("Prefabs/Talking/talkingItem").AddComponent<ChatItem>());
 		for (int id = 130; id <= 144; id++) Food("Prefabs/Food/Sp_Food_Hamburg_" + id);
 	}
 
@@ -335,6 +338,7 @@ public abstract class MatchTest : GameTest
 		ui.m_RebornConfirmGO.SetActive(false);
 		ui.m_RebornConfirmGO.AddComponent<UI_Reborn>().go_progress = Scenes.Child(ui.m_RebornConfirmGO, "Progress", typeof(UISlider));
 		Scenes.Wire(ui);
+		Scenes.Button(hud, "Button_Exit", hud, "ExitGame");
 		ui.m_MyScore.GetComponent<UILabel>().text = "0";
 		hud.SetActive(true);
 

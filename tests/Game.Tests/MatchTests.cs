@@ -251,4 +251,315 @@ public class MatchTests : MatchTest
 		Engine.Run(2.1f);
 		Assert.Equal("10", Text(ui.m_MyScore));
 	}
+
+	// ---------------------------------------------------------------- 4. elves
+
+	[Fact]
+	public void HitElfPicksBearAndKnocksHimAway()
+	{
+		Enter();
+		PickUp(Place(enum_Prop_ID.prop_Sprite, 1), 1);
+		Engine.Run(0.1f);
+		Assert.StartsWith("11,10002,", Sent("818").Single());
+		Deliver8("818", new MSG_FairyAttack { id = 11, fid = Me, tid = Bear });
+		Touch(((ElfController)Object.FindObjectOfType(typeof(ElfController))).gameObject, P(Bear));
+		Assert.StartsWith("11,10002,", Sent("819").Single());
+		Deliver8("819", new MSG_FairyHit { id = 11, fid = Me, tid = Bear, fx = 1 });
+		Assert.Equal(3f, P(Bear).rigidbody.velocity.x, 1);	// pushed, then held to the top speed
+	}
+
+	[Fact]
+	public void SnatchElfTakesAFoodFromBearFor820()
+	{
+		Enter();
+		P(Bear).SyncHamburgEX(2);
+		PickUp(Place(enum_Prop_ID.prop_SnatchHamb, 1), 1);
+		Engine.Run(0.1f);
+		Assert.StartsWith("12,10002,", Sent("821").Single());
+		Deliver8("821", new MSG_FairyAttack { id = 12, fid = Me, tid = Bear });
+		Touch(((SnatchElfController)Object.FindObjectOfType(typeof(SnatchElfController))).gameObject, P(Bear));
+		Assert.Single(P(Bear).m_FoodsList);
+		Engine.Run(1f);	// the elf flies back to me, then asks for the food
+		Assert.Equal(Bear.ToString(), Sent("820").Single());
+		Deliver8("820", new MSG_RobFood { sid = Me, did = Bear, hid = 134 });
+		Assert.Single(P(Me).m_FoodsList);
+	}
+
+	[Fact]
+	public void FoodSnatchedFromMeIsAnnounced()
+	{
+		Enter();
+		Deliver8("820", new MSG_RobFood { sid = Bear, did = Me, hid = 134 });
+		Assert.Single(P(Bear).m_FoodsList);
+		Assert.Equal("啊\n食物被偷了", Text(ui.m_AnnouncementText2));
+	}
+
+	[Fact]
+	public void BubbleElfDropsBubblesThatTrapWhoHitsThem()
+	{
+		Enter();
+		PickUp(Place(enum_Prop_ID.bomb_AuthKit_Sprite_Bubble, 1), 1);
+		Engine.Run(5.1f);
+		Assert.Equal("0.00,-1.50", Sent("833").Single());
+		Deliver8("833", new PutWaterBubble { wid = 9, x = 0, z = -1.5f });
+		GameObject bubble = ((Bubble)Object.FindObjectsOfType(typeof(Bubble)).Single()).gameObject;
+		Assert.Equal(new Vector3(0, 0, -1.5f), bubble.transform.position);
+		Touch(bubble, P(Me));
+		Assert.Equal("9", Sent("834").Single());
+		Deliver8("834", new HitWaterBubble { uId = Me, wId = 9 });
+		Assert.False(bubble);
+		Assert.False(P(Me).b_PlayerControl);
+		Assert.Contains("Ui_Props_Speed_07", Icons());
+		Engine.Run(5.05f);
+		Assert.True(P(Me).b_PlayerControl);
+	}
+
+	// ---------------------------------------------------------------- 5. scoring
+
+	[Fact]
+	public void EachBurgerPickedUpStacksOneFoodAndShowsItsScore()
+	{
+		Enter();
+		PickUp(Place(enum_Prop_ID.prop_Hamburg_0, 1), 1);
+		PickUp(Place(enum_Prop_ID.prop_Hamburg_4, 2), 2);
+		Assert.Equal(2, P(Me).m_FoodsList.Count);
+		Assert.Equal(0.1f, ((Transform)P(Me).m_FoodsList[1]).localPosition.y, 3);
+		Assert.Equal("+10", Text(ui.m_HambugryScore));
+	}
+
+	[Theory]
+	[InlineData(10, 8, "2")]	// faster than the first tier: the stack is cut to its 8
+	[InlineData(8, 8, null)]
+	public void RunningFastDropsWhatTheSpeedTierCannotHold(int foods, int left, string sent)
+	{
+		Enter();
+		P(Me).SyncHamburgEX(foods);
+		P(Me).rigidbody.velocity = new Vector3(3, 0, 0);
+		Engine.Step();
+		Assert.Equal(left, P(Me).m_FoodsList.Count);
+		Assert.Equal(sent, Sent("811").SingleOrDefault());
+	}
+
+	[Theory]
+	[InlineData(5f, 3, "7", true)]
+	[InlineData(2.2f, 9, "1", true)]
+	[InlineData(1.5f, 10, null, true)]
+	[InlineData(0.5f, 10, null, false)]
+	public void BumpedByAFasterPlayerIDropFoods(float speed, int left, string sent, bool crash)
+	{
+		Enter();
+		P(Me).SyncHamburgEX(10);
+		P(Bear).rigidbody.velocity = new Vector3(speed, 0, 0);
+		Touch(P(Me).transform.Find("TriggerCollider").gameObject, P(Bear));
+		Assert.Equal(left, P(Me).m_FoodsList.Count);
+		Assert.Equal(sent, Sent("811").SingleOrDefault());
+		Assert.Equal(crash ? "你和Bear相撞了" : "", Text(ui.m_AnnouncementText2));
+	}
+
+	[Fact]
+	public void DropReportedByTheServerTakesThatPlayersFoods()
+	{
+		Enter();
+		P(Bear).SyncHamburgEX(3);
+		Deliver8("811", new MSG_HumbugerDrop { i = Bear, n = 2 });
+		Assert.Single(P(Bear).m_FoodsList);
+	}
+
+	[Fact]
+	public void ScoresShowTheRankBoardAndCountMyScoreUp()
+	{
+		Enter();
+		Deliver8("815", "{\"list\":[{\"id\":10002,\"score\":30,\"hl\":[134,134]},{\"id\":10001,\"score\":50,\"hl\":[135]}]}");
+		Assert.Equal(new[] { "Panda", "Bear", "" }, ui.m_PlayerRanks.Take(3).Select(Text));
+		Assert.Equal(new[] { "50", "30", "" }, ui.m_PlayerScore.Take(3).Select(Text));
+		Assert.Equal("1", Text(ui.m_MyRank));
+		Assert.Equal("恭喜排名目前第一，小心不要被别人撞倒哦！", Text(ui.m_AnnouncementText2));
+		Assert.Equal(2, P(Bear).m_FoodsList.Count);
+		Engine.Run(1.1f);
+		Assert.Equal("50", Text(ui.m_MyScore));
+	}
+
+	[Fact]
+	public void RedBurgerGoesToWhoeverTakesIt()
+	{
+		Enter("Level_2");
+		PickUp(Place(enum_Prop_ID.prop_HamburgRed, 1), 1);
+		Assert.Equal("Panda", Text(ui.m_redHumburgName));
+		Assert.False(P(Me).m_footRing.activeSelf);
+		Assert.Single(P(Me).m_FoodsList);
+
+		Deliver8("822", "{}");
+		Assert.Equal(Bear.ToString(), Sent("823").Single());
+		Deliver8("823", new MSG_GetRedHambuger { id = Bear });
+		Assert.Equal("Bear", Text(ui.m_redHumburgName));
+		Assert.Single(P(Bear).m_FoodsList);
+	}
+
+	[Fact]
+	public void FoodsDeliveredToMyTeamsPandaScoreForTheTeam()
+	{
+		Enter("Level_5", 1, 5);
+		P(Me).SyncHamburgEX(2);
+		GameObject panda = new GameObject("FatPanda");
+		panda.AddComponent<Animation>();
+		panda.AddComponent<FatPandaNetwork>();
+		Touch(panda, P(Me));
+		Assert.Single(Sent("825"));
+		Assert.Empty(P(Me).m_FoodsList);
+		Deliver8("825", new ScoreEvent { id = Me, rs = 2, bs = 0 });
+		Assert.Equal("2", Text(ui.m_RedScore));
+		Assert.Equal("0", Text(ui.m_BlueScore));
+	}
+
+	[Fact]
+	public void FootballKickedIntoTheGoalScoresAndComesBack()
+	{
+		Enter("Level_3", 1, 5);
+		GameObject ball = new GameObject("Ball");
+		ball.tag = "Football_Ball";
+		ball.transform.position = new Vector3(5, 0, 0);
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>();
+		ball.AddComponent<FootballController>().i_Index = 0;
+		GameObject goal = new GameObject("Goal");
+		goal.AddComponent<FootballGoalController>().b_BlueTeam = true;
+		Engine.Step();
+
+		ball.SendMessage("OnCollisionEnter", new Collision { collider = P(Me).collider });
+		Assert.Equal("0,5.00,0.00,0.00,0.00", Sent("827").Single());
+		Deliver8("827", new FootballSync { id = 0, x = 6, fx = 2, pid = Me });
+		Assert.Equal(2f, ball.rigidbody.velocity.x);
+		Engine.Run(0.5f);
+		Assert.Equal(6f, ball.transform.position.x, 1);
+		Touch(goal, ball.GetComponent<FootballController>());
+		Assert.Equal("0,1", Sent("828").Single());
+		Deliver8("828", new BallScoreEvent { id = 0, rs = 1, did = 1, s = 1 });
+		Assert.Equal(new Vector3(5, 0, 0), ball.transform.position);
+		Assert.Equal("1", Text(ui.m_RedScore));
+		Assert.Equal("球进了!红队加1分!", Text(ui.m_AnnouncementPanel3.GetComponent<UI_Show_Announcement3>().go_label));
+
+		server.ClearReceived();
+		Deliver8("830", new BallReset { id = 0 });
+		Assert.Single(Sent("827"));
+	}
+
+	// ---------------------------------------------------------------- 6. fall and respawn
+
+	[Fact]
+	public void FallingIntoAHoleBringsMeBackAfterTheRebornTime()
+	{
+		Enter();
+		P(Me).transform.position = new Vector3(4, 0, 4);
+		GameObject hole = new GameObject("Hole");
+		hole.AddComponent<HoleController>();
+		Touch(hole, P(Me));
+		Assert.Single(Sent("826"));
+		Engine.Run(1.05f);
+		PlayerController3 me = P(Me);
+		Assert.False(me.gameObject.activeSelf);
+		Assert.Equal(Vector3.zero, me.transform.position);
+		Assert.True(ui.m_RebornConfirmGO.activeSelf);
+		Engine.Run(10f);
+		Assert.Single(Sent("835"));
+		Assert.False(ui.m_RebornConfirmGO.activeSelf);
+		Deliver8("835", new AnimalDie { id = Me });
+		Assert.True(me.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void BearFallsOnMyScreenWhenTheServerSaysSo()
+	{
+		Enter();
+		Deliver8("814", new AnimalDie { id = Bear });
+		Assert.False(P(Bear).collider.enabled);
+		Engine.Run(1.05f);
+		Assert.False(P(Bear).gameObject.activeSelf);
+		Assert.False(ui.m_RebornConfirmGO.activeSelf);
+	}
+
+	[Fact]
+	public void PaidRebornRefusedShowsWhy()
+	{
+		Enter();
+		ui.ShowRebormConfirmUI(10);
+		ui.m_RebornConfirmGO.SendMessage("CallBackBuyReborn");
+		Assert.Single(Sent("836"));
+		Deliver8("836", new MSG_RebornResult { ret = 700002 });
+		Assert.Contains("宝币不够", Shown());
+	}
+
+	// ---------------------------------------------------------------- 7. timer, end, leave
+
+	[Fact]
+	public void TimerTurnsRedAtFifteenAndWarnsAtTen()
+	{
+		Enter();
+		Deliver("7", "718", new MSG_EnterGameScence { timeLeft = 16.5f });
+		Engine.Run(2f);
+		Assert.Equal(Color.red, ui.m_TimeLeft.GetComponent<UILabel>().color);
+		Assert.False(ui.m_TimeLeft.GetComponent<TweenScale>().enabled);
+		Engine.Run(5f);
+		Assert.Equal("10", Text(ui.m_TimeLeft));
+		Assert.True(ui.m_TimeLeft.GetComponent<TweenScale>().enabled);
+	}
+
+	[Fact]
+	public void GameEndFreezesPlayersShowsPodiumAndRowsThenBackToTheRoom()
+	{
+		Enter();
+		Deliver8("807", "{\"list\":[{\"id\":10001,\"score\":50,\"name\":\"Panda\",\"exp\":0,\"jb\":5},{\"id\":10002,\"score\":30,\"name\":\"Bear\",\"exp\":3,\"jb\":2}]}");
+		Assert.Null(GameObject.Find("UI_NetworkPlaying"));
+		Assert.False(P(Me).b_PlayerControl);
+		Engine.Run(2.1f);
+		Assert.Equal("Panda", Text(GameObject.Find("UI_MultiGameFinish(Clone)/Rank0/Label")));
+		Assert.Equal("Bear", Text(GameObject.Find("UI_MultiGameFinish(Clone)/Rank1/Label")));
+		Assert.False(P(Me).gameObject.activeSelf);
+		Engine.Run(4f);
+		UI_GameResultPlayerInfo first = GameObject.Find("UI_MultiGameFinish(Clone)/Root1/1").GetComponentInChildren<UI_GameResultPlayerInfo>();
+		Assert.Equal("Panda", first.label_name.text);
+		Assert.Equal("1", first.label_sort.text);
+
+		Deliver("7", "705", "{}");
+		Engine.Run(15.1f);
+		Assert.Equal("PlayerRoom", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TeamGameEndPutsTheWinningTeamOnThePodium()
+	{
+		Enter("Level_5", 1, 5);
+		Deliver8("807", "{\"wt\":0,\"gfs\":[{\"id\":10001,\"score\":5,\"name\":\"Panda\",\"exp\":0},{\"id\":10002,\"score\":1,\"name\":\"Bear\",\"exp\":0}]}");
+		Engine.Run(2.1f);
+		Assert.Equal("Panda", Text(GameObject.Find("UI_MultiGameFinish(Clone)/Football0/Label")));
+		Assert.Equal("", Text(GameObject.Find("UI_MultiGameFinish(Clone)/Football1/Label")));
+		Engine.Run(4f);
+		Assert.Equal("Panda", GameObject.Find("UI_MultiGameFinish(Clone)/Root2/1").GetComponentInChildren<UI_GameResultPlayerInfo>().label_name.text);
+		Assert.Equal("Bear", GameObject.Find("UI_MultiGameFinish(Clone)/Root2/5").GetComponentInChildren<UI_GameResultPlayerInfo>().label_name.text);
+	}
+
+	[Fact]
+	public void LeavingTakesOthersOutOfTheMatchAndMeToTheHall()
+	{
+		Enter();
+		Deliver("7", "703", new MSG_AnimalLeftRoom { account = "bear", id = Bear });
+		Engine.Step();
+		Assert.False(level.GetPlayerControl().Contains(Bear));
+		Assert.Null(GameObject.Find("bear"));
+
+		server.SetReply("7", "703", "{\"account\":\"guest\",\"id\":10001}");
+		Click("UI_NetworkPlaying/NetWorkPlayingUI/Button_Exit");
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Hall", 3));
+	}
+
+	// ---------------------------------------------------------------- 8. chat bubble
+
+	[Fact]
+	public void RoomChatShowsOverTheSpeakerForThreeSeconds()
+	{
+		Enter();
+		Deliver("5", "501", new MSG_Chat { flag = (int)enum_ChatFlag.房间公聊, id = Bear, srcName = "Bear", msg = cls_Base64.EncodeBase64("hello") });
+		Assert.Equal("hello", P(Bear).m_ChatLabel.text);
+		Engine.Run(3.05f);
+		Assert.Equal("", P(Bear).m_ChatLabel.text);
+	}
 }
