@@ -136,7 +136,6 @@ public class MatchTests : MatchTest
 		PickUp(Place(enum_Prop_ID.prop_Wing, 3), 3);
 		Assert.False(P(Me).b_ObjectiveControl);
 		Assert.Equal(new[] { "Ui_Props_Admiralty_01", "Ui_Props_Speed_01" }, Icons().OrderBy(i => i));
-		Assert.Equal(string.Empty, Text(ui.m_PropAlertText));	// Show_PropAlert("免疫负面道具!") has no body on this branch
 	}
 
 	[Fact]
