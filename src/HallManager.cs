@@ -218,8 +218,8 @@ public class HallManager : MonoBehaviour
 
     void Start()
     {
-        // Guide steps that return early skip the game-mode handling and the mission bubble request
-        // below.
+        // Guide steps that return early skip the game-mode handling, the mission bubble request and
+        // the daily reward and shop hint below.
         if (GlobalController.m_CurrentGameSettings.b_NewPlayerMention)
         {
             m_NewGuideUI = GetComponent<UI_HallNewGuideManager>();
@@ -269,7 +269,8 @@ public class HallManager : MonoBehaviour
             AskForMissionTip();
         }
 
-        
+        ShowTodayReword();
+        CheckShowMention();
     }
 	
 	/// <summary>

@@ -350,6 +350,7 @@ public class StarLevelManager : MonoBehaviour {
 			startEventArray = new enum_StarLevelEvents[]{enum_StarLevelEvents.星级事件_拾取道具总数,enum_StarLevelEvents.星级事件_躲避老鼠蝙蝠总数,enum_StarLevelEvents.星级事件_总积分}; break;
 		case enum_GameName.采汉堡:
 			startEventArray = new enum_StarLevelEvents[]{enum_StarLevelEvents.星级事件_连续吃汉堡,enum_StarLevelEvents.星级事件_叠加汉堡个数,enum_StarLevelEvents.星级事件_拾取道具总数,enum_StarLevelEvents.星级事件_躲避老鼠蝙蝠总数,enum_StarLevelEvents.星级事件_总积分}; break;
+		case enum_GameName.足球迷:
 		case enum_GameName.叠叠乐:
 		case enum_GameName.红色之争:
 		case enum_GameName.智取敌营:
@@ -390,6 +391,7 @@ public class StarLevelManager : MonoBehaviour {
 			startEventArray = new enum_StarLevelEvents[]{enum_StarLevelEvents.星级事件_拾取道具总数,enum_StarLevelEvents.星级事件_躲避老鼠蝙蝠总数}; break;
 		case enum_GameName.采汉堡:
 			startEventArray = new enum_StarLevelEvents[]{enum_StarLevelEvents.星级事件_叠加汉堡个数,enum_StarLevelEvents.星级事件_连续吃汉堡,enum_StarLevelEvents.星级事件_拾取道具总数,enum_StarLevelEvents.星级事件_躲避老鼠蝙蝠总数}; break;
+		case enum_GameName.足球迷:
 		case enum_GameName.叠叠乐:
 		case enum_GameName.红色之争:
 		case enum_GameName.智取敌营:

@@ -41,6 +41,7 @@ namespace UnityEngine
 			destroyQueue.Clear();
 			PlayerPrefs.DeleteAll();
 			Input.ResetState();
+			Physics.CastHit = null;
 			Screen.ResetState();
 			lock (Logs) Logs.Clear();
 			SceneBuilder = null;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics side (Collider kinds, Rigidbody, Physics, RaycastHit, Collision): plain
-// replacement so the game's scripts run without Unity. There is no physics engine: casts hit nothing,
+// replacement so the game's scripts run without Unity. There is no physics engine: casts hit nothing
+// (a mouse pick's hit comes from Physics.CastHit, set by whoever plays the engine),
 // Rigidbody keeps its velocity and AddForce changes it by ForceMode; collisions and triggers come from
 // whoever plays the engine (a test calls OnTriggerEnter itself).
 using System;
@@ -155,7 +156,15 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, float distance) { return false; }
 		public static bool Raycast(Ray ray, float distance, int layerMask) { return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
+		/// <summary>What a Raycast(ray, out hit, distance) hits, as whoever plays the engine says (e.g. the object under a
+		/// mouse pick); null, or a null answer, is a miss.</summary>
+		public static Func<Ray, Collider> CastHit;
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+		{
+			Collider hit = CastHit != null ? CastHit(ray) : null;
+			hitInfo = new RaycastHit { collider = hit };
+			return hit != null;
+		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = new RaycastHit(); return false; }
 		public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
 		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
