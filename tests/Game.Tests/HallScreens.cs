@@ -97,4 +97,58 @@ public static class HallScreens
 		camera.AddComponent<RotationCameraTest>().m_Target = ring.transform;
 		return players;
 	}
+
+	/// <summary>Puts a button's click (UIButtonMessage) on an existing object.</summary>
+	static void ButtonOn(GameObject go, GameObject target, string functionName)
+	{
+		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = functionName;
+	}
+
+	static GameObject Tab(GameObject tabs, string name, GameObject receiver, bool on)
+	{
+		UICheckbox box = Child(tabs, name, typeof(UICheckbox)).GetComponent<UICheckbox>();
+		box.radioButtonRoot = tabs.transform;
+		box.eventReceiver = receiver;
+		box.startsChecked = on;
+		return box.gameObject;
+	}
+
+	/// <summary>
+	/// The mission screen (UI_Hall_Mission: tabs tutorial/chapter/achievement, the list panel, the
+	/// chapter begin/finish panels and their buttons), its mission row and the tutorial row with
+	/// three lessons: Level_91, Level_92 and Level_95.
+	/// </summary>
+	public static void MissionScreen()
+	{
+		GameObject screen = Prefab("Prefabs/UI/UI_Hall_Mission");
+		HallMissionManager missions = screen.AddComponent<HallMissionManager>();
+		missions.Panel_MissionList = Child(screen, "Panel_MissionList", typeof(UIDraggablePanel));
+		missions.Panel_MissionList.GetComponent<UIDraggablePanel>().verticalScrollBar = Child(screen, "ScrollBar", typeof(UIScrollBar)).GetComponent<UIScrollBar>();
+		GameObject tabs = Child(screen, "Tabs");
+		missions.TechMission = Tab(tabs, "TechMission", screen, false);
+		missions.DailyMission = Tab(tabs, "DailyMission", screen, true);
+		missions.Achievement = Tab(tabs, "Achievement", screen, false);
+		missions.s_LevelName = new[] { "Lesson 1", "Lesson 2", "Lesson 3" };
+		missions.s_Item1 = new[] { "Move", "Tilt", "Stack" };
+		missions.s_Level = new[] { "Level_91", "Level_92", "Level_95" };
+		missions.s_SpriteName = new[] { "Icon1", "Icon2", "Icon3" };
+		Child(Child(screen, "Camera"), "Anchor");
+		Wire(missions);
+		Button(screen, "Button_OpenChapter", screen, "OpenChapter");
+		Button(screen, "Button_GetChapterReward", screen, "FinishChapterGetReward");
+		Button(screen, "Button_Return", screen, "ButtonReturn");
+
+		GameObject row = Prefab("Prefabs/UI/UI_MissionItem");
+		MissionItem item = row.AddComponent<MissionItem>();
+		Wire(item);
+		ButtonOn(item.button_MissionRecieve, row, "MissionRecieve");
+		ButtonOn(item.m_MissionGo, row, "ButtonDown");
+		ButtonOn(item.m_MissionGet, row, "ButtonDown");
+
+		GameObject lesson = Prefab("Prefabs/UI/Item_TeachingMode");
+		Wire(lesson.AddComponent<Item_TeachingMode>());
+		Button(lesson, "Button_Begin", lesson, "GameBegin");
+	}
 }

@@ -16,8 +16,9 @@ public class HallTests : GameTest
 	}
 
 	/// <summary>Logs in as guest with the guide on or off (saved settings) and the entry prefabs built.</summary>
-	HallManager EnterHall(bool guide = false, int step = 0)
+	HallManager EnterHall(bool guide = false, int step = 0, bool rewardTaken = true)
 	{
+		if (rewardTaken) server.SetReply("4", "405", "{\"isReward\":1,\"cDays\":1,\"rList\":[]}");
 		Settings(dataFolder, guide, step);
 		EntryPrefabs();
 		return LoginAsGuest();
@@ -33,7 +34,7 @@ public class HallTests : GameTest
 	[Fact]
 	public void EnteringTheHallShowsTheProfileAndTheMissionBubble()
 	{
-		HallManager hall = EnterHall();
+		HallManager hall = EnterHall(rewardTaken: false);
 
 		Assert.Equal("Panda", hall.m_nickName.GetComponent<UILabel>().text);
 		Assert.Equal("1000", hall.m_Gold.GetComponent<UILabel>().text);
@@ -48,7 +49,7 @@ public class HallTests : GameTest
 	[Fact]
 	public void DailyRewardShowsTheSevenDaysAndTheClaimSends406()
 	{
-		EnterHall();
+		EnterHall(rewardTaken: false);
 
 		TodayReword board = Object.FindObjectOfType(typeof(TodayReword)) as TodayReword;
 		Assert.True(board != null, Log());
@@ -69,7 +70,6 @@ public class HallTests : GameTest
 	/// <summary>Enters the hall at the grade (daily reward taken), builds the character ring and clicks character i.</summary>
 	HallPlayerSelect[] PickCharacter(int grade, int i)
 	{
-		server.SetReply("4", "405", "{\"isReward\":1,\"cDays\":1,\"rList\":[]}");
 		Grade(grade);
 		EnterHall();
 		HallPlayerSelect[] players = CharacterRing();
@@ -107,5 +107,146 @@ public class HallTests : GameTest
 		Assert.Equal("", players[1].transform.Find("name/LabelName").GetComponent<UILabel>().text);
 		Assert.DoesNotContain(server.Received, r => r.Action == "109");
 		Assert.Equal(0, cls_PlayerData.currentChoicePlayer);
+	}
+
+	// ---------------------------------------------------------------- missions
+
+	/// <summary>Opens the mission screen from the hall with the given 2/201 replies (none: the data's) and runs until it has a chapter view.</summary>
+	HallMissionManager OpenMissions(params string[] myMissions)
+	{
+		if (myMissions.Length > 0) server.SetReply("2", "201", myMissions);
+		HallManager hall = EnterHall();
+		MissionScreen();
+		hall.MissionListShow();
+		HallMissionManager missions = null;
+		Assert.True(Engine.RunUntil(() => (missions = HallMissionManager.GetThis()) != null
+			&& (missions.label_ChapaterName.text != "" || Rows(missions).Length > 0), 3), Log());
+		return missions;
+	}
+
+	/// <summary>Runs until the game has sent module/action (true), or for the given seconds (false).</summary>
+	bool Sent(string action, float seconds = 1)
+	{
+		return Engine.RunUntil(() => server.Received.Any(r => r.Action == action), seconds);
+	}
+
+	static MissionItem[] Rows(HallMissionManager missions)
+	{
+		return missions.Panel_MissionList.GetComponentsInChildren<MissionItem>();
+	}
+
+	[Fact]
+	public void MissionScreenDownloadsTheListAndShowsTheChapter()
+	{
+		HallMissionManager missions = OpenMissions();
+
+		Assert.Contains(server.Received, r => r.Action == "202");
+		Assert.True(File.Exists(Path.Combine(dataFolder, "mission")));
+		Assert.Equal(new[] { "4" }, server.Received.First(r => r.Action == "201").Args);
+		Assert.Equal("Chapter 1", missions.label_ChapaterName.text);
+		MissionItem row = Assert.Single(Rows(missions));
+		Assert.Equal("Play a single-player level", row.m_MissionContent.GetComponent<UILabel>().text);
+		Assert.Equal("已接受", row.label_MissionStatus.text);
+		Assert.Equal("经验：20\n金钱：50", row.m_MissionReward1.GetComponent<UILabel>().text);
+		Assert.True(row.m_MissionGo.activeSelf);
+	}
+
+	[Theory]
+	[InlineData(0, "Chapter 1")]	// stale list: downloaded again
+	[InlineData(1, "Old chapter")]	// current list: kept
+	public void MissionListIsDownloadedOnlyWhenItsVersionDiffers(int localVersion, string chapter)
+	{
+		string local = File.ReadAllText(Path.Combine(server.DataDir, "files", "mission_9000.txt"))
+			.Replace("\"version\": 1", "\"version\": " + localVersion).Replace("Chapter 1|", "Old chapter|");
+		File.WriteAllText(Path.Combine(dataFolder, "mission"), local);
+
+		HallMissionManager missions = OpenMissions();
+
+		Assert.Equal(chapter, missions.label_ChapaterName.text);
+	}
+
+	[Theory]
+	[InlineData("208", 800003, true)]	// 开启章节成功
+	[InlineData("208", 800001, false)]	// 任务不存在
+	[InlineData("207", 800004, true)]	// 接任务成功
+	[InlineData("207", 800002, false)]	// 任务状态错误
+	public void OpeningAChapterOrAcceptingAMissionRefreshesTheListOnSuccess(string action, int ret, bool refreshed)
+	{
+		HallMissionManager missions = OpenMissions(action == "208" ? "{\"list\":[{\"mId\":1,\"s\":3}]}" : "{\"list\":[{\"mId\":1,\"s\":0},{\"mId\":2,\"s\":4}]}");
+		server.SetReply("2", action, "{\"mId\":1,\"ret\":" + ret + "}");
+		server.ClearReceived();
+
+		if (action == "208")
+		{
+			Assert.True(missions.go_BeginChapter.activeSelf);
+			Assert.Equal("A panda's first day", missions.label_BeginDescipt.text);
+			Click("UI_Hall_Mission/Button_OpenChapter");
+		}
+		else
+		{
+			Assert.Equal("未接受", Rows(missions)[0].label_MissionStatus.text);
+			Rows(missions)[0].button_MissionRecieve.SendMessage("OnClick");
+		}
+		Assert.True(server.WaitFor("2", action, 2000));
+		Assert.Equal(new[] { action == "208" ? "1" : "2" }, server.Received.First(r => r.Action == action).Args);
+		Assert.Equal(refreshed, Sent("201"));
+	}
+
+	[Theory]
+	[InlineData(800000, "[box] 领取成功 经验：20\n金钱：50\n")]	// 任务完成成功
+	[InlineData(800002, "")]	// 任务完成_未达成
+	public void ClaimingAFinishedMissionShowsItsReward(int ret, string shown)
+	{
+		HallMissionManager missions = OpenMissions("{\"list\":[{\"mId\":1,\"s\":0},{\"mId\":2,\"s\":1}]}");
+		server.SetReply("2", "203", "{\"mId\":2,\"ret\":" + ret + "}");
+		MissionItem row = Rows(missions)[0];
+		Assert.Equal("已完成", row.label_MissionStatus.text);
+
+		row.m_MissionGet.SendMessage("OnClick");
+		Assert.True(server.WaitFor("2", "203", 2000));
+		Engine.Run(0.3f);
+
+		Assert.Equal(new[] { "2" }, server.Received.First(r => r.Action == "203").Args);
+		Assert.Equal(shown, Shown());
+		Assert.Equal(ret == 800000, row.m_SpriteDone.activeSelf);
+	}
+
+	[Fact]
+	public void ClaimingAFinishedChapterShowsTheRewardPanelThenTheList()
+	{
+		HallMissionManager missions = OpenMissions("{\"list\":[{\"mId\":1,\"s\":1}]}");
+		server.SetReply("2", "203", "{\"mId\":1,\"ret\":800000}");
+		Assert.True(missions.go_FinishChapter.activeSelf);
+		server.ClearReceived();
+
+		Click("UI_Hall_Mission/Button_GetChapterReward");
+		Assert.True(server.WaitFor("2", "203", 2000));
+		Engine.Run(0.3f);
+		Assert.Equal("[box]  领奖成功！\n", Shown());
+		Assert.Equal("+100经验", missions.label_FinishChapter2Exp.text);
+		Assert.Equal("+ 200", missions.label_FinishChapter2Money.text);
+
+		UI_SystemMessgeBox box = (UI_SystemMessgeBox)Object.FindObjectOfType(typeof(UI_SystemMessgeBox));
+		box.transform.Find("Button_OK").SendMessage("OnClick");
+		Engine.Step();
+		Assert.True(missions.go_FinishChapter2.activeSelf);
+		Engine.Run(2.9f);
+		Assert.DoesNotContain(server.Received, r => r.Action == "201");
+		Assert.True(Sent("201"));
+	}
+
+	[Fact]
+	public void AchievementTabListsTheAchievementsAndHidesEndedChapterMissions()
+	{
+		HallMissionManager missions = OpenMissions("{\"list\":[{\"mId\":3,\"s\":2},{\"mId\":2,\"s\":2}]}");
+		server.ClearReceived();
+
+		missions.Achievement.SendMessage("OnClick");
+		Assert.True(server.WaitFor("2", "201", 2000));
+		Engine.Run(0.3f);
+
+		Assert.Equal(new[] { "3" }, server.Received.First(r => r.Action == "201").Args);
+		Assert.Equal(new[] { "Log in for the first time" }, Rows(missions).Select(r => r.m_MissionContent.GetComponent<UILabel>().text));
+		Assert.True(Rows(missions)[0].m_SpriteDone.activeSelf);
 	}
 }
