@@ -2,6 +2,7 @@
 // leaderboard, star challenges, the hall guide and the teaching mode.
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static HallScreens;
@@ -248,5 +249,47 @@ public class HallTests : GameTest
 		Assert.Equal(new[] { "3" }, server.Received.First(r => r.Action == "201").Args);
 		Assert.Equal(new[] { "Log in for the first time" }, Rows(missions).Select(r => r.m_MissionContent.GetComponent<UILabel>().text));
 		Assert.True(Rows(missions)[0].m_SpriteDone.activeSelf);
+	}
+
+	[Theory]
+	[InlineData(1, "UI_Hall_GameBegin")]
+	[InlineData(14, "10/1004 4")]
+	[InlineData(31, "SinglePlay Level_1")]
+	public void AMissionsGoLinkTakesThePlayerToItsTarget(int link, string target)
+	{
+		string file = File.ReadAllText(Path.Combine(server.DataDir, "files", "mission_9000.txt"));
+		server.SetFile("mission_9000.txt", Regex.Replace(file, "(\"pic\": 2,\\s*\"link\": )1", "${1}" + link));
+		HallMissionManager missions = OpenMissions();
+		server.ClearReceived();
+
+		Rows(missions)[0].m_MissionGo.SendMessage("OnClick");
+
+		string Outcome() => GameObject.Find("UI_Hall_GameBegin") != null && missions == null ? "UI_Hall_GameBegin"
+			: Application.loadedLevelName == "SinglePlay" ? "SinglePlay " + GlobalController.GetThis().GetLoadLevelName()
+			: string.Join(";", server.Received.Where(r => r.Module == "10").Select(r => "10/" + r.Action + " " + string.Join(",", r.Args)));
+		Assert.True(Engine.RunUntil(() => Outcome() == target, 2), Outcome());
+	}
+
+	// ---------------------------------------------------------------- teaching mode
+
+	[Theory]
+	[InlineData(0, "SinglePlay")]	// Level_91
+	[InlineData(2, "hall")]	// Level_95 is not started
+	public void TutorialTabListsTheLessonsAndStartsTheChosenOne(int row, string scene)
+	{
+		File.WriteAllText(Path.Combine(dataFolder, "TechingConfig.ini"), "{\"status\":[1,0,0,0,0]}");
+		HallMissionManager missions = OpenMissions();
+
+		missions.TechMission.SendMessage("OnClick");
+		Engine.Step();
+		Item_TeachingMode[] lessons = missions.Panel_MissionList.GetComponentsInChildren<Item_TeachingMode>();
+		Assert.Equal(new[] { "Move", "Tilt", "Stack" }, lessons.Select(l => l.go_Item1.GetComponent<UILabel>().text));
+		Assert.Equal(new[] { true, false, false }, lessons.Select(l => l.go_CheckStatus.activeSelf));
+
+		lessons[row].transform.Find("Button_Begin").SendMessage("OnClick");
+		Engine.Step();
+
+		Assert.Equal(scene, Application.loadedLevelName);
+		if (scene == "SinglePlay") Assert.Equal("Level_91", GlobalController.GetThis().GetLoadLevelName());
 	}
 }
