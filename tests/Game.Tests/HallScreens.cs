@@ -1,6 +1,7 @@
 // Builders for the hall's screens and prefabs that the hall tests open (scenes and prefabs are not
 // in the repository): each builds just the objects and fields the screen's script touches.
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using static Host.Scenes;
 
@@ -150,5 +151,56 @@ public static class HallScreens
 		GameObject lesson = Prefab("Prefabs/UI/Item_TeachingMode");
 		Wire(lesson.AddComponent<Item_TeachingMode>());
 		Button(lesson, "Button_Begin", lesson, "GameBegin");
+	}
+
+	/// <summary>
+	/// The leaderboard (UI_Hall_Leaderboard: three ranking tabs, the title and the row grid), its row
+	/// (LeaderBoardItem with its add-friend button) and the friend menu a row's add-friend opens.
+	/// </summary>
+	public static void LeaderboardScreen()
+	{
+		GameObject screen = Prefab("Prefabs/UI/UI_Hall_Leaderboard");
+		UI_LeaderBoard board = screen.AddComponent<UI_LeaderBoard>();
+		GameObject tabs = Child(screen, "Tabs");
+		board.checkboxGO = new[] { Tab(tabs, "Tab0", screen, true), Tab(tabs, "Tab1", screen, false), Tab(tabs, "Tab2", screen, false) };
+		board.gridGO = Child(screen, "Grid", typeof(UIPanel));
+		Wire(board);
+		Button(screen, "Button_Return", screen, "CallBackButtonReturn");
+
+		GameObject row = Prefab("Prefabs/UI/UI_leaderboardItem");
+		LeaderBoardItem item = row.AddComponent<LeaderBoardItem>();
+		Wire(item);
+		ButtonOn(item.addFriendButton, row, "CallBackAddFriend");
+
+		GameObject menu = Prefab("Prefabs/Talking/friendInfoUI2");
+		Wire(menu.AddComponent<FriendInfoManager>());
+		Button(menu, "Button_AddFriend", menu, "CallBackAddFriend");
+	}
+
+	/// <summary>
+	/// The challenge dialog (UI_Challenge: three challenge rows with their checkboxes, the confirm
+	/// button) and the star manager holding every star event (base 5, delta 2, info "%A…%X次").
+	/// </summary>
+	public static void ChallengeScreen()
+	{
+		GameObject screen = Prefab("Prefabs/UI/UI_Challenge");
+		UI_Challenge challenge = screen.AddComponent<UI_Challenge>();
+		GameObject rows = Child(screen, "Rows");
+		challenge.checkboxGO = new UICheckbox[3];
+		challenge.labelChallenge = new UILabel[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject row = Tab(rows, "Row" + i, screen, i == 0);
+			row.GetComponent<UICheckbox>().functionName = "OnCheckBoxActivate";
+			challenge.checkboxGO[i] = row.GetComponent<UICheckbox>();
+			challenge.labelChallenge[i] = Child(row, "Label", typeof(UILabel)).GetComponent<UILabel>();
+		}
+		challenge.buttonMessage = Button(screen, "Button_OK", screen, string.Empty).GetComponent<UIButtonMessage>();
+		Wire(challenge);
+
+		GameObject stars = Prefab("Prefabs/UI/StarLevelManager");
+		StarLevelManager manager = stars.AddComponent<StarLevelManager>();
+		manager.starLevelInfo = System.Enum.GetValues(typeof(enum_StarLevelEvents)).Cast<enum_StarLevelEvents>().Select(e => new Cls_StarLevelInfo
+			{ starLevelEvents = e, i_baseValue = 5, i_deltaValue = 2, str_ChallengeInfo = "%A" + e.ToString().Replace("星级事件_", "") + "%X次" }).ToArray();
 	}
 }

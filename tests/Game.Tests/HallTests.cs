@@ -292,4 +292,87 @@ public class HallTests : GameTest
 		Assert.Equal(scene, Application.loadedLevelName);
 		if (scene == "SinglePlay") Assert.Equal("Level_91", GlobalController.GetThis().GetLoadLevelName());
 	}
+
+	// ---------------------------------------------------------------- leaderboard
+
+	[Fact]
+	public void LeaderboardTabsAskForTheirRankingOnceAndShowTheRows()
+	{
+		HallManager hall = EnterHall();
+		LeaderboardScreen();
+		hall.SendMessage("ShowLeaderboard");
+		Assert.True(Sent("1101"), Log());
+		UI_LeaderBoard board = UI_LeaderBoard.Get_UI_Leaderboard();
+		Assert.True(Engine.RunUntil(() => board.label_LeaderBoardName.text != "", 2), Log());
+		Assert.Equal(RankType.strRank[0], board.label_LeaderBoardName.text);
+		server.SetReply("11", "1101", "{\"t\":1,\"ut\":\"1\",\"list\":[{\"id\":7,\"name\":\"Bear\",\"ac\":\"bear\",\"h\":2,\"value\":900,\"f\":0},"
+			+ "{\"id\":8,\"name\":\"Fox\",\"ac\":\"fox\",\"h\":3,\"value\":800,\"f\":1}]}");
+
+		board.checkboxGO[1].SendMessage("OnClick");
+		Assert.True(Engine.RunUntil(() => board.label_LeaderBoardName.text == "游戏币持有量", 2), Log());
+		Engine.Step();
+		LeaderBoardItem[] rows = board.gridGO.GetComponentsInChildren<LeaderBoardItem>();
+		Assert.Equal(new[] { "1 Bear 900", "2 Fox 800" }, rows.Select(r => r.label_Rank.text + " " + r.label_Name.text + " " + r.label_Score.text));
+		Assert.Equal(new[] { false, true }, rows.Select(r => r.addFriendButton != null));
+
+		board.checkboxGO[0].SendMessage("OnClick");
+		Engine.Step();
+		Assert.Equal(RankType.strRank[0], board.label_LeaderBoardName.text);
+		Assert.Equal(new[] { new[] { "0" }, new[] { "1" } }, server.Received.Where(r => r.Action == "1101").Select(r => r.Args));
+
+		board.checkboxGO[1].SendMessage("OnClick");
+		Engine.Step();
+		board.gridGO.GetComponentsInChildren<LeaderBoardItem>()[1].addFriendButton.SendMessage("OnClick");
+		FriendInfoManager menu = (FriendInfoManager)Object.FindObjectOfType(typeof(FriendInfoManager));
+		Assert.Equal("Fox", menu.m_NameLabel.GetComponent<UILabel>().text);
+		Assert.Equal("Ui_Portraits_04", menu.headimage.spriteName);
+	}
+
+	// ---------------------------------------------------------------- star challenges
+
+	[Fact]
+	public void FootballShowsThreeChallengesKeptUnderItsNameAndJoinsAFourPlayerRoom()
+	{
+		EnterHall();
+		ChallengeScreen();
+
+		UI_Challenge.ShowChallenge("Level_3", false);
+		Engine.Step();
+
+		UI_Challenge dialog = (UI_Challenge)Object.FindObjectOfType(typeof(UI_Challenge));
+		Assert.True(dialog != null, Log());
+		Assert.Equal("足球迷", dialog.lable_gamename.text);
+		Assert.Equal(new[] { "一局游戏内叠加汉堡个数达到5次", "一局游戏内连续吃汉堡达到5次", "一局游戏内连续撞击次数达到5次" }, dialog.labelChallenge.Select(l => l.text));
+		Assert.Equal("一局游戏内叠加汉堡个数5次", dialog.label_challengeInfo.text);
+		Assert.Contains("星级事件_连续撞击次数", PlayerPrefs.GetString("足球迷"));
+
+		dialog.checkboxGO[2].SendMessage("OnClick");
+		Assert.Equal("一局游戏内连续撞击次数5次", dialog.label_challengeInfo.text);
+		Click(dialog.name + "/Button_OK");
+		Assert.True(server.WaitFor("7", "701", 2000), Log());
+		Assert.Equal(new[] { "Level_3", "4" }, server.Received.First(r => r.Action == "701").Args);
+	}
+
+	[Fact]
+	public void SavedChallengesAreShownFromTheSavedIndexWithTheirTargets()
+	{
+		PlayerPrefs.SetString("采汉堡", "{\"i_index\":3,\"challegeState\":{"
+			+ "\"星级事件_连续吃汉堡\":{\"str_Event\":\"星级事件_连续吃汉堡\",\"targetType\":2,\"targetLevel\":1,\"targetCount\":7,\"i_CountNum\":0},"
+			+ "\"星级事件_叠加汉堡个数\":{\"str_Event\":\"星级事件_叠加汉堡个数\",\"targetType\":0,\"targetLevel\":0,\"targetCount\":5,\"i_CountNum\":0},"
+			+ "\"星级事件_拾取道具总数\":{\"str_Event\":\"星级事件_拾取道具总数\",\"targetType\":0,\"targetLevel\":0,\"targetCount\":5,\"i_CountNum\":0},"
+			+ "\"星级事件_躲避老鼠蝙蝠总数\":{\"str_Event\":\"星级事件_躲避老鼠蝙蝠总数\",\"targetType\":1,\"targetLevel\":2,\"targetCount\":9,\"i_CountNum\":0},"
+			+ "\"星级事件_总积分\":{\"str_Event\":\"星级事件_总积分\",\"targetType\":0,\"targetLevel\":0,\"targetCount\":5,\"i_CountNum\":0}}}");
+		EnterHall();
+		ChallengeScreen();
+
+		UI_Challenge.ShowChallenge("Level_10", true);
+		Engine.Step();
+
+		UI_Challenge dialog = (UI_Challenge)Object.FindObjectOfType(typeof(UI_Challenge));
+		Assert.Equal(new[] { "60秒内躲避老鼠蝙蝠总数达到9次", "一局游戏内总积分达到5次", "30秒内连续吃汉堡达到7次" }, dialog.labelChallenge.Select(l => l.text));
+		Assert.Equal("60秒内躲避老鼠蝙蝠总数9次", dialog.label_challengeInfo.text);
+		Click(dialog.name + "/Button_OK");
+		Engine.Step();
+		Assert.Equal("SinglePlay", Application.loadedLevelName);
+	}
 }
