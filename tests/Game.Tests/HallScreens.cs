@@ -203,4 +203,15 @@ public static class HallScreens
 		manager.starLevelInfo = System.Enum.GetValues(typeof(enum_StarLevelEvents)).Cast<enum_StarLevelEvents>().Select(e => new Cls_StarLevelInfo
 			{ starLevelEvents = e, i_baseValue = 5, i_deltaValue = 2, str_ChallengeInfo = "%A" + e.ToString().Replace("星级事件_", "") + "%X次" }).ToArray();
 	}
+
+	/// <summary>The hall guide's panels the tests look at: a full-screen tap (UI_HallNewGuide.DestoryThisPanel) each.</summary>
+	public static void GuidePanels()
+	{
+		foreach (string name in new[] { "Panel_NewGuideStep0", "Panel_NewGuideStep1", "Panel_NewGuideStep_MissionButton", "Panel_ShowPlayerGetDieDieLeReward" })
+		{
+			GameObject panel = Prefab("Prefabs/UI/NewGuide/" + name);
+			panel.AddComponent<UI_HallNewGuide>();
+			Button(panel, "Tap", panel, "DestoryThisPanel");
+		}
+	}
 }

@@ -22,7 +22,10 @@ public class HallTests : GameTest
 		if (rewardTaken) server.SetReply("4", "405", "{\"isReward\":1,\"cDays\":1,\"rList\":[]}");
 		Settings(dataFolder, guide, step);
 		EntryPrefabs();
-		return LoginAsGuest();
+		HallManager hall = LoginAsGuest();
+		hall.m_GameRoomUI.SetActive(false);	// the room list and the options start closed
+		hall.m_GameOption.SetActive(false);
+		return hall;
 	}
 
 	/// <summary>The 6/601 profile with another grade.</summary>
@@ -66,6 +69,20 @@ public class HallTests : GameTest
 		Assert.True(confirm != null, Log());
 		Assert.Equal("100X", confirm.m_productPos.transform.GetChild(0).Find("Label").GetComponent<UILabel>().text);
 		Assert.True(board == null);
+	}
+
+	[Theory]
+	[InlineData(2, false, false)]
+	[InlineData(3, false, true)]
+	[InlineData(3, true, false)]	// the shop was opened once
+	public void ShopHintShowsFromGradeThreeUntilTheShopIsOpened(int grade, bool shopSeen, bool shown)
+	{
+		if (shopSeen) PlayerPrefs.SetInt("1_shop", 1);
+		Grade(grade);
+		HallManager hall = EnterHall();	// reward already taken: no board
+
+		Assert.Equal(shown, hall.m_shopMention.activeSelf);
+		Assert.Null(Object.FindObjectOfType(typeof(TodayReword)));
 	}
 
 	/// <summary>Enters the hall at the grade (daily reward taken), builds the character ring and clicks character i.</summary>
@@ -374,5 +391,77 @@ public class HallTests : GameTest
 		Click(dialog.name + "/Button_OK");
 		Engine.Step();
 		Assert.Equal("SinglePlay", Application.loadedLevelName);
+	}
+
+	// ---------------------------------------------------------------- hall guide
+
+	static string GuidePanel(HallManager hall)
+	{
+		Transform anchor = hall.GetComponent<UI_HallNewGuideManager>().go_Anchor.transform;
+		return anchor.childCount > 0 ? anchor.GetChild(anchor.childCount - 1).name : null;
+	}
+
+	[Fact]
+	public void FirstEntryShowsGuideStepZeroAndATapMovesToStepOne()
+	{
+		GuidePanels();
+		HallManager hall = EnterHall(guide: true);
+		UI_HallNewGuideManager guide = hall.GetComponent<UI_HallNewGuideManager>();
+
+		Assert.Equal("Panel_NewGuideStep0(Clone)", GuidePanel(hall));
+		Assert.Equal(new[] { false, false, false, false }, new[] { guide.button_Mission, guide.button_Ranking, guide.button_Setting, guide.button_Mall }.Select(b => b.activeSelf));
+		Assert.Equal(1, GlobalController.m_CurrentGameSettings.i_NewGuideStep);
+		Assert.DoesNotContain(server.Received, r => r.Action == "210");
+
+		Click("HallManager/go_Anchor/Panel_NewGuideStep0(Clone)/Tap");	// too early: ignored
+		Engine.Run(1.1f);
+		Click("HallManager/go_Anchor/Panel_NewGuideStep0(Clone)/Tap");
+		Engine.Step();
+		Assert.Equal("Panel_NewGuideStep1(Clone)", GuidePanel(hall));
+		Assert.Equal(2, GlobalController.m_CurrentGameSettings.i_NewGuideStep);
+	}
+
+	[Theory]
+	[InlineData("\"b_CollectCoinFristIn\":true", "Panel_NewGuideStep_MissionButton(Clone)", "b_BackToHallFrist", 11)]
+	[InlineData("\"b_BackToHallFrist\":true,\"b_DieDieLeFristDone\":true", "Panel_ShowPlayerGetDieDieLeReward(Clone)", "b_DieDieLeShowGetReward", 31)]
+	public void GuideProgressFlagsShowTheirStepOnceAndAreSaved(string flags, string panel, string savedFlag, int nextStep)
+	{
+		File.WriteAllText(Path.Combine(dataFolder, "TechingConfig.ini"), "{\"status\":[0,0,0,0,0]," + flags + "}");
+		GuidePanels();
+		HallManager hall = EnterHall(guide: true, step: 5);
+
+		Assert.Equal(panel, GuidePanel(hall));
+		Assert.True(hall.button_Mission.activeSelf);
+		Assert.Equal(nextStep, GlobalController.m_CurrentGameSettings.i_NewGuideStep);
+		Assert.Contains("\"" + savedFlag + "\":true", File.ReadAllText(Path.Combine(dataFolder, "TechingConfig.ini")));
+	}
+
+	[Fact]
+	public void FriendGuideStepsFollowTheChatAndFriendScreensToTheEnd()
+	{
+		HallManager hall = EnterHall(guide: true, step: 60);
+		TalkingManager talking = TalkingManager.GetTalkingManager();
+		talking.m_pageGO = new[] { new GameObject("Page0"), new GameObject("Page1"), new GameObject("Page2") };
+		Host.Scenes.Wire(Host.Scenes.Prefab("Prefabs/Talking/friendInfoUI1").AddComponent<FriendInfoManager>());
+		string Panel() => GameObject.Find("UI_talking/Camera/Anchor") is GameObject a && a.transform.childCount > 0 ? a.transform.GetChild(a.transform.childCount - 1).name : GuidePanel(hall);
+
+		hall.InitGameHall();	// back in the hall at step 60
+		Assert.Equal("Panel_NewGuideStep_ForceInChat", Panel());
+		talking.ShowWorldTalkingUI();
+		Assert.Equal("Panel_NewGuideStep_ForceInFriend", Panel());
+		talking.ShowFriendUI();
+		Assert.Equal("Panel_NewGuideStep_ForceInAddFriend", Panel());
+		talking.SendMessage("ShowIntroduceFriendPage");
+		Assert.Equal("Panel_NewGuideStep_ForceToClickAFriend", Panel());
+		talking.ShowUserInfoUI(new MSG_RoomFriendInfo { fName = "Fox", fAccount = "fox" }, 1);
+		Assert.Equal("Panel_NewGuideStep_ForceToClickAddFriend", Panel());
+		talking.GetComponentInChildren<FriendInfoManager>().SendMessage("CallBackAddFriend");
+		Engine.Step();
+
+		Assert.False(GlobalController.m_CurrentGameSettings.b_NewPlayerMention);
+		Assert.Contains("\"b_NewPlayerMention\":false", File.ReadAllText(Path.Combine(dataFolder, "GameSetting.ini")));
+		Assert.True(server.WaitFor("3", "302", 2000));
+		Assert.Equal(new[] { "fox", "0" }, server.Received.First(r => r.Action == "302").Args);
+		lock (Engine.Logs) Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Error"));
 	}
 }
