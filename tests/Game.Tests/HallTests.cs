@@ -63,7 +63,7 @@ public class HallTests : GameTest
 		Assert.Null(GlobalController.animalDailyActive);
 
 		Click(board.name + "/Button_Get");
-		Assert.NotNull(server.WaitFor("4", "406", 2000));
+		Assert.True(server.WaitFor("4", "406", 2000));
 		Engine.Run(0.2f);
 		UI_TodayRewordConfirm confirm = Object.FindObjectOfType(typeof(UI_TodayRewordConfirm)) as UI_TodayRewordConfirm;
 		Assert.True(confirm != null, Log());
@@ -222,7 +222,7 @@ public class HallTests : GameTest
 
 		row.m_MissionGet.SendMessage("OnClick");
 		Assert.True(server.WaitFor("2", "203", 2000));
-		Engine.Run(0.3f);
+		Engine.RunUntil(() => Shown() != "", 1);
 
 		Assert.Equal(new[] { "2" }, server.Received.First(r => r.Action == "203").Args);
 		Assert.Equal(shown, Shown());
@@ -239,7 +239,7 @@ public class HallTests : GameTest
 
 		Click("UI_Hall_Mission/Button_GetChapterReward");
 		Assert.True(server.WaitFor("2", "203", 2000));
-		Engine.Run(0.3f);
+		Assert.True(Engine.RunUntil(() => Shown() != "", 2), Log());
 		Assert.Equal("[box]  领奖成功！\n", Shown());
 		Assert.Equal("+100经验", missions.label_FinishChapter2Exp.text);
 		Assert.Equal("+ 200", missions.label_FinishChapter2Money.text);
@@ -256,16 +256,17 @@ public class HallTests : GameTest
 	[Fact]
 	public void AchievementTabListsTheAchievementsAndHidesEndedChapterMissions()
 	{
-		HallMissionManager missions = OpenMissions("{\"list\":[{\"mId\":3,\"s\":2},{\"mId\":2,\"s\":2}]}");
+		HallMissionManager missions = OpenMissions();
+		server.SetReply("2", "201", "{\"list\":[{\"mId\":3,\"s\":2},{\"mId\":2,\"s\":2}]}");
 		server.ClearReceived();
 
 		missions.Achievement.SendMessage("OnClick");
-		Assert.True(server.WaitFor("2", "201", 2000));
-		Engine.Run(0.3f);
+		Assert.True(Engine.RunUntil(() => Rows(missions).Any(r => r.m_MissionContent.GetComponent<UILabel>().text == "Log in for the first time"), 2), Log());
+		Engine.Step();
 
 		Assert.Equal(new[] { "3" }, server.Received.First(r => r.Action == "201").Args);
-		Assert.Equal(new[] { "Log in for the first time" }, Rows(missions).Select(r => r.m_MissionContent.GetComponent<UILabel>().text));
-		Assert.True(Rows(missions)[0].m_SpriteDone.activeSelf);
+		MissionItem row = Assert.Single(Rows(missions));
+		Assert.True(row.m_SpriteDone.activeSelf);
 	}
 
 	[Theory]
