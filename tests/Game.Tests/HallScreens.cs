@@ -200,6 +200,7 @@ public static class HallScreens
 
 		GameObject stars = Prefab("Prefabs/UI/StarLevelManager");
 		StarLevelManager manager = stars.AddComponent<StarLevelManager>();
+		Wire(manager);
 		manager.starLevelInfo = System.Enum.GetValues(typeof(enum_StarLevelEvents)).Cast<enum_StarLevelEvents>().Select(e => new Cls_StarLevelInfo
 			{ starLevelEvents = e, i_baseValue = 5, i_deltaValue = 2, str_ChallengeInfo = "%A" + e.ToString().Replace("星级事件_", "") + "%X次" }).ToArray();
 	}
