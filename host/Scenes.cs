@@ -89,7 +89,9 @@ namespace Host
 			GameObject global = new GameObject("GlobalManager");
 			global.SetActive(false);
 			GlobalController gc = global.AddComponent<GlobalController>();
-			global.AddComponent<AssetLoadManager>();
+			AssetLoadManager loader = global.AddComponent<AssetLoadManager>();
+			loader.s_Urls = new string[0];			// the levels' bundle lists; their prefabs are not in this repository
+			loader.s_MutiUrls = new string[0];
 			gc.BGM_Music = Child(global, "BGM_Music", typeof(AudioSource)).GetComponent<AudioSource>();
 			gc.SOUND_UICommon = Child(global, "SOUND_UICommon", typeof(AudioSource)).GetComponent<AudioSource>();
 			gc.audioClips = new AudioClip[] { new AudioClip(), new AudioClip() };
@@ -124,6 +126,9 @@ namespace Host
 			manager.m_musicSlider = Child(hall, "m_musicSlider", typeof(UISlider));
 			Wire(manager);
 			manager.m_ShoppingMall = null;		// the shop is made when it first opens
+			manager.m_GameRoomUI.SetActive(false);	// the room list and the options start closed
+			manager.m_GameRoomList.SetActive(false);
+			manager.m_GameOption.SetActive(false);
 			hall.SetActive(true);
 		}
 

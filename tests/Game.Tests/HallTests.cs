@@ -23,8 +23,6 @@ public class HallTests : GameTest
 		Settings(dataFolder, guide, step);
 		EntryPrefabs();
 		HallManager hall = LoginAsGuest();
-		hall.m_GameRoomUI.SetActive(false);	// the room list and the options start closed
-		hall.m_GameOption.SetActive(false);
 		return hall;
 	}
 

@@ -21,9 +21,6 @@ public abstract class MatchTest : GameTest
 
 	protected MatchTest()
 	{
-		// A fresh process: the earlier tests' cls_SmartFoxNetwork objects leave their handlers on SmartFox's static events.
-		foreach (FieldInfo f in typeof(SmartFoxClientAPI.SFSEvent).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		// The profile as the server sends it, with a match-sized animal id (the game treats ids above 10000 as players).
 		string profile = string.Join("\n", File.ReadAllLines(System.IO.Path.Combine(server.DataDir, "replies", "6_601.txt")).Where(l => !l.StartsWith("#")));
 		server.SetReply("6", "601", profile.Replace("\"animalId\":1,", "\"animalId\":" + Me + ","));
@@ -299,7 +296,6 @@ public abstract class MatchTest : GameTest
 	/// <summary>MultiPlay: camera, joystick, the HUD (UI_NetworkPlaying/NetWorkPlayingUI) and LevelManager.</summary>
 	static void BuildMatch()
 	{
-		AssetLoadManager.GetThis().s_MutiUrls = new string[0];	// the bundles' prefabs are put in its table by the tests
 		BuildRig();
 		Bundle("Ground");
 		BuildUiPrefabs();
