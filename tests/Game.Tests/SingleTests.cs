@@ -1,0 +1,203 @@
+// Single-player jobs: level select, a level's start, each mode's rules, the finish screens, pause,
+// the star HUD, prop alerts and the tutorials, each from its button or server message.
+using System;
+using System.IO;
+using System.Linq;
+using GameServer;
+using Host;
+using UnityEngine;
+using Xunit;
+
+public class SingleTests : GameTest
+{
+	readonly GameObject player;
+
+	public SingleTests()
+	{
+		SingleScreens.LevelObjects.Clear();
+		player = SingleScreens.RegisterLevelPrefabs();
+		SingleScreens.RegisterLevelSelect();
+		Action<string> hostBuild = Engine.SceneBuilder;
+		Engine.SceneBuilder = s => { if (s == "SinglePlay") SingleScreens.BuildSinglePlay(player); else hostBuild(s); };
+	}
+
+	// ---------------------------------------------------------------- helpers
+
+	static T One<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+	static T[] All<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+
+	/// <summary>Logs in with the given single-level lock bits (profile slls.sS), hints off.</summary>
+	HallManager Login(int lockBits = 0)
+	{
+		string profile = File.ReadAllLines(Path.Combine(Scenes.FindStreamingAssets(), "..", "..", "stubs", "GameServer", "data", "replies", "6_601.txt")).First(l => l.StartsWith("{"));
+		server.SetReply("6", "601", profile.Replace("\"sS\":0", "\"sS\":" + lockBits));
+		HallManager hall = LoginAsGuest();
+		GlobalController.m_CurrentGameSettings.b_NewPlayerMention = false;
+		return hall;
+	}
+
+	/// <summary>Opens the level select from the hall and returns its item for the level.</summary>
+	HallSingleLevelItem LevelItem(int level)
+	{
+		if (!GameObject.Find("UI_Hall_GameBegin")) { HallManager.shareInstance.GameBegin(); Engine.Step(); }
+		return All<HallSingleLevelItem>().Single(i => i.i_Level == level);
+	}
+
+	void ClickLevel(int level) { LevelItem(level).transform.Find("Button").SendMessage("OnClick"); Engine.Run(0.3f); }
+
+	static bool Locked(HallSingleLevelItem item) { return item.m_Lock != null; }
+
+	static void Answer(bool yes)
+	{
+		UI_YesOrNoMessageBox box = One<UI_YesOrNoMessageBox>();
+		Assert.True(box != null, "no yes/no box");
+		box.transform.Find(yes ? "Button_Yes" : "Button_No").SendMessage("OnClick");
+	}
+
+	string[] Sent(string action)
+	{
+		GameServer.Request r = server.Received.LastOrDefault(q => q.Module == "10" && q.Action == action);
+		return r == null ? null : r.Args;
+	}
+
+	/// <summary>Loads the level as the game does (name set, SinglePlay loaded) and runs to the end of the countdown.</summary>
+	GameLogic_Single Play(string level, bool login = true)
+	{
+		if (login) Login();
+		SingleScreens.FillSceneResources(level);
+		GlobalController.GetThis().SetLoadLevelName(level);
+		Application.LoadLevel("SinglePlay");
+		Assert.True(Engine.RunUntil(() => Logic() != null && Logic().m_GameStatus == enum_GameStatus.GamePlaying, 10), Log());
+		return Logic();
+	}
+
+	static GameLogic_Single Logic() { return SingleModeManager.GetThis() ? SingleModeManager.GetThis().GetGameLoginc() : null; }
+	static SinglePlayerController PlayerCtl() { return SingleModeManager.GetThis().GetPlayer().GetComponent<SinglePlayerController>(); }
+	static DemoUIManager Hud() { return SingleModeManager.GetThis().m_UI; }
+	static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
+
+	/// <summary>The player walks into the object (its trigger fires).</summary>
+	static void Touch(GameObject go) { go.SendMessage("OnTriggerEnter", SingleModeManager.GetThis().GetPlayer().collider); }
+
+	static GameObject[] Props<T>() where T : Component { return All<T>().Select(c => c.gameObject).ToArray(); }
+
+	// ---------------------------------------------------------------- 1. level select
+
+	[Fact]
+	public void LevelSelectLocksFromProfileAndUnlockWithGold()
+	{
+		Login(lockBits: 3);	// levels 3 and 4 open
+		Assert.False(Locked(LevelItem(3)));
+		Assert.False(Locked(LevelItem(4)));
+		Assert.True(Locked(LevelItem(7)));
+
+		ClickLevel(8);	// level 7 before it is still locked
+		Assert.Contains("必须先解锁上一个关卡", Shown());
+
+		server.SetReply("10", "1006", "7");
+		ClickLevel(7);
+		Assert.Equal("是否花费700金币解锁Mode7模式?", One<UI_YesOrNoMessageBox>().label_Descript.text);
+		Answer(true);
+		Assert.True(Engine.RunUntil(() => !Locked(LevelItem(7)), 3), Log());
+		Assert.Equal(new[] { "7" }, Sent("1006"));
+		Assert.Equal(3 + 16, cls_PlayerData.GetPlayerData().GetLevelLockStatus().sS);
+	}
+
+	[Fact]
+	public void TimedLevelEntersOnlyWhileRunsLeftToday()
+	{
+		Login(lockBits: 3);
+		GlobalController.GetThis().m_TechingInfo.b_AskToInControlGuide = true;	// the tutorial offer was answered
+		server.SetReply("10", "1004", "{\"lv\":4,\"left\":0}");
+		ClickLevel(4);
+		Assert.True(server.WaitFor("10", "1012", 2000));
+		Assert.Equal(new[] { "4" }, Sent("1004"));
+		Assert.True(Engine.RunUntil(() => Shown().Contains("今日进入该副本的最大次数"), 3), Log());
+
+		server.SetReply("10", "1004", "{\"lv\":4,\"left\":2}");
+		ClickLevel(4);
+		Assert.True(Engine.RunUntil(() => One<UI_Challenge>() != null, 3), Log());
+		UI_Challenge challenge = One<UI_Challenge>();
+		Assert.Equal(enum_GameName.吃金币.ToString(), challenge.lable_gamename.text);
+		SingleScreens.FillSceneResources("Level_4");
+		challenge.transform.Find("Button_Go").SendMessage("OnClick");
+		Assert.True(Engine.RunUntil(() => Logic() is GameLogic_CollectCoins, 10), Log());
+	}
+
+	[Theory]
+	[InlineData("0", false)]
+	[InlineData("1", true)]
+	public void TreasureLevelNeedsAKey(string reply, bool enters)
+	{
+		Login(lockBits: 3);
+		server.SetReply("10", "1003", reply);
+		ClickLevel(3);
+		Assert.True(server.WaitFor("10", "1003", 2000));
+		Engine.RunUntil(() => Shown() != "" || One<UI_Challenge>() != null, 3);
+		Assert.Equal(enters, One<UI_Challenge>() != null);
+		Assert.Equal(!enters, Shown().Contains("没有进入宝箱副本的钥匙"));
+	}
+
+	[Theory]
+	[InlineData("1008", SRCode.金币不足, "金币不足")]
+	[InlineData("1008", SRCode.必须先解锁上一个关卡, "必须先解锁上一个关卡")]
+	[InlineData("1010", SRCode.副本未解锁, "副本尚未解锁")]
+	public void LevelErrorsShowTheirBox(string action, SRCode code, string text)
+	{
+		Login();
+		server.Push("10", action, ((int)code).ToString());
+		Assert.True(Engine.RunUntil(() => Shown().Contains(text), 3), Log());
+	}
+
+	// ---------------------------------------------------------------- 2. a level starts
+
+	[Fact]
+	public void LevelStartsWithCountdownAndTimer()
+	{
+		Login();
+		SingleScreens.FillSceneResources("Level_4");
+		GlobalController.GetThis().SetLoadLevelName("Level_4");
+		Application.LoadLevel("SinglePlay");
+		Assert.True(Engine.RunUntil(() => Logic() != null && Logic().m_GameStatus == enum_GameStatus.GameCountDownLock, 10), Log());
+		Engine.Step();
+		Assert.IsType<GameLogic_CollectCoins>(Logic());
+		Assert.True(Hud().m_Timer[2].activeSelf);	// "3"
+		Assert.Equal("60", Text(Hud().m_TimeLeft));
+		Assert.True(GameObject.Find("/SceneObjects/Ground") != null);
+		Assert.Equal(4, Props<CoinController>().Length);
+		Assert.False(PlayerCtl().b_PlayerControl);
+
+		Engine.Run(3.1f);
+		Assert.True(Hud().m_Timer[3].activeSelf);	// "GO"
+		Engine.Run(1f);
+		Assert.Equal(enum_GameStatus.GamePlaying, Logic().m_GameStatus);
+		Assert.True(PlayerCtl().b_PlayerControl);
+		Engine.Run(2.1f);
+		Assert.Equal("57", Text(Hud().m_TimeLeft));
+	}
+
+	// ---------------------------------------------------------------- 4. finish
+
+	[Fact]
+	public void WinSendsResultAndFinishScreenShowsIt()
+	{
+		Play("Level_1");
+		server.SetReply("10", "1001", "4/407 {\"jb\":1050,\"yb\":100,\"exp\":60,\"grade\":2}", "{\"exp\":60,\"jb\":50,\"s\":0,\"t\":0,\"bs\":99,\"slls\":{\"bs\":80,\"bt\":0}}");
+		Touch(GameObject.Find("/ScenePropsObjects/FatPanda"));
+		Assert.Equal(new[] { "1", "0", "0", "0" }, Sent("1001"));
+		Assert.True(Engine.RunUntil(() => GameObject.Find("UI_SingleGameFinish") != null, 3), Log());
+		Engine.Run(3f);
+		UI_SingleGameFinish finish = GameObject.Find("UI_SingleGameFinish").GetComponent<UI_SingleGameFinish>();
+		UI_GameResultPlayerInfo info = finish.m_GameResultInfo;
+		Assert.Equal("80", info.label_MyRecord.text);
+		Assert.Equal("99", info.label_WorldRecord.text);
+		Assert.Equal("60", info.label_ex.text);
+		Assert.Equal("50", info.label_Coin.text);
+		Assert.Equal("0/40", finish.myExpLabel1.text);
+		Assert.True(info.go_LevelUp.activeSelf);
+		Assert.False(GameObject.Find("UI_SinglePlay"));
+
+		finish.transform.Find("Button_Back").SendMessage("OnClick");
+		Assert.True(Engine.RunUntil(() => HallManager.shareInstance != null, 3), Log());
+	}
+}
