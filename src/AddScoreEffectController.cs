@@ -12,10 +12,13 @@ public class AddScoreEffectController : MonoBehaviour {
 
 	public static void ShowAddScoreEffect(Transform parent = null)
 	{
+		ShowAddScoreEffect(Vector3.zero, Vector3.zero, parent);
 	}
 
 	public static void ShowAddScoreEffect(Vector3 vec3From ,Vector3 vec3To, Transform parent = null)
 	{
+		GameObject go = new GameObject("AddScoreEffect");
+		go.AddComponent<AddScoreEffectController>().Intian(vec3From, vec3To, parent);
 	}
 	public void Intian(Vector3 From ,Vector3 To, Transform parent = null)
 	{

@@ -489,6 +489,13 @@ public class NetWorkPlayingUI : MonoBehaviour
 
     public void Show_PropAlert(string content)
     {
+        if (content != string.Empty)
+        {
+            m_PropAlertPanel.SetActive(true);
+            m_PropAlertText.GetComponent<UILabel>().text = content;
+            f_CurPropAlertTime = 0;
+            b_PropAlert = true;
+        }
     }
 
     public void Show_Alert(string content)

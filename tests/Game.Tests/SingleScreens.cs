@@ -39,7 +39,9 @@ static class SingleScreens
 		GameObject item = Scenes.Prefab("Prefabs/UI/UI_Hall_SingelLevelItem");
 		HallSingleLevelItem h = item.AddComponent<HallSingleLevelItem>();
 		h.m_bg = Scenes.Child(item, "m_bg", typeof(UISprite));
-		Scenes.Wire(h);
+		h.m_label_levelName = Scenes.Child(item, "Name", typeof(UILabel)).GetComponent<UILabel>();
+		h.m_Label = Scenes.Child(item, "Label");
+		h.m_Lock = Scenes.Child(item, "Lock");
 		Scenes.Button(item, "Button", item, "LoadLevel");
 
 		GameObject ch = Scenes.Prefab("Prefabs/UI/UI_Challenge");
@@ -67,7 +69,8 @@ static class SingleScreens
 		s.sprite_starsFrame = Children(p, "Frame", 3, typeof(UISprite)).Select(g => g.GetComponent<UISprite>()).ToArray();
 		foreach (string combo in new[] { "go_HumberCombo", "go_CoinCombo", "go_HitCombo", "go_BoxCombo" })
 			typeof(StarLevelManager).GetField(combo).SetValue(s, Scenes.Child(p, combo, typeof(cls_ScaleByAnimLine), typeof(Animation)));
-		s.go_messageAnim = Scenes.Child(p, "go_messageAnim", typeof(UI_StarLevelMentionAnim));
+		s.go_messageAnim = Scenes.Child(p, "go_messageAnim", typeof(UIPanel), typeof(UI_StarLevelMentionAnim));
+		s.go_messageAnim.GetComponent<UI_StarLevelMentionAnim>().panel = s.go_messageAnim.GetComponent<UIPanel>();
 		s.ts_StarMovePath = new Transform[0];
 		Scenes.Wire(s);
 		GameObject star = Scenes.Prefab("Prefabs/UI/UI_starEffect1");
@@ -107,10 +110,15 @@ static class SingleScreens
 		GameObject p = Scenes.Prefab("Prefabs/UI/UI_SingleGameFinish");
 		UI_SingleGameFinish f = p.AddComponent<UI_SingleGameFinish>();
 		f.label_Rewards = Children(p, "Reward", 3, typeof(UILabel)).Select(g => g.GetComponent<UILabel>()).ToArray();
+		f.panel_CommonUINew = Scenes.Child(p, "panel_CommonUINew");
+		f.m_GameResultInfo = Scenes.Child(f.panel_CommonUINew, "m_GameResultInfo", typeof(UI_GameResultPlayerInfo)).GetComponent<UI_GameResultPlayerInfo>();
+		f.panel_CommonUINew.SetActive(false);
+		f.panel_TreasurePart = Scenes.Child(p, "panel_TreasurePart");
+		f.m_TreasureController = Scenes.Child(f.panel_TreasurePart, "m_TreasureController", typeof(UI_SingleGameFinish_Tresure)).GetComponent<UI_SingleGameFinish_Tresure>();
+		f.panel_TreasurePart.SetActive(false);
 		Scenes.Wire(f);
 		Scenes.Wire(f.m_GameResultInfo);
 		f.go_GoBack.SetActive(false);
-		f.panel_TreasurePart.SetActive(false);
 		f.panel_RewardList.SetActive(false);
 		f.m_GameResultInfo.go_LevelUp.SetActive(false);
 		Scenes.Button(p, "Button_Back", p, "ExitToHall");
@@ -142,6 +150,7 @@ static class SingleScreens
 		GameObject body = Hidden("An_Panda_Empty_01");
 		body.AddComponent<Animation>();
 		Scenes.Child(body, "Ca_Panda_Body_01", typeof(SkinnedMeshRenderer));
+		Scenes.Child(Scenes.Child(Scenes.Child(body, "Bip01"), "Bip01 Prop1"), "objBox01", typeof(MeshRenderer));
 		foreach (string path in new[] { "Bip01/Bip01 Prop1/objBox01",
 			"Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_maozi", "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_bizi",
 			"Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_huxu", "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_yanjing",
@@ -203,6 +212,9 @@ static class SingleScreens
 		area.AddComponent<BoxCollider>();
 		area.AddComponent<OilBox_Area>();
 		table["Pr_OilBoxArea"] = area;
+		GameObject barrel = Hidden("Tr_Underground_Barrel_Iron_02");
+		barrel.AddComponent<BoxCollider>();
+		table[barrel.name] = barrel;
 		foreach (string blank in new[] { "Pr_Wing", "Pr_Portal" }) table[blank] = Hidden(blank);
 	}
 

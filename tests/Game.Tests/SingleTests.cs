@@ -21,6 +21,15 @@ public class SingleTests : GameTest
 		Engine.SceneBuilder = s => { if (s == "SinglePlay") SingleScreens.BuildSinglePlay(player); else hostBuild(s); };
 	}
 
+	/// <summary>A script's exception in a level fails the test.</summary>
+	public override void Dispose()
+	{
+		string[] thrown;
+		lock (Engine.Logs) thrown = Engine.Logs.Where(l => l.StartsWith("Error: System.")).ToArray();
+		base.Dispose();
+		Assert.True(thrown.Length == 0, string.Join("\n", thrown));
+	}
+
 	// ---------------------------------------------------------------- helpers
 
 	static T One<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
@@ -54,8 +63,10 @@ public class SingleTests : GameTest
 		box.transform.Find(yes ? "Button_Yes" : "Button_No").SendMessage("OnClick");
 	}
 
+	/// <summary>The args of the last 10/action request, waiting a little for it to arrive.</summary>
 	string[] Sent(string action)
 	{
+		server.WaitFor("10", action, 2000);
 		GameServer.Request r = server.Received.LastOrDefault(q => q.Module == "10" && q.Action == action);
 		return r == null ? null : r.Args;
 	}
@@ -186,7 +197,7 @@ public class SingleTests : GameTest
 		Touch(GameObject.Find("/ScenePropsObjects/FatPanda"));
 		Assert.Equal(new[] { "1", "0", "0", "0" }, Sent("1001"));
 		Assert.True(Engine.RunUntil(() => GameObject.Find("UI_SingleGameFinish") != null, 3), Log());
-		Engine.Run(3f);
+		Engine.Run(5f);
 		UI_SingleGameFinish finish = GameObject.Find("UI_SingleGameFinish").GetComponent<UI_SingleGameFinish>();
 		UI_GameResultPlayerInfo info = finish.m_GameResultInfo;
 		Assert.Equal("80", info.label_MyRecord.text);
@@ -199,5 +210,142 @@ public class SingleTests : GameTest
 
 		finish.transform.Find("Button_Back").SendMessage("OnClick");
 		Assert.True(Engine.RunUntil(() => HallManager.shareInstance != null, 3), Log());
+	}
+
+	// ---------------------------------------------------------------- 3. each mode's rules
+
+	static void TimeOut() { Engine.Run(61f, 0.1f); }
+	static void Fall() { SingleModeManager.GetThis().GetPlayer().transform.position = new Vector3(0, -1, 0); Engine.Step(); }
+	static int Foods() { return PlayerCtl().m_FoodsList.Count; }
+	static HambugryController[] Burgers(int id) { return All<HambugryController>().Where(h => h.foodID == id).ToArray(); }
+	static void Pick(int id, int n) { foreach (HambugryController b in Burgers(id).Take(n)) { Touch(b.gameObject); Engine.Step(); } }
+
+	[Fact]
+	public void BaseLevelHandsOutFoodAtEachPandaAndWinsAtTheLast()
+	{
+		Play("Level_11");
+		Assert.Equal(3, Foods());
+		Touch(GameObject.Find("/ScenePropsObjects/FatPanda"));
+		Engine.Run(2.1f);
+		Assert.Equal(2, Foods());	// half of three thrown, rounded down
+		Assert.DoesNotContain(server.Received, r => r.Action == "1001");
+		Touch(GameObject.Find("/ScenePropsObjects/FatPanda2"));
+		Assert.Equal(new[] { "11", "0", "0", "0" }, Sent("1001"));
+		Assert.Equal(enum_GameStatus.GameWin, Logic().m_GameStatus);
+	}
+
+	[Fact]
+	public void CollectCoinsCountsCoinsAndSendsThemWhenTimeIsUp()
+	{
+		Play("Level_4");
+		GameObject[] coins = Props<CoinController>();
+		Touch(coins[0]);
+		Touch(coins[1]);
+		Engine.Run(3f);
+		Assert.Equal("2", Text(Hud().m_MyScore));
+		Assert.Equal(4, Props<CoinController>().Length);	// taken coins come back
+		TimeOut();
+		Assert.Equal(new[] { "4", "2", "0", "0" }, Sent("1001"));
+	}
+
+	[Fact]
+	public void StackFoodScoresEveryFiveBurgers()
+	{
+		Play("Level_5");
+		Pick(136, 5);
+		Engine.Run(1f);
+		Assert.Equal(0, Foods());
+		TimeOut();
+		Assert.Equal(new[] { "5", "10", "0", "0" }, Sent("1001"));
+	}
+
+	[Fact]
+	public void PushOilBoxWinsWhenThreeBarrelsReachTheZone()
+	{
+		Play("Level_6");
+		GameObject area = GameObject.Find("/ScenePropsObjects/OilBoxArea");
+		GameObject[] barrels = GameObject.Find("/ScenePropsObjects").transform.Cast<Transform>().Where(t => t.name == "Tr_Underground_Barrel_Iron_02").Select(t => t.gameObject).ToArray();
+		area.SendMessage("OnTriggerEnter", barrels[0].collider);
+		Assert.Equal("还有 2 个油漆桶等待你推动", Text(Hud().m_AnnouncementText));
+		area.SendMessage("OnTriggerEnter", barrels[1].collider);
+		Assert.DoesNotContain(server.Received, r => r.Action == "1001");
+		area.SendMessage("OnTriggerEnter", barrels[2].collider);
+		Assert.Equal(new[] { "6", "0", "0", "0" }, Sent("1001"));
+	}
+
+	[Fact]
+	public void CollectSameFoodsTakesOnlyTheShapeInHand()
+	{
+		Play("Level_7");
+		Engine.Run(10.5f);	// all three waves are out
+		int shape = ((Transform)PlayerCtl().m_FoodsList[0]).GetComponent<cls_Food>().i_ID;
+		int other = shape == 142 ? 143 : 142;
+		int others = Burgers(other).Length;
+		Touch(Burgers(other)[0].gameObject);
+		Engine.Step();
+		Assert.Equal(1, Foods());
+		Assert.Equal(others, Burgers(other).Length);
+		Pick(shape, 3);
+		Engine.Run(1f);
+		Assert.Equal(0, Foods());
+		TimeOut();
+		Assert.Equal(new[] { "7", "10", "0", "0" }, Sent("1001"));
+	}
+
+	[Fact]
+	public void SendFoodDirectlyScoresEachDelivery()
+	{
+		Play("Level_8");
+		int score = PlayerCtl().m_FoodsList.Cast<Transform>().Sum(t => t.GetComponent<cls_Food>().i_ID == 135 ? 10 : 20);
+		Touch(GameObject.Find("/ScenePropsObjects/FatPanda"));
+		Assert.Equal("成功送达\n加" + score + "分", Text(Hud().m_PropAlertText));
+		Assert.Equal(0, Foods());
+		TimeOut();
+		Assert.Equal(new[] { "8", score.ToString(), "0", "0" }, Sent("1001"));
+	}
+
+	[Fact]
+	public void ProtectFoodWinsAtTheGoalAndRestartsWhenTheFoodIsGone()
+	{
+		Play("Level_9");
+		GameObject first = SingleModeManager.GetThis().GetPlayer();
+		PlayerCtl().DestoyFoods(3);
+		Engine.Run(1.2f);
+		Assert.False(first);	// lost: the player is replaced and counts down again
+		Assert.Equal(enum_GameStatus.GameCountDownLock, Logic().m_GameStatus);
+		Assert.Equal(3, Foods());
+		Engine.Run(4f);
+		Touch(GameObject.Find("/ScenePropsObjects/FatPanda"));
+		Engine.Run(2.5f);
+		Assert.Equal(new[] { "9", "0", "0", "0" }, Sent("1001"));
+	}
+
+	[Fact]
+	public void CollectFoodsScoresBurgersBroughtToThePanda()
+	{
+		Play("Level_10");
+		Pick(137, 2);
+		Touch(GameObject.Find("/ScenePropsObjects/FatPanda"));
+		Assert.Equal(0, Foods());
+		TimeOut();
+		Assert.Equal(new[] { "10", "40", "0", "0" }, Sent("1001"));
+	}
+
+	[Theory]
+	[InlineData("Level_5")]
+	[InlineData("Level_7")]
+	[InlineData("Level_8")]
+	[InlineData("Level_10")]
+	public void FallingOffRestartsWithACountdown(string level)
+	{
+		Play(level);
+		Fall();
+		Assert.Equal(enum_GameStatus.GameFail, Logic().m_GameStatus);
+		Engine.Run(1.1f);
+		Assert.Equal(enum_GameStatus.GameCountDownLock, Logic().m_GameStatus);
+		Assert.Equal(Vector3.zero, SingleModeManager.GetThis().GetPlayer().transform.position);
+		Engine.Run(4f);
+		Assert.Equal(enum_GameStatus.GamePlaying, Logic().m_GameStatus);
+		Assert.DoesNotContain(server.Received, r => r.Action == "1001");
 	}
 }
