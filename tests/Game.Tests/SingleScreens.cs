@@ -66,6 +66,7 @@ static class SingleScreens
 			str_ChallengeInfo = "%A" + e + "%X",
 		}).ToArray();
 		s.sprite_stars = Children(p, "Star", 3, typeof(UISprite)).Select(g => g.GetComponent<UISprite>()).ToArray();
+		foreach (UISprite sprite in s.sprite_stars) sprite.gameObject.SetActive(false);
 		s.sprite_starsFrame = Children(p, "Frame", 3, typeof(UISprite)).Select(g => g.GetComponent<UISprite>()).ToArray();
 		foreach (string combo in new[] { "go_HumberCombo", "go_CoinCombo", "go_HitCombo", "go_BoxCombo" })
 			typeof(StarLevelManager).GetField(combo).SetValue(s, Scenes.Child(p, combo, typeof(cls_ScaleByAnimLine), typeof(Animation)));
@@ -102,7 +103,24 @@ static class SingleScreens
 		}
 		RegisterStarHud();
 		RegisterFinish();
+		RegisterOptions();
 		return player;
+	}
+
+	/// <summary>The options panel opened from the level's setting button.</summary>
+	static void RegisterOptions()
+	{
+		GameObject p = Scenes.Prefab("Prefabs/Panel_Option");
+		NetWorkOptionController o = p.AddComponent<NetWorkOptionController>();
+		o.m_slider_effect = Scenes.Child(p, "m_slider_effect", typeof(UISlider));
+		o.m_slider_music = Scenes.Child(p, "m_slider_music", typeof(UISlider));
+		o.m_ControlCheck = Children(p, "Control", 4, typeof(UICheckbox));
+		o.m_isShowNewPlayerMention = Children(p, "Language", 2, typeof(UICheckbox));
+		Scenes.Wire(o);
+		Scenes.Button(p, "Button_Help", p, "GameHelp");
+		Scenes.Button(p, "Button_Exit", p, "CallBackExistGame");
+		Scenes.Button(o.panal2, "Button_Confirm", p, "OnCallBackConfirm");
+		o.panal2.SetActive(false);
 	}
 
 	static void RegisterFinish()
@@ -141,7 +159,8 @@ static class SingleScreens
 		t.label_LegendNum = labels[2];
 		Scenes.Wire(t);
 		Scenes.Button(p, "Button_Open", t.gameObject, "OpenTreasure");
-		Scenes.Button(p, "Button_Right", t.gameObject, "ShowRight");
+		Scenes.Button(p, "Button_Left", t.gameObject, "ShowLeft");
+		Scenes.Child(p, "UI_SystemMessgeBoxSpot");
 	}
 
 	/// <summary>The panda body with the bones and equipment points the scripts look up, and its head.</summary>
@@ -196,7 +215,7 @@ static class SingleScreens
 		}
 		GameObject coin = Hidden("Pr_Coin");
 		coin.AddComponent<AudioSource>();
-		coin.AddComponent<CoinController>();
+		coin.AddComponent<CoinController>().s_Annoucement = "金币+1";
 		table["Pr_Coin"] = coin;
 		string[] chests = { "Pr_Treasure_Normal", "Pr_Treasure_Good", "Pr_Treasure_Legend" };
 		for (int i = 0; i < 3; i++)

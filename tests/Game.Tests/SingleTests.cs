@@ -348,4 +348,123 @@ public class SingleTests : GameTest
 		Assert.Equal(enum_GameStatus.GamePlaying, Logic().m_GameStatus);
 		Assert.DoesNotContain(server.Received, r => r.Action == "1001");
 	}
+
+	// ---------------------------------------------------------------- 8. prop alerts
+
+	[Fact]
+	public void PickupShowsThePropAlertAndScoreEffectForAWhile()
+	{
+		Play("Level_4");
+		Hud().m_PropAlertPanel.SetActive(false);
+		Touch(Props<CoinController>()[0]);
+		Assert.True(Hud().m_PropAlertPanel.activeSelf);
+		Assert.Equal("金币+1", Text(Hud().m_PropAlertText));
+		Assert.Equal("+1", Text(Hud().m_HambugryScore));
+		Assert.Equal(Hud().transform, GameObject.Find("AddScoreEffect").transform.parent);
+		Engine.Run(2.1f);
+		Assert.False(Hud().m_PropAlertPanel.activeSelf);
+		Assert.Equal("", Text(Hud().m_HambugryScore));
+		Assert.False(GameObject.Find("AddScoreEffect"));
+	}
+
+	// ---------------------------------------------------------------- 3/5. treasure level
+
+	static int[] Ints(string[] args) { return args.Select(int.Parse).ToArray(); }
+
+	[Fact]
+	public void TreasureStackOfFourTurnsOtherBurgersIntoChests()
+	{
+		Play("Level_3");
+		Assert.Equal(4, Burgers(134).Length);
+		Assert.Equal(4, Burgers(135).Length);
+		Pick(134, 4);
+		Engine.Run(0.6f);
+		Assert.Empty(All<HambugryController>());
+		Treasure[] chests = All<Treasure>().Where(t => t.transform.parent == null).ToArray();
+		Assert.Equal(4, chests.Length);
+		Touch(chests[0].gameObject);
+		Assert.Equal("1", new[] { Hud().label_NormalNum, Hud().label_GoodNum, Hud().label_LegendNum }[(int)chests[0].m_Type].text);
+		Engine.Run(7.5f);
+		Assert.Empty(All<Treasure>().Where(t => t.transform.parent == null));	// chests vanish, burgers come back
+		Assert.Equal(8, All<HambugryController>().Length);
+		Fall();
+		Assert.Equal(1, Ints(Sent("1002")).Sum());
+	}
+
+	[Fact]
+	public void TreasureFinishOpensChestsFromTheCarousel()
+	{
+		Play("Level_3");
+		server.SetReply("10", "1002", "{\"norN\":2,\"uncN\":0,\"legN\":1}");
+		server.SetReply("10", "1005", "3");
+		Fall();
+		Assert.Equal(new[] { "0", "0", "0" }, Sent("1002"));
+		Assert.True(Engine.RunUntil(() => GameObject.Find("UI_SingleGameFinish/panel_TreasurePart") != null, 5), Log());
+		UI_SingleGameFinish_Tresure carousel = One<UI_SingleGameFinish_Tresure>();
+		Assert.Equal(new[] { "2", "0", "1" }, new[] { carousel.label_NorNum.text, carousel.label_GoodNum.text, carousel.label_LegendNum.text });
+		Click("UI_SingleGameFinish/Button_Open");	// the good chest is in front: none left
+		Assert.Contains("该宝箱剩余个数不足", Shown());
+		Assert.DoesNotContain(server.Received, r => r.Action == "1005");
+		One<UI_SystemMessgeBox>().transform.Find("Button_OK").SendMessage("OnClick");
+
+		Click("UI_SingleGameFinish/Button_Left");
+		Engine.Run(1.2f);
+		Click("UI_SingleGameFinish/Button_Open");
+		Assert.Equal(new[] { "1" }, Sent("1005"));
+		Assert.True(Engine.RunUntil(() => Shown().Contains("宝箱奖励 10个金币"), 3), Log());
+		Assert.Equal("1", carousel.label_NorNum.text);
+
+		server.Push("10", "1009", ((int)SRCode.宝箱个数不足).ToString());
+		Assert.True(Engine.RunUntil(() => Shown().Contains("该宝箱剩余个数不足"), 3), Log());
+	}
+
+	// ---------------------------------------------------------------- 6. pause and options
+
+	[Fact]
+	public void OptionsPauseTheLevelAndLeavingSavesSettings()
+	{
+		Play("Level_4");
+		Click("UI_SinglePlay/DemoUIManager/Button_Setting");
+		Assert.Equal(enum_GameStatus.GameStop, Logic().m_GameStatus);
+		Assert.False(SingleModeManager.GetThis().GetPlayer().activeSelf);
+		string left = Text(Hud().m_TimeLeft);
+		Engine.Run(2f);
+		Assert.Equal(left, Text(Hud().m_TimeLeft));
+		Click("UI_Option/Button_Help");
+		Assert.Contains("关卡玩法 在有限的时间内无限的吃金币", Shown());
+
+		Click("UI_SinglePlay/DemoUIManager/Button_Setting");	// the same button closes it
+		Engine.Step();
+		Assert.Equal(enum_GameStatus.GamePlaying, Logic().m_GameStatus);
+		Assert.False(GameObject.Find("UI_Option"));
+
+		Click("UI_SinglePlay/DemoUIManager/Button_Setting");
+		GameObject.Find("UI_Option").SendMessage("UpdateMusicVolume", 0.2f);
+		Click("UI_Option/Button_Exit");
+		Click("UI_Option/panal2/Button_Confirm");
+		Assert.True(Engine.RunUntil(() => HallManager.shareInstance != null, 3), Log());
+		string file = (string)typeof(GlobalController).GetField("s_SettingFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		Assert.Contains("\"f_MusicVolume\":0.2", File.ReadAllText(file));
+	}
+
+	// ---------------------------------------------------------------- 7. star HUD
+
+	[Fact]
+	public void StarHudCountsCoinCombosAndAwardsAStarThatFades()
+	{
+		Play("Level_4");
+		StarLevelManager stars = One<StarLevelManager>();
+		Assert.Equal(Hud().m_Anchor.transform, stars.transform.parent);
+		GameObject[] coins = Props<CoinController>();
+		Touch(coins[0]);
+		Assert.False(stars.sprite_stars[0].gameObject.activeSelf);
+		Touch(coins[1]);	// a combo of two: 50 + 50 + 60 points, past the first 100
+		Assert.True(stars.sprite_stars[0].gameObject.activeSelf);
+		Assert.False(stars.sprite_stars[1].gameObject.activeSelf);
+		Assert.Equal("疯狂积分", stars.label_name.text);
+		Assert.Equal("2", stars.label_CoinCombo.text);
+		Engine.Run(35f, 0.1f);	// the score runs down at 5 a second
+		Assert.False(stars.sprite_stars[0].gameObject.activeSelf);
+		Assert.Equal("", stars.label_name.text);
+	}
 }
