@@ -104,6 +104,7 @@ static class SingleScreens
 		RegisterStarHud();
 		RegisterFinish();
 		RegisterOptions();
+		RegisterGuide();
 		return player;
 	}
 
@@ -121,6 +122,17 @@ static class SingleScreens
 		Scenes.Button(p, "Button_Exit", p, "CallBackExistGame");
 		Scenes.Button(o.panal2, "Button_Confirm", p, "OnCallBackConfirm");
 		o.panal2.SetActive(false);
+	}
+
+	/// <summary>The tutorial overlay: its three text panels each close with a button.</summary>
+	static void RegisterGuide()
+	{
+		GameObject p = Scenes.Prefab("Prefabs/UI/UI_NewGuide");
+		UI_NewGuide g = p.AddComponent<UI_NewGuide>();
+		Scenes.Wire(g);
+		Scenes.Button(g.go_GuideContent, "Button_Close", p, "CloseGuideText");
+		Scenes.Button(g.go_GuideContent2, "Button_Close", p, "CloseGuideText2");
+		Scenes.Button(g.go_GuideContent3, "Button_Close", p, "CloseGuideText3");
 	}
 
 	static void RegisterFinish()
@@ -234,7 +246,7 @@ static class SingleScreens
 		GameObject barrel = Hidden("Tr_Underground_Barrel_Iron_02");
 		barrel.AddComponent<BoxCollider>();
 		table[barrel.name] = barrel;
-		foreach (string blank in new[] { "Pr_Wing", "Pr_Portal" }) table[blank] = Hidden(blank);
+		foreach (string blank in new[] { "Pr_Wing", "Pr_Portal", "Pu_Arrow_03" }) table[blank] = Hidden(blank);
 	}
 
 	/// <summary>Fills the loaded-asset table with the panda and the level's objects (files' names without behaviour get blanks).</summary>

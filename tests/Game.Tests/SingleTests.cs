@@ -467,4 +467,36 @@ public class SingleTests : GameTest
 		Assert.False(stars.sprite_stars[0].gameObject.activeSelf);
 		Assert.Equal("", stars.label_name.text);
 	}
+
+	// ---------------------------------------------------------------- 9. tutorials
+
+	/// <summary>Runs the tutorial as a player would: closes each text panel it opens and does what each step asks.</summary>
+	void Walk(Func<bool> done, Action act, float seconds)
+	{
+		UI_NewGuide ui = One<UI_NewGuide>();
+		Assert.True(Engine.RunUntil(() =>
+		{
+			foreach (GameObject panel in new[] { ui.go_GuideContent, ui.go_GuideContent2, ui.go_GuideContent3 })
+				if (panel.activeSelf) panel.transform.Find("Button_Close").SendMessage("OnClick");
+			act();
+			return done();
+		}, seconds, 0.05f), Log());
+	}
+
+	static int[] TutorialStatus() { return GlobalController.GetThis().m_TechingInfo.status; }
+
+	[Fact]
+	public void DieDieLeTutorialCollectsTwoBurgersPlaysOnAndRecordsCompletion()
+	{
+		Play("Level_94");
+		Assert.IsType<GameLogic_DieDieLe>(Logic());
+		server.SetReply("10", "1001", "{\"exp\":10,\"jb\":5,\"s\":0,\"t\":0,\"bs\":0}");
+		Walk(() => Burgers(135).Length == 1, () => { }, 5);
+		Walk(() => Foods() == 2, () => { foreach (int id in new[] { 135, 138 }) foreach (HambugryController b in Burgers(id)) Touch(b.gameObject); }, 5);
+		Walk(() => Logic().m_GameStatus == enum_GameStatus.GameWin, () => { }, 60);
+		Assert.Equal(new[] { "94", "0", "0", "0" }, Sent("1001"));
+		Assert.True(Engine.RunUntil(() => TutorialStatus()[3] == 1, 3), Log());
+		Assert.True(GlobalController.GetThis().m_TechingInfo.b_DieDieLeFristIn);
+		Assert.Contains("\"status\":[0,0,0,1,0]", File.ReadAllText(Path.Combine(dataFolder, "TechingConfig.ini")));
+	}
 }
