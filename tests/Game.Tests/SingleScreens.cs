@@ -129,6 +129,8 @@ static class SingleScreens
 	{
 		GameObject p = Scenes.Prefab("Prefabs/UI/UI_NewGuide");
 		UI_NewGuide g = p.AddComponent<UI_NewGuide>();
+		g.go_Hand05 = Scenes.Child(p, "go_Hand05", typeof(Animation));
+		g.go_Hand05.GetComponent<Animation>().clip = new AnimationClip { name = "Hand" };
 		Scenes.Wire(g);
 		Scenes.Button(g.go_GuideContent, "Button_Close", p, "CloseGuideText");
 		Scenes.Button(g.go_GuideContent2, "Button_Close", p, "CloseGuideText2");

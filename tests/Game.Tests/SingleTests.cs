@@ -476,7 +476,7 @@ public class SingleTests : GameTest
 		UI_NewGuide ui = One<UI_NewGuide>();
 		Assert.True(Engine.RunUntil(() =>
 		{
-			foreach (GameObject panel in new[] { ui.go_GuideContent, ui.go_GuideContent2, ui.go_GuideContent3 })
+			foreach (GameObject panel in new[] { ui.go_GuideContent, ui.go_GuideContent3 })	// the two that pause the game
 				if (panel.activeSelf) panel.transform.Find("Button_Close").SendMessage("OnClick");
 			act();
 			return done();
@@ -498,5 +498,45 @@ public class SingleTests : GameTest
 		Assert.True(Engine.RunUntil(() => TutorialStatus()[3] == 1, 3), Log());
 		Assert.True(GlobalController.GetThis().m_TechingInfo.b_DieDieLeFristIn);
 		Assert.Contains("\"status\":[0,0,0,1,0]", File.ReadAllText(Path.Combine(dataFolder, "TechingConfig.ini")));
+	}
+
+	/// <summary>Keys held for what the tutorial's hint asks; the player is moved (no physics here) while a direction is open.</summary>
+	void WalkAsAsked(string forwardHint, string backHint)
+	{
+		SinglePlayerController p = PlayerCtl();
+		string hint = Text(One<UI_NewGuide>().go_LabelNewGuide);
+		Input.SetKey(KeyCode.W, hint.Contains(forwardHint));
+		Input.SetKey(KeyCode.S, hint.Contains(backHint));
+		Input.acceleration = new Vector3(0, hint.Contains(forwardHint) ? -0.4f : hint.Contains(backHint) ? -0.9f : -0.65f, 0);	// tilt, around the resting -0.65
+		Vector3 forward = GameObject.Find("LevelDirection").transform.forward;
+		if (p.b_GoForward && !p.b_GoBack) p.transform.position += forward * 0.5f;
+		if (p.b_GoBack && !p.b_GoForward) p.transform.position -= forward * 0.5f;
+	}
+
+	[Theory]
+	[InlineData(91)]	// joystick (the keyboard stands in for the stick)
+	[InlineData(92)]	// tilt
+	public void WalkingTutorialGoesForwardAndBackAndRecordsCompletion(int level)
+	{
+		Play("Level_" + level);
+		server.SetReply("10", "1001", "{\"exp\":10,\"jb\":5,\"s\":0,\"t\":0,\"bs\":0}");
+		if (level == 91) Input.PressKey(KeyCode.V);
+		Walk(() => Logic().m_GameStatus == enum_GameStatus.GameWin, () => WalkAsAsked("向前", "向后"), 20);
+		Assert.Equal(new[] { level.ToString(), "0", "0", "0" }, Sent("1001"));
+		Assert.True(Engine.RunUntil(() => TutorialStatus()[level - 91] == 1, 3), Log());
+	}
+
+	[Fact]
+	public void TurningTutorialTurnsTheCameraThenCollectsFiveCoins()
+	{
+		Play("Level_93");
+		server.SetReply("10", "1001", "{\"exp\":10,\"jb\":5,\"s\":0,\"t\":0,\"bs\":0}");
+		UI_NewGuide ui = One<UI_NewGuide>();
+		Walk(() => ui.label_Content.text.StartsWith("你学会如何转向了"), () => Input.SetKey(KeyCode.RightArrow, ui.go_GuideContent2.activeSelf), 10);
+		Assert.True(Camera.main.transform.eulerAngles.y > 270);
+		Walk(() => Logic().m_GameStatus == enum_GameStatus.GameWin, () => { foreach (GameObject coin in Props<CoinController>()) Touch(coin); }, 10);
+		Assert.Equal(5, Logic().i_GetPropNum);
+		Assert.Equal(new[] { "93", "0", "0", "0" }, Sent("1001"));
+		Assert.True(Engine.RunUntil(() => TutorialStatus()[2] == 1, 3), Log());
 	}
 }
