@@ -518,9 +518,18 @@ public class SingleTests : GameTest
 	[InlineData(92)]	// tilt
 	public void WalkingTutorialGoesForwardAndBackAndRecordsCompletion(int level)
 	{
-		Play("Level_" + level);
+		if (level == 91)	// offered the first time the coin level is chosen
+		{
+			Login(lockBits: 3);
+			SingleScreens.FillSceneResources("Level_91");
+			ClickLevel(4);
+			Answer(true);
+			Assert.True(GlobalController.GetThis().m_TechingInfo.b_AskToInControlGuide);
+			Assert.True(Engine.RunUntil(() => Logic() != null && Logic().m_GameStatus == enum_GameStatus.GamePlaying, 10), Log());
+			Input.PressKey(KeyCode.V);
+		}
+		else Play("Level_" + level);
 		server.SetReply("10", "1001", "{\"exp\":10,\"jb\":5,\"s\":0,\"t\":0,\"bs\":0}");
-		if (level == 91) Input.PressKey(KeyCode.V);
 		Walk(() => Logic().m_GameStatus == enum_GameStatus.GameWin, () => WalkAsAsked("向前", "向后"), 20);
 		Assert.Equal(new[] { level.ToString(), "0", "0", "0" }, Sent("1001"));
 		Assert.True(Engine.RunUntil(() => TutorialStatus()[level - 91] == 1, 3), Log());
@@ -538,5 +547,19 @@ public class SingleTests : GameTest
 		Assert.Equal(5, Logic().i_GetPropNum);
 		Assert.Equal(new[] { "93", "0", "0", "0" }, Sent("1001"));
 		Assert.True(Engine.RunUntil(() => TutorialStatus()[2] == 1, 3), Log());
+	}
+
+	[Fact]
+	public void SpeedTutorialOnLevel2KeepsMovingToTheEnd()
+	{
+		Play("Level_2");
+		Assert.IsType<Guide_Level2_New>(Logic().m_NewGuide);
+		Input.PressKey(KeyCode.V);
+		Engine.Step();
+		Input.SetKey(KeyCode.W, true);
+		float start = Time.time;
+		Walk(() => Logic().m_GameStatus == enum_GameStatus.GameWin, () => { }, 15);
+		Assert.True(Time.time - start >= 5f);	// kept moving for five seconds
+		Assert.Equal(new[] { "2", "0", "0", "0" }, Sent("1001"));
 	}
 }
