@@ -11,9 +11,6 @@ using UnityEngine;
 
 static class SingleScreens
 {
-	/// <summary>Level objects with behaviour, by resource name; the rest of a level's names get blank objects.</summary>
-	public static readonly Dictionary<string, GameObject> LevelObjects = new Dictionary<string, GameObject>();
-
 	public static GameObject Hidden(string name) { return Scenes.Prefab("Test/" + name); }
 
 	static GameObject[] Children(GameObject parent, string name, int n, params Type[] types)
@@ -265,7 +262,6 @@ static class SingleScreens
 			foreach (cls_SenceObjectInfo o in JsonFx.Json.JsonReader.Deserialize<cls_SenceObjectInfo[]>(File.ReadAllText(file)))
 				if (o.path != null && !assets.hash_SceneResources.ContainsKey(o.path))
 					assets.hash_SceneResources[o.path] = Hidden(o.path);
-		foreach (var pair in LevelObjects) assets.hash_SceneResources[pair.Key] = pair.Value;
 	}
 
 	/// <summary>The SinglePlay scene: the main camera, the HUD (DemoUIManager) and SingleModeManager.</summary>

@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using GameServer;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -14,7 +13,6 @@ public class SingleTests : GameTest
 
 	public SingleTests()
 	{
-		SingleScreens.LevelObjects.Clear();
 		player = SingleScreens.RegisterLevelPrefabs();
 		SingleScreens.RegisterLevelSelect();
 		Action<string> hostBuild = Engine.SceneBuilder;
@@ -72,9 +70,9 @@ public class SingleTests : GameTest
 	}
 
 	/// <summary>Loads the level as the game does (name set, SinglePlay loaded) and runs to the end of the countdown.</summary>
-	GameLogic_Single Play(string level, bool login = true)
+	GameLogic_Single Play(string level)
 	{
-		if (login) Login();
+		Login();
 		SingleScreens.FillSceneResources(level);
 		GlobalController.GetThis().SetLoadLevelName(level);
 		Application.LoadLevel("SinglePlay");
