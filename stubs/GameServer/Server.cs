@@ -182,7 +182,7 @@ namespace GameServer
 				string line;
 				while ((line = reader.ReadLine()) != null) {
 					try {
-						Handle(c, Split(line));
+						Handle(c, SmartFoxClientAPI.Wire.Split(line));
 					} catch (Exception e) {
 						Console.Error.WriteLine("GameServer: error handling \"" + line + "\": " + e);
 					}
@@ -290,7 +290,7 @@ namespace GameServer
 
 		void Send(Client c, params string[] fields)
 		{
-			byte[] bytes = utf8.GetBytes(Join(fields) + "\n");
+			byte[] bytes = utf8.GetBytes(SmartFoxClientAPI.Wire.Join(fields) + "\n");
 			try {
 				lock (c) c.stream.Write(bytes, 0, bytes.Length);
 			} catch (IOException) {
@@ -387,46 +387,6 @@ namespace GameServer
 			TextWriter w = Log;
 			if (w != null)
 				w.WriteLine(line);
-		}
-
-		static string Join(string[] fields)
-		{
-			StringBuilder sb = new StringBuilder();
-			for (int i = 0; i < fields.Length; i++) {
-				if (i > 0)
-					sb.Append('\t');
-				foreach (char c in fields[i] ?? string.Empty) {
-					switch (c) {
-					case '\\': sb.Append("\\\\"); break;
-					case '\t': sb.Append("\\t"); break;
-					case '\n': sb.Append("\\n"); break;
-					case '\r': sb.Append("\\r"); break;
-					default: sb.Append(c); break;
-					}
-				}
-			}
-			return sb.ToString();
-		}
-
-		static string[] Split(string line)
-		{
-			string[] parts = line.Split('\t');
-			for (int i = 0; i < parts.Length; i++) {
-				if (parts[i].IndexOf('\\') < 0)
-					continue;
-				StringBuilder sb = new StringBuilder();
-				string s = parts[i];
-				for (int j = 0; j < s.Length; j++) {
-					if (s[j] != '\\' || j + 1 == s.Length) {
-						sb.Append(s[j]);
-						continue;
-					}
-					char c = s[++j];
-					sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-				}
-				parts[i] = sb.ToString();
-			}
-			return parts;
 		}
 	}
 }

@@ -157,7 +157,7 @@ namespace SmartFoxClientAPI
 				string line;
 				while ((line = reader.ReadLine()) != null) {
 					Log("received: " + line);
-					Raise(() => Handle(Split(line)));
+					Raise(() => Handle(Wire.Split(line)));
 				}
 			} catch (IOException) {
 			} catch (ObjectDisposedException) {
@@ -230,7 +230,7 @@ namespace SmartFoxClientAPI
 				Log("not connected, dropped: " + fields[0]);
 				return;
 			}
-			string line = Join(fields);
+			string line = Wire.Join(fields);
 			Log("sending: " + line);
 			byte[] bytes = utf8.GetBytes(line + "\n");
 			try {
@@ -254,46 +254,6 @@ namespace SmartFoxClientAPI
 		{
 			if (debug)
 				SFSEvent.RaiseDebugMessage(message);
-		}
-
-		static string Join(string[] fields)
-		{
-			StringBuilder sb = new StringBuilder();
-			for (int i = 0; i < fields.Length; i++) {
-				if (i > 0)
-					sb.Append('\t');
-				foreach (char c in fields[i] ?? string.Empty) {
-					switch (c) {
-					case '\\': sb.Append("\\\\"); break;
-					case '\t': sb.Append("\\t"); break;
-					case '\n': sb.Append("\\n"); break;
-					case '\r': sb.Append("\\r"); break;
-					default: sb.Append(c); break;
-					}
-				}
-			}
-			return sb.ToString();
-		}
-
-		static string[] Split(string line)
-		{
-			string[] parts = line.Split('\t');
-			for (int i = 0; i < parts.Length; i++) {
-				if (parts[i].IndexOf('\\') < 0)
-					continue;
-				StringBuilder sb = new StringBuilder();
-				string s = parts[i];
-				for (int j = 0; j < s.Length; j++) {
-					if (s[j] != '\\' || j + 1 == s.Length) {
-						sb.Append(s[j]);
-						continue;
-					}
-					char c = s[++j];
-					sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-				}
-				parts[i] = sb.ToString();
-			}
-			return parts;
 		}
 	}
 }
