@@ -62,6 +62,28 @@ public abstract class GameTest : IDisposable
 		return HallManager.shareInstance;
 	}
 
+	/// <summary>The panda's bones the game hangs equipment on (head, chest, back, shoulders, arms, waist).</summary>
+	public static readonly string[] PandaEquipPoints = PandaPoints();
+
+	static string[] PandaPoints()
+	{
+		const string spine = "Bip01/Bip01 Pelvis/Bip01 Spine/", neck = spine + "Bip01 Neck/", head = neck + "Bip01 Head/";
+		return new[] { head + "guadian_maozi", head + "guadian_bizi", head + "guadian_huxu", head + "guadian_yanjing",
+			spine + "guadian_lingjie", spine + "guadian_pifeng", neck + "Bip01 L Clavicle/guadian_zuojian", neck + "Bip01 R Clavicle/guadian_youjian",
+			neck + "Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi",
+			neck + "Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi",
+			"Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao" };
+	}
+
+	/// <summary>The child at the "a/b/c" path under root, making the missing links.</summary>
+	public static GameObject PathUnder(GameObject root, string path)
+	{
+		Transform t = root.transform;
+		foreach (string name in path.Split('/'))
+			t = t.Find(name) ?? Host.Scenes.Child(t.gameObject, name).transform;
+		return t.gameObject;
+	}
+
 	protected static void Click(string path)
 	{
 		GameObject button = GameObject.Find(path);

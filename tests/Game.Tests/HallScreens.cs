@@ -28,18 +28,6 @@ public static class HallScreens
 		Wire(Prefab("Prefabs/UI/UI_TodayRewordConfirm").AddComponent<UI_TodayRewordConfirm>());
 	}
 
-	/// <summary>A child at the path under root, making the missing links.</summary>
-	static GameObject At(GameObject root, string path)
-	{
-		GameObject at = root;
-		foreach (string name in path.Split('/'))
-		{
-			Transform t = at.transform.Find(name);
-			at = t != null ? t.gameObject : Child(at, name);
-		}
-		return at;
-	}
-
 	/// <summary>
 	/// The character model of the character bundle (a blank object there) with what the hall's
 	/// characters use: its Animation, the body mesh, the prop box and the 12 equipment points.
@@ -49,13 +37,9 @@ public static class HallScreens
 		GameObject panda = Prefab("Models/An_Panda_Empty_01");
 		panda.AddComponent<Animation>();
 		Child(panda, "Ca_Panda_Body_01", typeof(MeshRenderer));
-		At(panda, "Bip01/Bip01 Prop1/objBox01");
-		const string spine = "Bip01/Bip01 Pelvis/Bip01 Spine/", neck = spine + "Bip01 Neck/";
-		foreach (string point in new[] { neck + "Bip01 Head/guadian_maozi", neck + "Bip01 Head/guadian_bizi", neck + "Bip01 Head/guadian_huxu",
-			neck + "Bip01 Head/guadian_yanjing", spine + "guadian_lingjie", spine + "guadian_pifeng", neck + "Bip01 L Clavicle/guadian_zuojian",
-			neck + "Bip01 R Clavicle/guadian_youjian", neck + "Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi",
-			neck + "Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi", "Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao" })
-			At(panda, point);
+		GameTest.PathUnder(panda, "Bip01/Bip01 Prop1/objBox01");
+		foreach (string point in GameTest.PandaEquipPoints)
+			GameTest.PathUnder(panda, point);
 		AssetLoadManager.GetThis().hash_SceneResources["An_Panda_Empty_01"] = panda;
 
 		// The head that ShopUI.AttachHead puts on the body: its skin (no bones) and the face morph.

@@ -126,11 +126,9 @@ public abstract class MatchTest : GameTest
 
 	static GameObject Path(GameObject root, string path, params Type[] components)
 	{
-		Transform t = root.transform;
-		foreach (string part in path.Split('/'))
-			t = t.Find(part) ?? Scenes.Child(t.gameObject, part).transform;
-		foreach (Type c in components) t.gameObject.AddComponent(c);
-		return t.gameObject;
+		GameObject go = GameTest.PathUnder(root, path);
+		foreach (Type c in components) go.AddComponent(c);
+		return go;
 	}
 
 	static GameObject[] Row(GameObject parent, string name, int n, params Type[] types)
@@ -145,11 +143,7 @@ public abstract class MatchTest : GameTest
 		Path(rig, "yanzhu03_Ca_Mario_01", typeof(MeshRenderer));
 		Path(rig, "Ca_Mario_01_yanzhu02", typeof(MeshRenderer));
 		Path(rig, "Bip01/Bip01 Prop1/objBox01", typeof(MeshRenderer));
-		const string spine = "Bip01/Bip01 Pelvis/Bip01 Spine", neck = spine + "/Bip01 Neck";
-		foreach (string p in new[] { neck + "/Bip01 Head/guadian_maozi", neck + "/Bip01 Head/guadian_bizi", neck + "/Bip01 Head/guadian_huxu",
-			neck + "/Bip01 Head/guadian_yanjing", spine + "/guadian_lingjie", spine + "/guadian_pifeng", neck + "/Bip01 L Clavicle/guadian_zuojian",
-			neck + "/Bip01 R Clavicle/guadian_youjian", neck + "/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi",
-			neck + "/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi", "Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao" })
+		foreach (string p in GameTest.PandaEquipPoints)
 			Path(rig, p);
 		foreach (string name in new[] { "An_Panda_Head", "An_Panda_Head2" })
 		{

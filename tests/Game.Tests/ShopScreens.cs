@@ -9,13 +9,6 @@ using static Host.Scenes;
 public static class ShopScreens
 {
 	public const string Head = "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head";
-	const string Neck = "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck";
-	static readonly string[] Points = { Head + "/guadian_maozi", Head + "/guadian_bizi", Head + "/guadian_huxu",
-		Head + "/guadian_yanjing", "Bip01/Bip01 Pelvis/Bip01 Spine/guadian_lingjie", "Bip01/Bip01 Pelvis/Bip01 Spine/guadian_pifeng",
-		Neck + "/Bip01 L Clavicle/guadian_zuojian", Neck + "/Bip01 R Clavicle/guadian_youjian",
-		Neck + "/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi",
-		Neck + "/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi",
-		"Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao", "Bip01/Bip01 Prop1/objBox01" };
 
 	/// <summary>Registers the shop's prefabs and puts the panda body and head into the loaded character bundle's table.</summary>
 	public static void Register()
@@ -57,7 +50,8 @@ public static class ShopScreens
 		GameObject body = Prefab("Bundle/An_Panda_Empty_01");
 		body.AddComponent<Animation>();
 		Path(body, "Ca_Panda_Body_01").AddComponent<SkinnedMeshRenderer>();
-		foreach (string point in Points) Path(body, point);
+		foreach (string point in GameTest.PandaEquipPoints) Path(body, point);
+		Path(body, "Bip01/Bip01 Prop1/objBox01");
 		GameObject head = Prefab("Bundle/An_Panda_Head");
 		SkinnedMeshRenderer skin = head.AddComponent<SkinnedMeshRenderer>();
 		skin.bones = new[] { Path(head, Head).transform };
@@ -112,10 +106,5 @@ public static class ShopScreens
 		}).ToArray();
 	}
 
-	static GameObject Path(GameObject root, string path)
-	{
-		Transform t = root.transform;
-		foreach (string name in path.Split('/')) t = t.Find(name) ?? Child(t.gameObject, name).transform;
-		return t.gameObject;
-	}
+	static GameObject Path(GameObject root, string path) { return GameTest.PathUnder(root, path); }
 }

@@ -181,19 +181,8 @@ static class SingleScreens
 		body.AddComponent<Animation>();
 		Scenes.Child(body, "Ca_Panda_Body_01", typeof(SkinnedMeshRenderer));
 		Scenes.Child(Scenes.Child(Scenes.Child(body, "Bip01"), "Bip01 Prop1"), "objBox01", typeof(MeshRenderer));
-		foreach (string path in new[] { "Bip01/Bip01 Prop1/objBox01",
-			"Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_maozi", "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_bizi",
-			"Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_huxu", "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 Head/guadian_yanjing",
-			"Bip01/Bip01 Pelvis/Bip01 Spine/guadian_lingjie", "Bip01/Bip01 Pelvis/Bip01 Spine/guadian_pifeng",
-			"Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi",
-			"Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi",
-			"Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 L Clavicle/guadian_zuojian", "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/Bip01 R Clavicle/guadian_youjian",
-			"Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao" })
-		{
-			Transform t = body.transform;
-			foreach (string part in path.Split('/'))
-				t = t.Find(part) ?? Scenes.Child(t.gameObject, part).transform;
-		}
+		foreach (string path in GameTest.PandaEquipPoints)
+			GameTest.PathUnder(body, path);
 		return body;
 	}
 

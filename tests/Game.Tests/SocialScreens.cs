@@ -107,21 +107,11 @@ public static class SocialScreens
 	public static void PandaSkeleton()
 	{
 		GameObject panda = (GameObject)AssetLoadManager.GetThis().hash_SceneResources["An_Panda_Empty_01"];
-		const string neck = "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Neck/";
 		Path(panda, "Ca_Panda_Body_01").AddComponent<Renderer>();
-		foreach (string p in new[] { neck + "Bip01 Head/guadian_maozi", neck + "Bip01 Head/guadian_bizi", neck + "Bip01 Head/guadian_huxu",
-			neck + "Bip01 Head/guadian_yanjing", "Bip01/Bip01 Pelvis/Bip01 Spine/guadian_lingjie", "Bip01/Bip01 Pelvis/Bip01 Spine/guadian_pifeng",
-			neck + "Bip01 L Clavicle/guadian_zuojian", neck + "Bip01 R Clavicle/guadian_youjian",
-			neck + "Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi", neck + "Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi",
-			"Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao", "Bip01/Bip01 Prop1/objBox01" })
+		foreach (string p in GameTest.PandaEquipPoints)
 			Path(panda, p);
+		Path(panda, "Bip01/Bip01 Prop1/objBox01");
 	}
 
-	static GameObject Path(GameObject root, string path)
-	{
-		Transform t = root.transform;
-		foreach (string name in path.Split('/'))
-			t = t.Find(name) ?? Child(t.gameObject, name).transform;
-		return t.gameObject;
-	}
+	static GameObject Path(GameObject root, string path) { return GameTest.PathUnder(root, path); }
 }

@@ -1,6 +1,7 @@
 // What the world tests build in place of the levels' prefabs: scripts with their parts filled as the
 // prefabs have them, the colliders that run into them, and the few managers they call.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -58,11 +59,7 @@ static class W
 	public static void Panda()
 	{
 		GameObject body = Prefab("An_Panda_Empty_01", typeof(Animation));
-		const string spine = "Bip01/Bip01 Pelvis/Bip01 Spine/", neck = spine + "Bip01 Neck/", head = neck + "Bip01 Head/guadian_";
-		foreach (string path in new[] { "Ca_Panda_Body_01", "Bip01/Bip01 Prop1/objBox01", head + "maozi", head + "bizi", head + "huxu", head + "yanjing",
-			spine + "guadian_lingjie", spine + "guadian_pifeng", neck + "Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/guadian_zuoshoubi",
-			neck + "Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/guadian_youshoubi", neck + "Bip01 L Clavicle/guadian_zuojian",
-			neck + "Bip01 R Clavicle/guadian_youjian", "Bip01/Bip01 Pelvis/guadian_zuoyao", "Bip01/Bip01 Pelvis/guadian_youyao" })
+		foreach (string path in new[] { "Ca_Panda_Body_01", "Bip01/Bip01 Prop1/objBox01" }.Concat(GameTest.PandaEquipPoints))
 		{
 			Transform t = body.transform;
 			foreach (string part in path.Split('/'))
