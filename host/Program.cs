@@ -1,6 +1,6 @@
 // The start: plays the engine's part for the first scene. It points the game at the server, builds
 // the Login scene, clicks the guest or account login button as a user would, runs the frame loop
-// and prints what the screens show.
+// and prints what the screens show, then closes the game.
 using System;
 using System.Globalization;
 using System.IO;
@@ -61,7 +61,7 @@ namespace Host
 					+ "  gold: " + hall.m_Gold.GetComponent<UILabel>().text
 					+ "  level: " + hall.m_level.GetComponent<UILabel>().text);
 			}
-			if (cls_SmartFoxNetwork.GetSmartFoxNetwork()) cls_SmartFoxNetwork.GetSmartFoxNetwork().Disconnect();
+			Application.Quit();	// the window closes: the game disconnects and PlayerPrefs are written
 			return 0;
 		}
 	}

@@ -110,7 +110,8 @@ namespace Host
 			Button(login, "Button_Login", managerGO, "CallbackLogin");
 		}
 
-		/// <summary>The hall's root: HallManager with the labels and panels it sets on entry, and UI_HallNewGuideManager.</summary>
+		/// <summary>The hall's root: HallManager with the labels and panels it sets on entry (the options screen, closed, with
+		/// its checkboxes and sliders), and UI_HallNewGuideManager.</summary>
 		public static void BuildHall()
 		{
 			GameObject hall = new GameObject("HallManager");
@@ -119,11 +120,12 @@ namespace Host
 			UI_HallNewGuideManager guide = hall.AddComponent<UI_HallNewGuideManager>();
 			Wire(guide);
 			manager.button_Mission = guide.button_Mission;
-			manager.m_ControlCheck = new GameObject[] { Child(hall, "Control0", typeof(UICheckbox)), Child(hall, "Control1", typeof(UICheckbox)) };
-			manager.m_isShowNewPlayerMention = new GameObject[] { Child(hall, "Mention0", typeof(UICheckbox)), Child(hall, "Mention1", typeof(UICheckbox)) };
+			GameObject option = manager.m_GameOption = Child(hall, "m_GameOption", typeof(UILabel));	// the options screen holds its settings
+			manager.m_ControlCheck = new GameObject[] { Child(option, "Control0", typeof(UICheckbox)), Child(option, "Control1", typeof(UICheckbox)) };
+			manager.m_isShowNewPlayerMention = new GameObject[] { Child(option, "Mention0", typeof(UICheckbox)), Child(option, "Mention1", typeof(UICheckbox)) };
 			manager.m_roomCheckBoxGO = new GameObject[] { Child(hall, "RoomTab0", typeof(UICheckbox)), Child(hall, "RoomTab1", typeof(UICheckbox)) };
-			manager.m_soundSlider = Child(hall, "m_soundSlider", typeof(UISlider));
-			manager.m_musicSlider = Child(hall, "m_musicSlider", typeof(UISlider));
+			manager.m_soundSlider = Child(option, "m_soundSlider", typeof(UISlider));
+			manager.m_musicSlider = Child(option, "m_musicSlider", typeof(UISlider));
 			Wire(manager);
 			manager.m_ShoppingMall = null;		// the shop is made when it first opens
 			manager.m_GameRoomUI.SetActive(false);	// the room list and the options start closed

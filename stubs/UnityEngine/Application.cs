@@ -1,13 +1,16 @@
 // Stand-in for Unity's Application, Resources, PlayerPrefs, WWW, AssetBundle and TextAsset: plain
 // replacement so the game's scripts run without Unity. Folders and platform are settable by the host and
-// tests; Resources reads the asset table that Engine.RegisterAsset fills; WWW really reads files and fetches
-// http(s) URLs on a background task.
+// tests; Resources reads the asset table that Engine.RegisterAsset fills; PlayerPrefs are kept in a file of
+// the data folder; WWW really reads files and fetches http(s) URLs on a background task.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 
 namespace UnityEngine
 {
@@ -68,13 +71,15 @@ namespace UnityEngine
 		public static void UnloadUnusedAssets() { }
 	}
 
+	/// <summary>Kept in the file PlayerPrefs.xml of persistentDataPath: read on first use, written by Save and at quit.</summary>
 	public sealed class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+		static string s_File;	// the file the values were read from; null until first use
 
-		public static void SetInt(string key, int value) { lock (s_Values) s_Values[key] = value; }
-		public static void SetFloat(string key, float value) { lock (s_Values) s_Values[key] = value; }
-		public static void SetString(string key, string value) { lock (s_Values) s_Values[key] = value ?? ""; }
+		public static void SetInt(string key, int value) { lock (s_Values) Values()[key] = value; }
+		public static void SetFloat(string key, float value) { lock (s_Values) Values()[key] = value; }
+		public static void SetString(string key, string value) { lock (s_Values) Values()[key] = value ?? ""; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static float GetFloat(string key) { return GetFloat(key, 0f); }
@@ -83,12 +88,35 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		static T Get<T>(string key, T defaultValue)
 		{
-			lock (s_Values) return s_Values.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
+			lock (s_Values) return Values().TryGetValue(key, out var v) && v is T t ? t : defaultValue;
 		}
-		public static bool HasKey(string key) { lock (s_Values) return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { lock (s_Values) s_Values.Remove(key); }
-		public static void DeleteAll() { lock (s_Values) s_Values.Clear(); }
-		public static void Save() { }
+		public static bool HasKey(string key) { lock (s_Values) return Values().ContainsKey(key); }
+		public static void DeleteKey(string key) { lock (s_Values) Values().Remove(key); }
+		public static void DeleteAll() { lock (s_Values) Values().Clear(); }
+		public static void Save()
+		{
+			lock (s_Values)
+				new XElement("prefs", Values().Select(p => new XElement("pref", new XAttribute("name", p.Key),
+					new XAttribute("type", p.Value is int ? "int" : p.Value is float ? "float" : "string"),
+					Convert.ToString(p.Value, CultureInfo.InvariantCulture)))).Save(s_File);
+		}
+
+		// Called with s_Values locked.
+		static Dictionary<string, object> Values()
+		{
+			if (s_File != null) return s_Values;
+			s_File = Path.Combine(Application.persistentDataPath, "PlayerPrefs.xml");
+			if (File.Exists(s_File))
+				foreach (var e in XElement.Load(s_File, LoadOptions.PreserveWhitespace).Elements("pref"))
+				{
+					string type = (string)e.Attribute("type"), v = e.Value;
+					s_Values[(string)e.Attribute("name")] = type == "int" ? int.Parse(v, CultureInfo.InvariantCulture)
+						: type == "float" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+				}
+			return s_Values;
+		}
+		/// <summary>A new start: the values are dropped unsaved and read again on next use.</summary>
+		internal static void ResetState() { lock (s_Values) { s_Values.Clear(); s_File = null; } }
 	}
 
 	public class TextAsset : Object

@@ -30,7 +30,7 @@ namespace UnityEngine
 		/// <summary>Called by Application.LoadLevel(name) after the old scene is destroyed.</summary>
 		public static Action<string> SceneBuilder { get; set; }
 
-		/// <summary>Destroys every object at once (no callbacks) and clears assets, PlayerPrefs, Input/Screen, logs, scene builder, level name and time.</summary>
+		/// <summary>Destroys every object at once (no callbacks) and clears assets, PlayerPrefs (read again from the data folder on next use), Input/Screen, the GUI and cast answers, logs, scene builder, level name and time.</summary>
 		public static void Reset()
 		{
 			foreach (var go in objects.ToArray()) Kill(go);
@@ -39,9 +39,11 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			destroyQueue.Clear();
-			PlayerPrefs.DeleteAll();
+			PlayerPrefs.ResetState();
 			Input.ResetState();
 			Physics.CastHit = null;
+			GUI.Pressed = null;
+			GUI.Typed = null;
 			Screen.ResetState();
 			lock (Logs) Logs.Clear();
 			SceneBuilder = null;
@@ -51,7 +53,7 @@ namespace UnityEngine
 			quitSent = false;
 		}
 
-		/// <summary>One frame: time advances, then Start, FixedUpdate, Update, coroutines, Invoke timers, LateUpdate, end-of-frame coroutines, destroy queue.</summary>
+		/// <summary>One frame: time advances, then Start, FixedUpdate, Update, coroutines, Invoke timers, LateUpdate, OnGUI, end-of-frame coroutines, destroy queue.</summary>
 		public static void Step(float dt = 0.02f)
 		{
 			inStep = true;
@@ -64,6 +66,7 @@ namespace UnityEngine
 				ResumeCoroutines(false);
 				RunInvokes();
 				Pass("LateUpdate", false);
+				Pass("OnGUI", false);
 				ResumeCoroutines(true);
 				RunDestroyQueue();
 				Input.EndFrame();
@@ -410,6 +413,7 @@ namespace UnityEngine
 				if (go.activeCache)
 					foreach (var c in go.components.ToArray())
 						if (c is MonoBehaviour) Call(c, "OnApplicationQuit");
+			PlayerPrefs.Save();
 		}
 
 		// ---- log ----

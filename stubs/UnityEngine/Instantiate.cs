@@ -74,7 +74,7 @@ namespace UnityEngine
 			return placeholders[key] = Placeholder(name, type);
 		}
 
-		// A blank asset of the asked type (missing art), outside the scene.
+		// A blank asset of the asked type (missing art), outside the scene. A GameObject is a blank model: it has a renderer.
 		internal static Object Placeholder(string name, Type type)
 		{
 			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
@@ -83,6 +83,7 @@ namespace UnityEngine
 				MarkAsset(go);
 				if (type == typeof(Transform)) return go.transform;
 				if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return go.AddComponent(type);
+				go.AddComponent<MeshRenderer>();
 				return go;
 			}
 			var o = (Object)Activator.CreateInstance(type, true);

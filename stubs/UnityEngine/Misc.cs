@@ -1,5 +1,6 @@
 // Stand-in for Unity's immediate-mode GUI, Gizmos, Social and the Android bridge: plain replacement so
-// the game's scripts run without Unity. GUI/GUILayout/Gizmos draw nothing (buttons are never pressed);
+// the game's scripts run without Unity. GUI/GUILayout/Gizmos draw nothing; the frame loop calls OnGUI, and a
+// button is pressed, or a text field typed in, when whoever plays the engine says so (GUI.Pressed, GUI.Typed);
 // Social has no platform (not authenticated, reports fail); AndroidJavaClass/Object do nothing.
 using System;
 using UnityEngine.SocialPlatforms;
@@ -28,24 +29,31 @@ namespace UnityEngine
 		public static bool enabled { get; set; } = true;
 		public static int depth { get; set; }
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		/// <summary>Stand-in addition: whether the button with this text is pressed, as whoever plays the engine says; null presses none.</summary>
+		public static Func<string, bool> Pressed;
+		/// <summary>Stand-in addition: what the text field at this position holds, given what it held, as whoever plays the engine
+		/// says (GUILayout's fields have an empty position); null leaves it as it is.</summary>
+		public static Func<Rect, string, string> Typed;
+		internal static bool Press(string text) { return Pressed != null && Pressed(text); }
+		internal static string TypeIn(Rect position, string text) { return Typed != null ? Typed(position, text) : text; }
+		public static bool Button(Rect position, string text) { return Press(text); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Press(text); }
 		public static bool Button(Rect position, Texture image) { return false; }
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Label(Rect position, Texture image) { }
 		public static void Box(Rect position, string text) { }
-		public static string TextArea(Rect position, string text) { return text; }
-		public static string TextField(Rect position, string text) { return text; }
+		public static string TextArea(Rect position, string text) { return TypeIn(position, text); }
+		public static string TextField(Rect position, string text) { return TypeIn(position, text); }
 		public static void DrawTexture(Rect position, Texture image) { }
 	}
 
 	public class GUILayout
 	{
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Press(text); }
 		public static void Label(string text, params GUILayoutOption[] options) { }
-		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-		public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
+		public static string TextField(string text, params GUILayoutOption[] options) { return GUI.TypeIn(new Rect(), text); }
+		public static string TextArea(string text, params GUILayoutOption[] options) { return GUI.TypeIn(new Rect(), text); }
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }

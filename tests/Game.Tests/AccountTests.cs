@@ -441,15 +441,32 @@ public class AccountTests : GameTest
 
 		Assert.Contains("\"f_SoundVolume\":0.2,\"f_MusicVolume\":0.7,\"i_ControlType\":0,\"b_NewPlayerMention\":false}",
 			File.ReadAllText(Path.Combine(dataFolder, "GameSetting.ini")));
-		UnityEngine.Object.Destroy(GlobalController.GetThis().gameObject);
-		Engine.Step();
-		GlobalController.m_CurrentGameSettings = new GlobalController.GameSettings();
-		GlobalController.current_Language = Language.CN;
-		OpenLogin();
+		Application.Quit();
+		StartAnew();
+		hall = LoginAsGuest();
 		GlobalController.GameSettings read = GlobalController.m_CurrentGameSettings;
 		Assert.Equal((0.2f, 0.7f, 0, false), (read.f_SoundVolume, read.f_MusicVolume, read.i_ControlType, read.b_NewPlayerMention));
 		Assert.Equal(0.7f, GlobalController.GetThis().BGM_Music.volume);
-		Assert.Equal(Language.EN, GlobalController.current_Language);
+		Assert.Equal(Language.EN, GlobalController.current_Language);	// kept in PlayerPrefs
+
+		hall.GameOption();
+		Engine.Step();
+		bool[] Checked(GameObject[] boxes) => boxes.Select(b => b.GetComponent<UICheckbox>().isChecked).ToArray();
+		Assert.Equal(new[] { true, false }, Checked(hall.m_ControlCheck));
+		Assert.Equal(new[] { true, false }, Checked(hall.m_isShowNewPlayerMention));	// English
+		Assert.Equal((0.2f, 0.7f), (hall.m_soundSlider.GetComponent<UISlider>().sliderValue, hall.m_musicSlider.GetComponent<UISlider>().sliderValue));
+	}
+
+	[Fact]
+	public void AddressEditorSavesTheTypedServerToIpIni()
+	{
+		LoginAsGuest();
+		cls_SmartFoxNetwork.GetSmartFoxNetwork().isShowIP = true;
+		GUI.Typed = (at, text) => at.y == 30 ? "localhost" : text;
+		GUI.Pressed = text => text == "saveIP";
+		Engine.Step();
+
+		Assert.Equal("localhost", File.ReadAllText(Path.Combine(dataFolder, "ip.ini")));
 	}
 
 	static string Title(GameObject panel)

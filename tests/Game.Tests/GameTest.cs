@@ -16,9 +16,19 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		dataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dataFolder);
+		StartAnew();
+		server = new GameServer.Server();
+		server.Start();
+	}
+
+	/// <summary>The program starts (again) on the test's data folder: a fresh engine and game statics, the host's set-up.</summary>
+	protected void StartAnew()
+	{
 		if (SmartFox.Connection != null) SmartFox.Connection.Dispose();
 		SmartFox.Connection = null;
-		// The previous test's network object is gone: its handlers leave the static events.
+		// The previous start's network object is gone: its handlers leave the static events.
 		foreach (FieldInfo f in typeof(SmartFoxClientAPI.SFSEvent).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 			f.SetValue(null, null);
 		Engine.Reset();
@@ -26,13 +36,9 @@ public abstract class GameTest : IDisposable
 		GlobalController.current_Language = Language.CN;
 		AssetBundleManager.UnloadAllMirroring(0);
 		GlobalController.m_CurrentGameSettings = new GlobalController.GameSettings();
-		dataFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dataFolder);
 		Host.Scenes.ServerAddress = "127.0.0.1";
 		Host.Scenes.ServerPort = 9000;
 		Host.Scenes.Setup(dataFolder);
-		server = new GameServer.Server();
-		server.Start();
 	}
 
 	public virtual void Dispose()

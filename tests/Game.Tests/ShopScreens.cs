@@ -44,8 +44,6 @@ public static class ShopScreens
 
 		Prefab("Prefabs/Shop/ShopPlayerShow").AddComponent<cls_PlayerInfoShow>().m_PlayerAniClip = new AnimationClip();
 		Prefab("Prefabs/Shop/shopCard").AddComponent<UISprite>();
-		Prefab("Prefabs/Shop/Eq_Hat_01").AddComponent<MeshRenderer>();
-		Prefab("Prefabs/Shop/cap_Eq_Hat_01").AddComponent<MeshRenderer>();
 
 		GameObject body = Prefab("Bundle/An_Panda_Empty_01");
 		body.AddComponent<Animation>();

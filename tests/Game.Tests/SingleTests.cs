@@ -113,6 +113,23 @@ public class SingleTests : GameTest
 	}
 
 	[Fact]
+	public void ModeSelectGridPlaysAnOpenLevelAndNotALockedOne()
+	{
+		Login().GameModelSelect();
+		File.WriteAllText(Path.Combine(dataFolder, "playerLevel.ini"), "[" + string.Join(",", Enumerable.Range(0, 10)
+			.Select(i => "{\"i_Level\":" + i + ",\"i_Status\":" + (i < 2 ? 1 : 0) + ",\"i_StarNum\":" + (i == 1 ? 2 : 0) + "}")) + "]");
+		new GameObject("GameSelectManager").AddComponent<GameSelectManager>();	// the GameSelect scene
+		Engine.Step();
+
+		GUI.Pressed = text => text == "LOCK:3";
+		Engine.Step();
+		Assert.Equal("GameSelect", Application.loadedLevelName);
+		GUI.Pressed = text => text == "PLAY:2 Num:2";
+		Engine.Step();
+		Assert.Equal(("SinglePlay", "Level_2"), (Application.loadedLevelName, GlobalController.GetThis().GetLoadLevelName()));
+	}
+
+	[Fact]
 	public void TimedLevelEntersOnlyWhileRunsLeftToday()
 	{
 		Login(lockBits: 3);
