@@ -391,7 +391,10 @@ public class AssetLoadManager : MonoBehaviour {
 		}
 		     
 
-        go_Temp.name = s_Source;
+        if (go_Temp != null)
+        {
+            go_Temp.name = s_Source;
+        }
         return go_Temp;
 
     }
