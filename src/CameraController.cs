@@ -302,7 +302,7 @@ public class CameraController : MonoBehaviour {
 			}
 			isCollideWall = false;
 		}
-		speed += Time.deltaTime*speed*accSpeed;
+		speed = Mathf.Min(speed + Time.deltaTime*speed*accSpeed, float.MaxValue);
 		
 		
 		float hitDis = hit.distance;
@@ -368,7 +368,7 @@ public class CameraController : MonoBehaviour {
 		}
 		// Speed grows by a factor of (1 + deltaTime*accSpeed) each frame, for example 0.1 becomes
 		// 0.2 after 0.1s at accSpeed 10, so the zoom back out starts slow and then speeds up.
-		speed += Time.deltaTime*speed*accSpeed;
+		speed = Mathf.Min(speed + Time.deltaTime*speed*accSpeed, float.MaxValue);
 		
 		
 		float hitDis = hit.distance;
@@ -398,9 +398,8 @@ public class CameraController : MonoBehaviour {
 	{
 		f_TweeningTime += Time.deltaTime;
 		
-		// Exact vector equality ends the tween; Lerp clamps at t=1, which is 2 seconds at the 0.5
-		// rate, and then returns the target exactly.
-		if(vec_RelativeCoodinate2 != vec_TargetPosition)
+		// The tween ends once Lerp reaches t=1, which is 2 seconds at the 0.5 rate.
+		if(f_TweeningTime*0.5f < 1.0f)
 		{
 			transform.eulerAngles = Vector3.Lerp(vec_StartEuler,vec_TargetEuler,f_TweeningTime*0.5f);
 			vec_RelativeCoodinate2 = Vector3.Lerp(vec_StartPosition,vec_TargetPosition,f_TweeningTime*0.5f);
