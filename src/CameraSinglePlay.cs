@@ -440,16 +440,18 @@ public class CameraSinglePlay : MonoBehaviour
     private void TweenCamera()
     {
         // The lerp factor is f_TweeningTime * 0.7, so it reaches the end at about 1.43 seconds; it
-        // stops only when the position matches the target exactly.
+        // stops once the factor reaches 1, leaving the camera at the target pose.
         f_TweeningTime += Time.deltaTime;
         
-        if (transform.position != vec_TargetPosition)
+        if (f_TweeningTime * 0.7f < 1f)
         {
             transform.eulerAngles = Vector3.Lerp(vec_StartEuler, vec_TargetEuler, f_TweeningTime * 0.7f);
             transform.position = Vector3.Lerp(vec_StartPosition, vec_TargetPosition, f_TweeningTime * 0.7f);
         }
         else
         {
+            transform.eulerAngles = vec_TargetEuler;
+            transform.position = vec_TargetPosition;
             b_Tweening = false;
         }
     }
