@@ -14,12 +14,12 @@ public class ChatItem : MonoBehaviour
 		// Head icons are numbered from 1 while chat.head starts at 0.
 		m_head.spriteName =ImageName.ImageName_HeadIcon+ (chat.head+1);
 		string mesString = string.Empty;
-		// Room chat shows only the sender name; the message text is not added.
+		// Room chat shows the sender name followed by the message text.
 		m_from.GetComponent<UILabel>().text = "［" +chat.srcName +"］:";
 		switch ((enum_ChatFlag)(chat.flag))
 		{
 		case enum_ChatFlag.房间公聊:
-			mesString = "[ff0000]" + chat.srcName + ":[-]";
+			mesString = "[ff0000]" + chat.srcName + ":[-]" + cls_Base64.DecodeBase64(chat.msg);
 			// Only speaker messages keep the speaker icon; every other type destroys it.
 			if (m_speakerGO)
 			{
