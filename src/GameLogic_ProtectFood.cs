@@ -53,7 +53,9 @@ public class GameLogic_ProtectFood : GameLogic_Single
 			
 			if(f_GameLeftTime < 0)
 			{
+				m_GameStatus = enum_GameStatus.GameWin;
 				GameWin();
+				return;
 			}
 			
 			f_AddTimeToOneSecond += Time.deltaTime;
