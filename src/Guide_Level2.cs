@@ -439,8 +439,7 @@ public class Guide_Level2 : NewGuideManager
                     m_UI.SetTextNewGuide("食物快倒啦，按住屏幕左下角向右推动摇杆保持平衡");
                     
                     // Pauses the game so the food cannot topple while the right-push hint is
-                    // shown; only step 3 restores timeScale to 1, so leaving step 2 any other way
-                    // keeps the game frozen.
+                    // shown; step 3 or step 4 restores timeScale to 1.
                     Time.timeScale = 0f;
                     f_LastTime = 0;
                     m_Player.b_GoForward = false;
@@ -476,6 +475,7 @@ public class Guide_Level2 : NewGuideManager
             case 4:
                 m_UI.ResetAllUI();
                 m_UI.SetTextNewGuide(string.Empty);
+                Time.timeScale = 1f;
 
                 if (GlobalController.m_CurrentGameSettings.b_NewPlayerMention &&
                     GlobalController.m_CurrentGameSettings.i_NewGuideStep == 109)
