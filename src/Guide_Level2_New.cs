@@ -122,6 +122,7 @@ public class Guide_Level2_New : NewGuideManager
                     Time.timeScale = 1;
 
                     this.f_CurStayMovingTime = 0;   // 重置当前保持移动时间
+                    this.f_PlayerStandingTime = 0;
 
                     this.m_Player.b_PlayerControl = true;
                     // 允许玩家全方位移动
@@ -265,6 +266,8 @@ public class Guide_Level2_New : NewGuideManager
                                 if (this.f_PlayerStandingTime > Guide_Level2_New.f_PlayerMaxStandingTime)
                                     this.SetAndShowStep(3);
                             }
+                            else
+                                this.f_PlayerStandingTime = 0;
 
                             // 强制出口
                             this.f_CurStayMovingTime += Time.deltaTime;   // 当前保持移动时间
