@@ -325,7 +325,7 @@ public class HallPlayerSelect : MonoBehaviour {
 		{
 			// Each channel's weight is the shared progress times its own scale, so 0.5 on a
 			// channel scaled 80 gives 40.
-			mor.SetPercent(i,percent * curMor.f_ChanPercent[i]);
+			mor.SetPercent(curMor.i_Chan[i],percent * curMor.f_ChanPercent[i]);
 		}
 	}
 	#endregion
