@@ -150,6 +150,8 @@ public class JoyStickController : MonoBehaviour {
 			{
 				Ray ray = mCamera.ScreenPointToRay(Input.GetTouch(1).position);
 				CheckIsInControl(ray,out hit);
+				if(isInControl)
+					i_TouchID=1;
 			}
 			}
 		}
