@@ -41,6 +41,7 @@ public class MissionItem : MonoBehaviour
 	{
 		this.s_mission = mainMission;
 		this.i_LinkType = mainMission.link;
+		this.b_Done = false;
 		// Each status sets every button explicitly, since pooled or reused items may carry state
 		// from a previous mission.
 		switch ((enum_MissionStatus)mission.s)
@@ -71,7 +72,7 @@ public class MissionItem : MonoBehaviour
 			break;
 		case enum_MissionStatus.STATUS_已完成:
 			this.button_MissionRecieve.SetActive(false);
-			// b_Done is only ever set here, so ButtonDown claims a reward only for completed
+			// b_Done is only ever set true here, so ButtonDown claims a reward only for completed
 			// missions.
 			this.b_Done = true;
 			this.m_MissionGo.SetActive(false);
