@@ -110,9 +110,9 @@ public class NetworkPlayerBufferManager : BufferManager
                 m_PlayerNetWork.b_PlayerControl = false;
                 rigidbody.velocity = Vector3.zero;
                 // Only one saved mass exists per player. If freeze and water bubble overlap, the
-                // second one saves the 100000 mass, and whichever ends last restores that value
-                // instead of the real mass.
-                f_mass = rigidbody.mass;
+                // mass is saved only while the player is not already held by the large mass.
+                if (rigidbody.mass < 100000.0f)
+                    f_mass = rigidbody.mass;
                 // The very large mass makes collisions and impulses leave the frozen player in
                 // place. DeBuffer restores the mass saved just above.
                 rigidbody.mass = 100000.0f;
@@ -158,7 +158,8 @@ public class NetworkPlayerBufferManager : BufferManager
                 m_PlayerNetWork.m_Animation.AnimationPlaySpeed(0);
                 m_PlayerNetWork.b_PlayerControl = false;
                 rigidbody.velocity = Vector3.zero;
-                f_mass = rigidbody.mass;
+                if (rigidbody.mass < 100000.0f)
+                    f_mass = rigidbody.mass;
                 rigidbody.mass = 100000.0f;
                 break;
             case enum_CharaterBufferType.隐形:
