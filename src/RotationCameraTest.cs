@@ -64,7 +64,8 @@ public class RotationCameraTest : MonoBehaviour
 			
 			// GetMinLevel is indexed by the child's own position, so the child order under
 			// m_Target must match that level table.
-			if(cls_PlayerData.GetPlayerData().GetMyAnimal().grade < m_hallPlayerSelect[i].GetMinLevel()[i])
+			if(cls_PlayerData.GetPlayerData() != null && cls_PlayerData.GetPlayerData().GetMyAnimal() != null
+				&& cls_PlayerData.GetPlayerData().GetMyAnimal().grade < m_hallPlayerSelect[i].GetMinLevel()[i])
 			{
 				m_hallPlayerSelect[i].transform.Find("name/LabelName").GetComponent<UILabel>().text = m_hallPlayerSelect[i].GetMinLevel()[i]+"级解锁";
 				string str = string.Empty;
@@ -127,7 +128,7 @@ public class RotationCameraTest : MonoBehaviour
         float distance = targetXZ.magnitude;
         // Setting start and target to the same point leaves Update's tween idle until BeginTween
         // picks a different character.
-        transform.position = vec_StartPosition = vec_TargetPosition = choiceNormalize * distance + new Vector3(0, transform.position.y, 0);
+        transform.position = vec_StartPosition = vec_TargetPosition = choiceNormalize * distance + new Vector3(m_Target.position.x, transform.position.y, m_Target.position.z);
         transform.LookAt(m_Target);
     }
 
@@ -145,7 +146,7 @@ public class RotationCameraTest : MonoBehaviour
             Vector3 diffVector = transform.position - m_Target.position;
             Vector3 targetXZ = new Vector3(diffVector.x, 0, diffVector.z);
             float distance = targetXZ.magnitude;
-            vec_TargetPosition = targetVectorNormalize * distance + new Vector3(0, transform.position.y, 0);
+            vec_TargetPosition = targetVectorNormalize * distance + new Vector3(m_Target.position.x, transform.position.y, m_Target.position.z);
 
             vec_StartPosition = transform.position;
             // Choosing the character already faced starts no tween.
