@@ -1415,9 +1415,16 @@ public class ShopUI : MonoBehaviour
 		else{
 			MSG_ShoppingList msg_CommodityList = null;
 			msg_CommodityList = JsonReader.Deserialize<MSG_ShoppingList>(GlobalController.GetThis().s_ShopDataPreload);
+			if (msg_CommodityList != null && msg_CommodityList.equipList != null) {
+				equipList = msg_CommodityList.equipList;
+			} else {
+				equipList = new int[4][];
+				for (int i = 0; i < equipList.Length; i++) {
+					equipList[i] = new int[8];
+				}
+			}
 			if (msg_CommodityList != null && msg_CommodityList.list != null && msg_CommodityList.list.Count > 0) {
 				shopCommodityList = msg_CommodityList.list;
-				equipList = msg_CommodityList.equipList;
 				for (int i = 0; i < msg_CommodityList.list.Count; i++) {
 					tempHashTable.Add (msg_CommodityList.list [i].propId, msg_CommodityList.list [i]);
 				}
