@@ -299,7 +299,7 @@ public class ShopUIItemButton : MonoBehaviour {
 			if (pointIndex == -1) {
 				Destroy(m_EquipOrUnEquipLabel.transform.parent.gameObject);
 			}
-			else if(shopUI.GetMyEquip()!= null && shopUI.GetMyEquip().equips[pointIndex] == equipment.propId)
+			else if(pointIndex != 100 && shopUI.GetMyEquip()!= null && shopUI.GetMyEquip().equips[pointIndex] == equipment.propId)
 			{
 				switch (GlobalController.current_Language) {
 				case Language.CN:
@@ -311,7 +311,7 @@ public class ShopUIItemButton : MonoBehaviour {
 				}
 				m_EquipOrUnEquipLabel.GetComponent<UILabel>().text = str_the;
 			}
-			else if(shopUI.GetMyEquip()!= null && shopUI.GetMyEquip().equips[pointIndex] != equipment.propId)
+			else if(pointIndex != 100 && shopUI.GetMyEquip()!= null && shopUI.GetMyEquip().equips[pointIndex] != equipment.propId)
 			{
 				switch (GlobalController.current_Language) {
 				case Language.CN:
@@ -592,7 +592,7 @@ public class ShopUIItemButton : MonoBehaviour {
 				
 			}else if(cls_PlayerData.GetPlayerData().GetMyAnimal().grade < m_Equipment.useGrade){
 				cls_ObjectCClass.ShowMessageBox(0, string.Empty, "您只有达到"+m_Equipment.useGrade+"级才能穿上此装备", "确定", string.Empty, string.Empty, string.Empty);
-			}else if (shopUI.current_PointEquipment != null){
+			}else if (shopUI.current_PointEquipment != null && equipList != null && pointIndex != 100){
 				// For a non-zero propId, a preview that differs from the saved slot is zeroed so
 				// the try-on below puts this item on. A preview that matches the saved item is
 				// toggled back to the default.
