@@ -78,8 +78,9 @@ public class SinglePlayerBufferManager : BufferManager {
                 rigidbody.velocity = Vector3.zero;               
 
                 // A huge mass keeps a frozen player from being pushed; the earlier mass is kept in
-                // one field, so two overlapping freezes restore the value seen by the second.
-                f_mass = rigidbody.mass;
+                // one field, saved only while the player is not already held by the large mass.
+                if (rigidbody.mass < 100000)
+                    f_mass = rigidbody.mass;
                 rigidbody.mass = 100000;
 
                 break;
@@ -123,6 +124,7 @@ public class SinglePlayerBufferManager : BufferManager {
             case enum_CharaterBufferType.冰冻:
                 m_Player.b_PlayerControl = true;
                 rigidbody.velocity = buffer.vec_BufferParam3;
+                m_Player.m_Animation.AnimationPlaySpeed(m_Player.f_TempAnimationPlaySpeed);
 
 				rigidbody.mass = f_mass;
 
