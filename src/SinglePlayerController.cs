@@ -400,6 +400,7 @@ public class SinglePlayerController : cls_Player
 			// Thresholds are scanned in order and the scan stops at the first one not exceeded, so
 			// the speed list must be ascending. With speeds {3,6,9} and a velocity of 7,
 			// i_SpeedLevel becomes 2.
+			i_SpeedLevel = 0;
 			for(int i = 0; i < f_FoodsTiltLevelSpeed.Length; i++)
 			{
 				if(rigidbody.velocity.magnitude > f_FoodsTiltLevelSpeed[i])
