@@ -8,6 +8,7 @@ public class TimeBombController : cls_Prop
     public float f_LastTime = 5.0f;                 //时间炸弹持续时间
     public float f_BufferTime = 2.0f;               //时间炸弹动画播放时间
     public float f_AttackRange = 7.0f;              //时间炸弹攻击范围
+    private bool b_Exploded = false;
 
     void Start()
     {
@@ -31,15 +32,18 @@ public class TimeBombController : cls_Prop
             go_temp.transform.position = transform.position;
             Destroy(go_temp, f_BufferTime);
             // Destroying the bomb runs OnDestroy, which applies the blast.
+            b_Exploded = true;
             Destroy(gameObject);
         }
     }
     /// <summary>
-    /// The blast lives here, so it also fires whenever the bomb is destroyed for any other reason,
-    /// including scene unload.
+    /// The blast lives here and fires only when the timer has run out, not when the bomb is
+    /// destroyed for any other reason, such as scene unload.
     /// </summary>
     private void OnDestroy()
     {
+        if (!b_Exploded)
+            return;
         GameObject go_temp = AssetLoadManager.GetThis().InstantiateObject("Pr_Bomb_Effect");
         go_temp.transform.position = transform.position;
         go_temp.transform.localScale *= 1.5f;
