@@ -98,11 +98,14 @@ public class TodayReword : MonoBehaviour
                 {
                     MSG_Commodity prop = dir_PropList[animalDailyActive.rList[i].missionPropAward[0].propId] as MSG_Commodity;
                     // ShowModel returns null for fish, emote and unknown show types, or when the
-                    // prefab is missing, and the parenting line below then throws.
+                    // prefab is missing, so the model is only placed when one was built.
                     propModel = ShowModel(prop);
-                    propModel.transform.parent = rewordPoints[i].transform;
-                    propModel.transform.localScale = Vector3.one;
-                    propModel.transform.localPosition = Vector3.zero;
+                    if (propModel != null)
+                    {
+                        propModel.transform.parent = rewordPoints[i].transform;
+                        propModel.transform.localScale = Vector3.one;
+                        propModel.transform.localPosition = Vector3.zero;
+                    }
                     propLabel = animalDailyActive.rList[i].missionPropAward[0].propNum + "X";
                 }
                 else Debug.Log("显示每日登录道具列表中没有有这个道具");
