@@ -227,6 +227,8 @@ public class UI_GameResultPlayerInfo : MonoBehaviour
         label_score.text = ((int)f_currentShowScore).ToString();
         label_ex.text = ((int)f_currentShowExp).ToString();
         label_Coin.text = ((int)f_currentShowCoin).ToString();
+
+        UpdateShowExp();
     }
 
     private void MutiPlayUpdate()

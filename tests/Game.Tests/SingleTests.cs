@@ -219,7 +219,7 @@ public class SingleTests : GameTest
 		Assert.Equal("99", info.label_WorldRecord.text);
 		Assert.Equal("60", info.label_ex.text);
 		Assert.Equal("50", info.label_Coin.text);
-		Assert.Equal("0/40", finish.myExpLabel1.text);
+		Assert.Equal("20/110", finish.myExpLabel1.text);
 		Assert.True(info.go_LevelUp.activeSelf);
 		Assert.False(GameObject.Find("UI_SinglePlay"));
 
