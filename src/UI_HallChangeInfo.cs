@@ -139,9 +139,10 @@ public class UI_HallChangeInfo : MonoBehaviour
         // Head sprite names are numbered from 1 while headImageId counts from 0.
         sprite_head.spriteName = ImageName.ImageName_HeadIcon + (animal.headImageId + 1);
 
-        // GameObject.Find returns null when the hall is absent, and .transform then throws before
-        // the null check runs.
-        HallManager hall = GameObject.Find("HallManager").transform.GetComponent<HallManager>();
+        // GameObject.Find returns null when the hall is absent, and the hall update is then
+        // skipped.
+        GameObject hallGO = GameObject.Find("HallManager");
+        HallManager hall = hallGO != null ? hallGO.GetComponent<HallManager>() : null;
         if (hall != null)
         {
             hall.m_headSprite.spriteName = ImageName.ImageName_HeadIcon + (cls_PlayerData.GetPlayerData().GetMyAnimal().headImageId + 1);
