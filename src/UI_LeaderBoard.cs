@@ -88,7 +88,7 @@ public class UI_LeaderBoard : MonoBehaviour
 
     /// <summary>
     /// Server reply handler: replaces any cached list of the same type, then redraws whatever
-    /// checkbox is current, which may differ from the type that just arrived.
+    /// checkbox is current if its list is cached, which may differ from the type that just arrived.
     /// </summary>
     public void ShowLeaderBoardList(MGS_RankDataList ranklist)
     {
@@ -100,7 +100,7 @@ public class UI_LeaderBoard : MonoBehaviour
 
         leaderBoradHT.Add(ranklist.t, ranklist);
 
-        ShowLeaderBoardList(currentActiveCheckBox);
+        if (leaderBoradHT.Contains(currentActiveCheckBox)) { ShowLeaderBoardList(currentActiveCheckBox); }
     }
 
 
