@@ -458,13 +458,14 @@ public class cls_MainCamera : MonoBehaviour {
 	void TweenCamera ()
 	{
 		f_TweeningTime+=Time.deltaTime;
-		// Stops only on exact equality; t*0.7 reaches 1 after about 1.43 seconds, and Lerp clamps
-		// there, so the positions then match.
-		if(transform.position!=vec_TargetPosition)
+		// Stops once t*0.7 reaches 1, after about 1.43 seconds; Lerp clamps there, so the final
+		// values match the targets. Only a locked camera takes the position as a world value.
+		transform.eulerAngles = Vector3.Lerp(vec_StartEuler,vec_TargetEuler,f_TweeningTime*0.7f);
+		if(b_LockTheCamera)
 		{
-			transform.eulerAngles = Vector3.Lerp(vec_StartEuler,vec_TargetEuler,f_TweeningTime*0.7f);
 			transform.position=Vector3.Lerp(vec_StartPosition,vec_TargetPosition,f_TweeningTime*0.7f);	 
-		}else
+		}
+		if(f_TweeningTime*0.7f>=1)
 		{
 			b_Tweening=false;
 		}
