@@ -113,9 +113,9 @@ public class cls_Player : MonoBehaviour {
 	//控制方式选择与对应功能
 	protected void ControlCommand() {
 
-		// GetKey is true every frame the key is held, so holding V flips between JoyStick and
-		// Keyboard each frame.
-		if (Input.GetKey(KeyCode.V)){									//输入V，变更控制方式
+		// GetKeyDown is true only on the frame V is pressed, so each press switches once between
+		// JoyStick and Keyboard.
+		if (Input.GetKeyDown(KeyCode.V)){									//输入V，变更控制方式
 			if (m_ControlWay == enum_ControlWay.JoyStick) {
 				JoyStickController.SetJoyStickEnable(false);
 				m_ControlWay = enum_ControlWay.Keyboard;
