@@ -9,9 +9,12 @@ public class cls_ShowNameLabel : MonoBehaviour {
 
 	void LateUpdate () {
 
-		// The frame skip applies only when no main camera exists, and the next line still reads
-		// the camera then.
+		// The frame skip applies only when no main camera exists, and without a camera nothing
+		// is updated.
 		if (Camera.mainCamera == null && Time.frameCount%5 != 0) {
+			return;
+		}
+		if (Camera.mainCamera == null) {
 			return;
 		}
 		float l_f_distance = Vector3.Distance(Camera.mainCamera.transform.position,transform.position);
