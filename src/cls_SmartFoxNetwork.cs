@@ -1370,13 +1370,16 @@ public class cls_SmartFoxNetwork : MonoBehaviour {
 		if(socketMessageAL != null && socketMessageAL.Count > 0){
 			lock(socketmessagesLocker){
 				// 循环读取还未处理的消息
-				PlatFormMsg platMsg = (PlatFormMsg)socketMessageAL[0];
-				try{
-					AnalyzeMessage(platMsg);
-				}catch(Exception e){
-					Debug.LogError(e.ToString ());
-				}finally{
-					socketMessageAL.RemoveAt(0);
+				int pendingCount = socketMessageAL.Count;
+				for(int n = 0 ; n < pendingCount && socketMessageAL.Count > 0 ; ++ n){
+					PlatFormMsg platMsg = (PlatFormMsg)socketMessageAL[0];
+					try{
+						AnalyzeMessage(platMsg);
+					}catch(Exception e){
+						Debug.LogError(e.ToString ());
+					}finally{
+						socketMessageAL.RemoveAt(0);
+					}
 				}
 			}
 		}
