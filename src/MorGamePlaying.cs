@@ -110,7 +110,7 @@ public class MorGamePlaying : MonoBehaviour {
 			// Channels with a weight of 0 are skipped, so their current value is left as it is.
 			if(m_Mor.f_ChanPercent[i]!=0)
 			{
-				mor.SetPercent(i,percent*m_Mor.f_ChanPercent[i]);
+				mor.SetPercent(m_Mor.i_Chan[i],percent*m_Mor.f_ChanPercent[i]);
 			}
 		}
 	}
