@@ -210,6 +210,8 @@ public class MatchTests : MatchTest
 		GameObject bomb = Place(enum_Prop_ID.bomb_AuthKit_TimeBomb, 1, 3);
 		Engine.Run(1.5f);
 		Assert.Equal("4", bomb.GetComponent<TimeBombController>().LabelTime.text);
+		GameObject early = Place(enum_Prop_ID.bomb_AuthKit_TimeBomb, 2, 3);
+		Object.Destroy(early);	// taken away before its time, as when the match ends
 		Engine.Run(5f);
 		Assert.False(bomb);
 		Assert.Equal("-3.00,0.00,400.00", Sent("832").Single());
@@ -558,6 +560,7 @@ public class MatchTests : MatchTest
 		Enter();
 		Deliver("5", "501", new MSG_Chat { flag = (int)enum_ChatFlag.房间公聊, id = Bear, srcName = "Bear", msg = cls_Base64.EncodeBase64("hello") });
 		Assert.Equal("hello", P(Bear).m_ChatLabel.text);
+		Assert.Equal("[ff0000]Bear:[-]hello", Text(TalkingManager.GetTalkingManager().m_TalkingListGridGO.GetComponentsInChildren<ChatItem>(true).Last().m_chatLabel));
 		Engine.Run(3.05f);
 		Assert.Equal("", P(Bear).m_ChatLabel.text);
 	}
