@@ -68,9 +68,15 @@ public abstract class MatchTest : GameTest
 	// ---------------------------------------------------------------- messages and players
 
 	/// <summary>Pushes a server message and runs frames until the game has handled it.</summary>
+	/// <summary>The client's queue of received messages, handled in FixedUpdate.</summary>
+	protected static ArrayList Queue()
+	{
+		return (ArrayList)typeof(cls_SmartFoxNetwork).GetField("socketMessageAL", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cls_SmartFoxNetwork.GetSmartFoxNetwork());
+	}
+
 	protected void Deliver(string module, string action, object msg)
 	{
-		ArrayList queue = (ArrayList)typeof(cls_SmartFoxNetwork).GetField("socketMessageAL", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cls_SmartFoxNetwork.GetSmartFoxNetwork());
+		ArrayList queue = Queue();
 		server.Push(module, action, msg as string ?? JsonWriter.Serialize(msg));
 		for (int i = 0; i < 2000 && queue.Count == 0; i++) Thread.Sleep(1);
 		while (queue.Count > 0) Engine.Step();

@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Threading;
+using JsonFx.Json;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +59,18 @@ public class MatchTests : MatchTest
 		Assert.Equal(x, P(Bear).transform.position.x, 2);
 
 		Deliver8("813", new MSG_CameraControl { id = Bear, ag = 90 });
+		Assert.Equal(90, P(Bear).GetLevelDirection().eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void MessagesArrivingTogetherAreAllHandledInTheNextFrame()
+	{
+		Enter();
+		server.Push("8", "813", JsonWriter.Serialize(new MSG_CameraControl { id = Bear, ag = 45 }));
+		server.Push("8", "813", JsonWriter.Serialize(new MSG_CameraControl { id = Bear, ag = 90 }));
+		for (int i = 0; i < 2000 && Queue().Count < 2; i++) Thread.Sleep(1);
+		Engine.Step();
+		Assert.Empty(Queue());
 		Assert.Equal(90, P(Bear).GetLevelDirection().eulerAngles.y, 1);
 	}
 
