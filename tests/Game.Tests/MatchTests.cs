@@ -46,6 +46,19 @@ public class MatchTests : MatchTest
 		Assert.Equal(3, Sent("802").Length);
 	}
 
+	[Fact]
+	public void HoldingVSwitchesToTheKeyboardOnce()
+	{
+		Enter();
+		Input.SetKey(KeyCode.V, true);
+		Engine.Step();
+		Engine.Step();
+		Input.SetKey(KeyCode.V, false);
+		Input.SetKey(KeyCode.W, true);
+		Engine.Step();
+		Assert.Equal(enum_CONTROLLER_Direct.Control_上, P(Me).m_CurrentControlDirect);
+	}
+
 	[Theory]
 	[InlineData(20f, 20f)]	// far: snaps there at once
 	[InlineData(4f, 3.04f)]	// near: one frame of 25 towards it, the rest over 0.5 s
