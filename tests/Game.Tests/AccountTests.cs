@@ -1,4 +1,4 @@
-// Account and connection jobs (issue 8): login screen, connection, heartbeat, the hall's account and
+// Account and connection jobs: login screen, connection, heartbeat, the hall's account and
 // profile screens, settings, feedback, downloads and quit, each run from its button or server message.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Hall jobs (issue 9): entering the hall, choosing a character, the daily reward, missions, the
+// Hall jobs: entering the hall, choosing a character, the daily reward, missions, the
 // leaderboard, star challenges, the hall guide and the teaching mode.
 using System.IO;
 using System.Linq;

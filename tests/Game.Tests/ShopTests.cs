@@ -1,4 +1,4 @@
-// Shop jobs (issue 10): open and browse, try on, buy one, buy what is worn, top-up, equip and leave,
+// Shop jobs: open and browse, try on, buy one, buy what is worn, top-up, equip and leave,
 // use an item. Each starts at the game's own handler; the server stand-in gets the replies.
 using System;
 using System.IO;
