@@ -51,11 +51,11 @@ public class HallSingleLevelItem : MonoBehaviour
 			{
 				GlobalController.GetThis().m_TechingInfo.b_AskToInControlGuide = true;
 				GlobalController.GetThis().SaveTechingInfo();
-				GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
+				GameObject guideBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
 				// Both answers reach this item by method name: confirm loads the guide level, skip
 				// shows a hint whose button calls LoadLevel again, which now passes the saved
 				// flag.
-				gameObject.GetComponent<UI_YesOrNoMessageBox>().Init2("这是你第一次进入吃金币游戏，是否需要进入新手引导了解基本操作？", base.gameObject, "LoadControllerTechingLevel", base.gameObject, "ShowTechingDetail", "确定", "跳过");
+				guideBox.GetComponent<UI_YesOrNoMessageBox>().Init2("这是你第一次进入吃金币游戏，是否需要进入新手引导了解基本操作？", base.gameObject, "LoadControllerTechingLevel", base.gameObject, "ShowTechingDetail", "确定", "跳过");
 			}
 			else
 			{
@@ -63,8 +63,7 @@ public class HallSingleLevelItem : MonoBehaviour
 				// guide step instead of entering any level.
 				if (GlobalController.m_CurrentGameSettings.b_NewPlayerMention && (GlobalController.m_CurrentGameSettings.i_NewGuideStep == 100 || GlobalController.m_CurrentGameSettings.i_NewGuideStep == 107))
 				{
-					UnityEngine.Component component = HallManager.shareInstance;
-                    component.GetComponent<UI_HallNewGuideManager>().ShowStep(GlobalController.m_CurrentGameSettings.i_NewGuideStep);
+					HallManager.shareInstance.GetComponent<UI_HallNewGuideManager>().ShowStep(GlobalController.m_CurrentGameSettings.i_NewGuideStep);
 				}
 				else
 				{
@@ -103,13 +102,13 @@ public class HallSingleLevelItem : MonoBehaviour
 			{
 				if (HallGameBeginManger.CompareLevelIsLock(1, false))
 				{
-					GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
-					gameObject2.GetComponent<UI_YesOrNoMessageBox>().Init(this.s_LockedText, base.gameObject, "SendMessageToUnlockedThisLevel", null, string.Empty);
+					GameObject unlockBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
+					unlockBox.GetComponent<UI_YesOrNoMessageBox>().Init(this.s_LockedText, base.gameObject, "SendMessageToUnlockedThisLevel", null, string.Empty);
 				}
 				else
 				{
-					GameObject gameObject3 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
-					gameObject3.GetComponent<UI_SystemMessgeBox>().SetMessageBox("系统提示", "你需要开启多人模式下的叠叠乐模式才可以开启。", string.Empty, string.Empty);
+					GameObject messageBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
+					messageBox.GetComponent<UI_SystemMessgeBox>().SetMessageBox("系统提示", "你需要开启多人模式下的叠叠乐模式才可以开启。", string.Empty, string.Empty);
 				}
 			}
 			else
@@ -118,13 +117,13 @@ public class HallSingleLevelItem : MonoBehaviour
 				// orders start at 1, e.g. order 3 checks the true level of index 1 plus 1.
 				if (HallGameBeginManger.CompareLevelIsLock(HallGameBeginManger.GetTruelyLevel(this.i_Order - 2) + 1, true))
 				{
-					GameObject gameObject4 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
-					gameObject4.GetComponent<UI_YesOrNoMessageBox>().Init(this.s_LockedText, base.gameObject, "SendMessageToUnlockedThisLevel", null, string.Empty);
+					GameObject unlockBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
+					unlockBox.GetComponent<UI_YesOrNoMessageBox>().Init(this.s_LockedText, base.gameObject, "SendMessageToUnlockedThisLevel", null, string.Empty);
 				}
 				else
 				{
-					GameObject gameObject5 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
-					gameObject5.GetComponent<UI_SystemMessgeBox>().SetMessageBox("系统提示", "必须先解锁上一个关卡", string.Empty, string.Empty);
+					GameObject messageBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
+					messageBox.GetComponent<UI_SystemMessgeBox>().SetMessageBox("系统提示", "必须先解锁上一个关卡", string.Empty, string.Empty);
 				}
 			}
 		}
@@ -141,8 +140,8 @@ public class HallSingleLevelItem : MonoBehaviour
 
 	public void ShowTechingDetail()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
-		gameObject.GetComponent<UI_SystemMessgeBox>().SetMessageBox("提示", "行走控制教程可以在主界面的教程按钮内查看。", base.gameObject, "LoadLevel");
+		GameObject messageBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
+		messageBox.GetComponent<UI_SystemMessgeBox>().SetMessageBox("提示", "行走控制教程可以在主界面的教程按钮内查看。", base.gameObject, "LoadLevel");
 	}
 
 	public void LoadControllerTechingLevel()

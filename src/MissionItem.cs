@@ -111,36 +111,36 @@ public class MissionItem : MonoBehaviour
 		}
 		// Description holds either plain text or "title|content"; three or more parts leave both
 		// labels as they were.
-		string[] array = mainMission.missionDescrib.Split(new char[]
+		string[] parts = mainMission.missionDescrib.Split(new char[]
 		{
 			'|'
 		});
-		if (array.Length == 1)
+		if (parts.Length == 1)
 		{
 			this.label_ContentTitle.text = string.Empty;
 			this.m_MissionContent.GetComponent<UILabel>().text = mainMission.missionDescrib;
 		}
 		else
 		{
-			if (array.Length == 2)
+			if (parts.Length == 2)
 			{
-				this.label_ContentTitle.text = array[0];
-				this.m_MissionContent.GetComponent<UILabel>().text = array[1];
+				this.label_ContentTitle.text = parts[0];
+				this.m_MissionContent.GetComponent<UILabel>().text = parts[1];
 			}
 		}
-		string text = string.Empty;
+		string rewardText = string.Empty;
 		if (mainMission.type != 3)
 		{
 			// When mg is 1 rewards scale with the player's grade, e.g. exp 10 at grade 5 shows 50.
 			if (mainMission.missionRewards.mg == 1)
 			{
-				text = "经验：" + mainMission.missionRewards.exp * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
-				text = text + "\n金钱：" + mainMission.missionRewards.jb * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
+				rewardText = "经验：" + mainMission.missionRewards.exp * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
+				rewardText = rewardText + "\n金钱：" + mainMission.missionRewards.jb * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
 			}
 			else
 			{
-				text = "经验：" + mainMission.missionRewards.exp;
-				text = text + "\n金钱：" + mainMission.missionRewards.jb;
+				rewardText = "经验：" + mainMission.missionRewards.exp;
+				rewardText = rewardText + "\n金钱：" + mainMission.missionRewards.jb;
 			}
 		}
 		else
@@ -149,22 +149,22 @@ public class MissionItem : MonoBehaviour
 			// by newlines with no leading blank line.
 			if (mainMission.missionRewards.yb != 0)
 			{
-				text = text + "熊猫币:" + mainMission.missionRewards.yb + "个";
+				rewardText = rewardText + "熊猫币:" + mainMission.missionRewards.yb + "个";
 			}
 			for (int i = 0; i < mainMission.missionRewards.missionPropAward.Count; i++)
 			{
-				if (text != string.Empty)
+				if (rewardText != string.Empty)
 				{
-					text += "\n";
+					rewardText += "\n";
 				}
 				// Throws if a prop id is missing from the shop table, since the lookup result is
 				// cast and dereferenced.
-				text += ((MSG_Commodity)ShopUI.GetShopPropHashTable()[mainMission.missionRewards.missionPropAward[i].propId]).propName;
+				rewardText += ((MSG_Commodity)ShopUI.GetShopPropHashTable()[mainMission.missionRewards.missionPropAward[i].propId]).propName;
 			}
 		}
 		// Set last, so an exception above leaves the previous id in place.
 		this.i_MissionId = mainMission.missionId;
-		this.m_MissionReward1.GetComponent<UILabel>().text = text;
+		this.m_MissionReward1.GetComponent<UILabel>().text = rewardText;
 	}
 
 	public void ButtonDown()
@@ -181,44 +181,44 @@ public class MissionItem : MonoBehaviour
 			// panel closes.
 			UICamera.ResetEnableCamera();
 			UICamera.ReturnBackUICameraEX();
-			HallManager component = GameObject.Find("HallManager").GetComponent<HallManager>();
+			HallManager hall = GameObject.Find("HallManager").GetComponent<HallManager>();
 			// Link types: 1 to 5 open hall sections, 13 to 20 request server levels, 21 to 25 join
 			// rooms, 31 to 33 load local levels, 400 and 500 restart the new-player guide at a
 			// step.
 			switch (this.i_LinkType)
 			{
 			case 1:
-				component.InitGameHall();
+				hall.InitGameHall();
 				HallManager.i_HallGameMode = 1;
-				component.GameBegin();
+				hall.GameBegin();
 				// Destroys the whole panel root, closing the mission window along with this item.
 				UnityEngine.Object.Destroy(base.transform.root.gameObject);
 				break;
 			case 2:
-				component.InitGameHall();
+				hall.InitGameHall();
 				HallManager.i_HallGameMode = 2;
-				component.GameBegin();
+				hall.GameBegin();
 				UnityEngine.Object.Destroy(base.transform.root.gameObject);
 				break;
 			case 3:
-				component.InitGameHall();
+				hall.InitGameHall();
 				// Case 3 keeps the panel open and switches it to the tutorial tab.
 				GameObject.Find("UI_Hall_Mission").GetComponent<HallMissionManager>().TechMission.GetComponent<UICheckbox>().isChecked = true;
 				break;
 			case 4:
-				component.InitGameHall();
+				hall.InitGameHall();
 				{
-					TalkingManager component2 = GameObject.Find("UI_talking").GetComponent<TalkingManager>();
-					if (component2)
+					TalkingManager talking = GameObject.Find("UI_talking").GetComponent<TalkingManager>();
+					if (talking)
 					{
-						component2.ShowWorldTalkingUI();
-						component2.ShowFriendUI();
+						talking.ShowWorldTalkingUI();
+						talking.ShowFriendUI();
 					}
 				}
 				UnityEngine.Object.Destroy(base.transform.root.gameObject);
 				break;
 			case 5:
-				component.InitGameHall();
+				hall.InitGameHall();
 				UnityEngine.Object.Destroy(base.transform.root.gameObject);
 				break;
 			case 13:
@@ -278,14 +278,14 @@ public class MissionItem : MonoBehaviour
 				// step 60.
 				GlobalController.m_CurrentGameSettings.b_NewPlayerMention = true;
 				GlobalController.m_CurrentGameSettings.i_NewGuideStep = 60;
-				component.InitGameHall();
+				hall.InitGameHall();
 				UnityEngine.Object.Destroy(base.transform.root.gameObject);
 				break;
 			case 500:
 				Debug.Log("500");
 				GlobalController.m_CurrentGameSettings.b_NewPlayerMention = true;
 				GlobalController.m_CurrentGameSettings.i_NewGuideStep = 50;
-				component.InitGameHall();
+				hall.InitGameHall();
 				UnityEngine.Object.Destroy(base.transform.root.gameObject);
 				break;
 			}
@@ -307,46 +307,46 @@ public class MissionItem : MonoBehaviour
 		this.m_SpriteDone.SetActive(true);
 		// Destroying the get button stops a second claim from this item.
 		UnityEngine.Object.Destroy(this.m_MissionGet);
-		string text = string.Empty;
+		string rewardText = string.Empty;
 		if (this.s_mission.type != 3)
 		{
 			if (this.s_mission.missionRewards.mg == 1)
 			{
-				text = "经验：" + this.s_mission.missionRewards.exp * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
-				text = text + "\n金钱：" + this.s_mission.missionRewards.jb * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
+				rewardText = "经验：" + this.s_mission.missionRewards.exp * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
+				rewardText = rewardText + "\n金钱：" + this.s_mission.missionRewards.jb * cls_PlayerData.GetPlayerData().GetMyAnimal().grade;
 			}
 			else
 			{
-				text = "经验：" + this.s_mission.missionRewards.exp;
-				text = text + "\n金钱：" + this.s_mission.missionRewards.jb;
+				rewardText = "经验：" + this.s_mission.missionRewards.exp;
+				rewardText = rewardText + "\n金钱：" + this.s_mission.missionRewards.jb;
 			}
 		}
 		else
 		{
 			if (this.s_mission.missionRewards.yb != 0)
 			{
-				text = text + "熊猫币:" + this.s_mission.missionRewards.yb + "个";
+				rewardText = rewardText + "熊猫币:" + this.s_mission.missionRewards.yb + "个";
 			}
 			for (int i = 0; i < this.s_mission.missionRewards.missionPropAward.Count; i++)
 			{
-				if (text != string.Empty)
+				if (rewardText != string.Empty)
 				{
-					text += "\n";
+					rewardText += "\n";
 				}
-				text += ((MSG_Commodity)ShopUI.GetShopPropHashTable()[this.s_mission.missionRewards.missionPropAward[i].propId]).propName;
+				rewardText += ((MSG_Commodity)ShopUI.GetShopPropHashTable()[this.s_mission.missionRewards.missionPropAward[i].propId]).propName;
 			}
 		}
 		// The closing callback reopens the matching tab: chapter missions for type 4, achievements
 		// otherwise.
 		if (this.s_mission.type == 4)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
-			gameObject.GetComponent<UI_SystemMessgeBox>().SetMessageBox("领取成功", text, GameObject.Find("UI_Hall_Mission"), "ShowChapterMission");
+			GameObject messageBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
+			messageBox.GetComponent<UI_SystemMessgeBox>().SetMessageBox("领取成功", rewardText, GameObject.Find("UI_Hall_Mission"), "ShowChapterMission");
 		}
 		else
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
-			gameObject2.GetComponent<UI_SystemMessgeBox>().SetMessageBox("领取成功", text, GameObject.Find("UI_Hall_Mission"), "ShowAchievement");
+			GameObject messageBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_SystemMessageBox")) as GameObject;
+			messageBox.GetComponent<UI_SystemMessgeBox>().SetMessageBox("领取成功", rewardText, GameObject.Find("UI_Hall_Mission"), "ShowAchievement");
 		}
 	}
 
@@ -358,8 +358,8 @@ public class MissionItem : MonoBehaviour
 		// once.
 		if (!m_TechingInfo.b_DieDieLeFristIn)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
-			gameObject.GetComponent<UI_YesOrNoMessageBox>().Init("这是你第一次进入叠叠乐多人联网，是否需要进入新手引导了解规则？", base.gameObject, "JoinDeiDeiLeNewGuide", base.gameObject, "JoinRoom1");
+			GameObject guideBox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/UI_YesOrNoMessageBox")) as GameObject;
+			guideBox.GetComponent<UI_YesOrNoMessageBox>().Init("这是你第一次进入叠叠乐多人联网，是否需要进入新手引导了解规则？", base.gameObject, "JoinDeiDeiLeNewGuide", base.gameObject, "JoinRoom1");
 			m_TechingInfo.b_DieDieLeFristIn = true;
 			GlobalController.GetThis().SaveTechingInfo();
 		}
