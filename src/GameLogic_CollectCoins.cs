@@ -35,7 +35,7 @@ public	class GameLogic_CollectCoins : GameLogic_Single
 		{
 			InstantiateAnProp();
 		}
-		AssetLoadManager.GetThis().InstantiateProps(120,4.5f,0f,-7.6f);
+		AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Wing,4.5f,0f,-7.6f);
 		SingleModeManager.GetThis().m_UI.Show_Announcement(str1);
 		
 	}

@@ -126,8 +126,8 @@ public class Guide_Level91 : NewGuideManager
                 SingleModeManager.GetThis().m_UI.m_ShowSettingButton.SetActive(false);
                 // Coins are instantiated each time this step is entered; the backward step spawns
                 // another pair at the same spots.
-                go_Coin1 =(GameObject) AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
-                go_Coin2 =(GameObject) AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
+                go_Coin1 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
+                go_Coin2 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
 
                 m_UI.SetTextNewGuide("向前倾斜设备控制角色前进");
                 m_UI.go_ArrowForward.SetActive(true);
@@ -166,8 +166,8 @@ public class Guide_Level91 : NewGuideManager
             case Level91_NewGuideStep.弹出向后操作引导图:
                 m_UI.SetTextNewGuide("向后倾斜设备控制角色后退");
 
-                go_Coin1 = (GameObject)AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
-                go_Coin2 = (GameObject)AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
+                go_Coin1 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
+                go_Coin2 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
 
 
                 // Re-bases the origin so the backward distance is measured from where the forward

@@ -118,8 +118,8 @@ public class Guide_Level91 : NewGuideManager
                 {
                     SingleModeManager.GetThis().m_UI.m_ShowSettingButton.SetActive(false);
                     Debug.Log(vec3_Coin1 + string.Empty + vec3_Coin2);
-                    go_Coin1 = AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
-                    go_Coin2 = AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
+                    go_Coin1 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
+                    go_Coin2 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
                     this.m_UI.SetTextNewGuide("按住屏幕左下角向前推动摇杆控制角色前进");
                     this.m_UI.go_ArrowForward.SetActive(true);
                     this.m_UI.go_Pad.SetActive(true);
@@ -161,8 +161,8 @@ public class Guide_Level91 : NewGuideManager
                     this.m_UI.SetTextNewGuide("按住屏幕左下角向后推动摇杆控制角色后退");
                     // A fresh pair of coins with prop id 126 is spawned at the same two points for
                     // the backward run.
-                    go_Coin1 = AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
-                    go_Coin2 = AssetLoadManager.GetThis().InstantiateProps(126, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
+                    go_Coin1 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin1.x, vec3_Coin1.y, vec3_Coin1.z);
+                    go_Coin2 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Coin, vec3_Coin2.x, vec3_Coin2.y, vec3_Coin2.z);
                     this.m_Player.rigidbody.velocity = Vector3.zero;    // 速度归零
                     // Re-bases the distance check so the backward walk is measured from where the
                     // forward walk ended.

@@ -61,7 +61,7 @@ public class Guide_Level94 : NewGuideManager
 
                 // The first burger gets a guide arrow now; the second one gets its arrow in step
                 // 6.
-                go_Food1 = AssetLoadManager.GetThis().InstantiateProps(135, -8, 0, -3.1f);
+                go_Food1 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Hamburg_1, -8, 0, -3.1f);
                 go_Food1.AddComponent<FaceToCamera2>();
                 GameObject arrow1 = AssetLoadManager.GetThis().InstantiateObject("Pu_Arrow_03");
                 arrow1.transform.parent = go_Food1.transform;
@@ -69,7 +69,7 @@ public class Guide_Level94 : NewGuideManager
 				arrow1.transform.localScale=new Vector3(0.7f,0.7f,0.7f);
                 arrow1.transform.localEulerAngles = new Vector3(0, 0, 180);
 
-                go_Food2 = AssetLoadManager.GetThis().InstantiateProps(138, -6.6f, 0, 6.3f);
+                go_Food2 = AssetLoadManager.GetThis().InstantiateProps(enum_Prop_ID.prop_Hamburg_4, -6.6f, 0, 6.3f);
                 go_Food2.AddComponent<FaceToCamera2>();
                 break;
             case 4:
