@@ -9,11 +9,7 @@ public class cls_ShowNameLabel : MonoBehaviour {
 
 	void LateUpdate () {
 
-		// The frame skip applies only when no main camera exists, and without a camera nothing
-		// is updated.
-		if (Camera.mainCamera == null && Time.frameCount%5 != 0) {
-			return;
-		}
+		// Without a main camera nothing is updated.
 		if (Camera.mainCamera == null) {
 			return;
 		}
