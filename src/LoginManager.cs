@@ -41,7 +41,7 @@ public class LoginManager : MonoBehaviour
 		
 		if(www.error != null)
 		{
-			CancelInvoke("ConnectTimeOut");
+			cls_SmartFoxNetwork.GetSmartFoxNetwork().CancelInvoke("ConnectTimeOut");
 			cls_ObjectCClass.DestroyWaittingAlart();
 			VisitorLogin();
 		}
@@ -207,7 +207,7 @@ public class LoginManager : MonoBehaviour
 	private	void SaveNameAndPassWord()
 	{
 		string strFilePath = Application.persistentDataPath + "/NAndP";
-		string str = m_LableUserName.GetComponent<UILabel>().text + ";" + m_LableUserPassword.GetComponent<UILabel>().text;
+		string str = m_LableUserName.GetComponent<UILabel>().text + ";";
 		System.IO.File.WriteAllText(strFilePath,str);
 	}
 	

@@ -151,7 +151,7 @@ namespace GameServer
 			}
 		}
 
-		// Overrides a file served over HTTP (name as the game asks for it, e.g. "prop_9000.txt").
+		// Overrides a file served over HTTP (name as the game asks for it, e.g. "prop_9000.txt"); null answers 404.
 		public void SetFile(string name, string content)
 		{
 			lock (sync) files[name.TrimStart('/')] = content;
@@ -339,7 +339,7 @@ namespace GameServer
 			lock (sync) {
 				string content;
 				if (files.TryGetValue(name, out content))
-					return utf8.GetBytes(content);
+					return content == null ? null : utf8.GetBytes(content);
 			}
 			if (name.Length == 0 || name.Contains("/") || name.Contains("\\") || name.Contains(".."))
 				return null;

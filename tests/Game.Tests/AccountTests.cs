@@ -75,7 +75,7 @@ public class AccountTests : GameTest
 	}
 
 	[Fact]
-	public void AccountLoginSavesTheTypedPairAndReadsItBackNextStart()
+	public void AccountLoginSavesTheNameAndReadsItBackNextStart()
 	{
 		LoginManager login = OpenLogin();
 		Type(login.m_LableUserName, "bob");
@@ -84,9 +84,10 @@ public class AccountTests : GameTest
 		Wait(() => server.LastLoginName == "bob");
 
 		Assert.Equal("secret", server.LastLoginPassword);
+		Assert.DoesNotContain("secret", File.ReadAllText(Path.Combine(dataFolder, "NAndP")));
 		login = OpenLogin();
 		Assert.Equal("bob", login.m_LableUserName.GetComponent<UILabel>().text);
-		Assert.Equal("secret", login.m_LableUserPassword.GetComponent<UILabel>().text);
+		Assert.Equal("", login.m_LableUserPassword.GetComponent<UILabel>().text);
 	}
 
 	[Theory]
@@ -107,6 +108,17 @@ public class AccountTests : GameTest
 		}
 		else
 			Wait(() => Application.loadedLevelName == "hall");
+	}
+
+	[Fact]
+	public void AFailedVersionDownloadStopsTheConnectTimeoutAndLogsIn()
+	{
+		server.SetFile("gameVersion_9000.txt", null);
+		server.SetReply("6", "601");
+		OpenLogin();
+		Click("UI_Login/Button_Guest");
+		Wait(() => server.LastLoginName != null);
+		Assert.False(cls_SmartFoxNetwork.GetSmartFoxNetwork().IsInvoking("ConnectTimeOut"));
 	}
 
 	[Fact]
