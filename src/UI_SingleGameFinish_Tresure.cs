@@ -118,16 +118,16 @@ public class UI_SingleGameFinish_Tresure : MonoBehaviour
                     switch (i_CurType)
                     {
                         case 1:
-                            label_NorNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
-                            label_LegendNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_NorNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_LegendNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
                             break;
                         case 2:
-                            label_GoodNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
-                            label_NorNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_GoodNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_NorNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
                             break;
                         case 3:
-                            label_LegendNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
-                            label_GoodNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_LegendNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_GoodNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
                             break;
                         default:
                             break;
@@ -166,16 +166,16 @@ public class UI_SingleGameFinish_Tresure : MonoBehaviour
                     switch (i_CurType)
                     {
                         case 1:
-                            label_NorNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
-                            label_GoodNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_NorNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_GoodNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
                             break;
                         case 2:
-                            label_GoodNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
-                            label_LegendNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_GoodNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_LegendNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
                             break;
                         case 3:
-                            label_LegendNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
-                            label_NorNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_LegendNum.transform.parent.localScale += Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
+                            label_NorNum.transform.parent.localScale -= Vector3.one * (f_RotationAngel - f_CurRotationAngel) * (f_Scale / f_RotationAngel);
                             break;
                         default:
                             break;

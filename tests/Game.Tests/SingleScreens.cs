@@ -171,6 +171,7 @@ static class SingleScreens
 		Scenes.Wire(t);
 		Scenes.Button(p, "Button_Open", t.gameObject, "OpenTreasure");
 		Scenes.Button(p, "Button_Left", t.gameObject, "ShowLeft");
+		Scenes.Button(p, "Button_Right", t.gameObject, "ShowRight");
 		Scenes.Child(p, "UI_SystemMessgeBoxSpot");
 	}
 

@@ -422,8 +422,13 @@ public class SingleTests : GameTest
 		Assert.DoesNotContain(server.Received, r => r.Action == "1005");
 		One<UI_SystemMessgeBox>().transform.Find("Button_OK").SendMessage("OnClick");
 
+		Transform normal = carousel.label_NorNum.transform.parent, good = carousel.label_GoodNum.transform.parent;
+		float normalScale = normal.localScale.x, goodScale = good.localScale.x;
 		Click("UI_SingleGameFinish/Button_Left");
-		Engine.Run(1.2f);
+		Engine.Run(1.2f, 0.03f);
+		// each step grows the chest coming to the front by 50 and shrinks the one leaving by 50, the last frame's overshoot taken back
+		Assert.Equal(normalScale + 50, normal.localScale.x, 2);
+		Assert.Equal(goodScale - 50, good.localScale.x, 2);
 		Click("UI_SingleGameFinish/Button_Open");
 		Assert.Equal(new[] { "1" }, Sent("1005"));
 		Assert.True(Engine.RunUntil(() => Shown().Contains("宝箱奖励 10个金币"), 3), Log());
@@ -431,6 +436,11 @@ public class SingleTests : GameTest
 
 		server.Push("10", "1009", ((int)SRCode.宝箱个数不足).ToString());
 		Assert.True(Engine.RunUntil(() => Shown().Contains("该宝箱剩余个数不足"), 3), Log());
+		One<UI_SystemMessgeBox>().transform.Find("Button_OK").SendMessage("OnClick");
+		Click("UI_SingleGameFinish/Button_Right");
+		Engine.Run(1.2f, 0.03f);
+		Assert.Equal(normalScale, normal.localScale.x, 2);
+		Assert.Equal(goodScale, good.localScale.x, 2);
 	}
 
 	// ---------------------------------------------------------------- 6. pause and options
