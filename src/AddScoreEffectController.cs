@@ -49,6 +49,10 @@ public class AddScoreEffectController : MonoBehaviour {
 	{
 
 		f_Time -= Time.deltaTime;
+		if(state == 1)
+		{
+			this.transform.localPosition = Vector3.Lerp(vec3To, vec3From, f_Time / 0.5f);
+		}
 		if(f_Time<=0)
 		{
 			if(state == 0)

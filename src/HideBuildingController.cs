@@ -45,7 +45,7 @@ public class HideBuildingController : MonoBehaviour {
 			if(transform.renderer!=null){
 				// Reaching zero restores everything and destroys this component, so a later hide
 				// needs a fresh component.
-				this.renderer.material.shader=Shader.Find("ICar/VertexAlphaColorEX");
+				origMaterial.shader=Shader.Find("ICar/VertexAlphaColorEX");
 				transform.renderer.material= origMaterial;
 				transform.renderer.material.mainTexture=tex;			
 				Destroy(this);

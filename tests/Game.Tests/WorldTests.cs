@@ -203,6 +203,7 @@ public class WorldTests : GameTest
 		Func<string> state = () => go == null ? "gone" : !go.activeSelf ? "hidden" : effect == null ? "removed" : "running";
 		Engine.Run(seconds - 0.06f);
 		Assert.Equal("running", state());
+		if (effect is AddScoreEffectController) Assert.Equal(Vector3.zero, go.transform.localPosition);	// moved from Vector3.up to its target
 		Engine.Run(0.12f);
 		Assert.Equal(end, state());
 		// The flashing leaves its objects on shader 3.
@@ -376,6 +377,7 @@ public class WorldTests : GameTest
 		Assert.Same(own.mainTexture, building.renderer.material.mainTexture);
 		Engine.Run(0.24f);
 		Assert.Same(own, building.renderer.material);
+		Assert.Equal("ICar/VertexAlphaColorEX", own.shader.name);
 		Assert.Null(building.GetComponent<HideBuildingController>());
 		NoErrors();
 	}
