@@ -196,8 +196,7 @@ public class Guide_Level2 : NewGuideManager
                     else
                         Debug.LogError("New Guide Manager Not Found ! Info kmv . ");
 
-                    // Marks the new-player guide as done; only the tilt branch does this, the
-                    // stick branch does not.
+                    // Marks the new-player guide as done, as the stick branch does.
                     SingleModeManager.GetThis().GetGameLoginc().SetNewGuideDone(1);
                 }
                 else
@@ -484,6 +483,8 @@ public class Guide_Level2 : NewGuideManager
                         SingleModeManager.GetThis().m_UI.transform.parent.GetComponent<UI_HallNewGuideManager>().ShowStep(GlobalController.m_CurrentGameSettings.i_NewGuideStep);
                     else
                         Debug.LogError("New Guide Manager Not Found ! Info kmv . ");
+
+                    SingleModeManager.GetThis().GetGameLoginc().SetNewGuideDone(1);
                 }
                 else
                 {

@@ -516,11 +516,9 @@ public class NetWorkPlayingUI : MonoBehaviour
             m_GetRed.SetActive(true);
             m_headSprite.gameObject.SetActive(true);
             m_redHumburgName.GetComponent<UILabel>().text = m_LevelManager.hash_PlayerNames[id].ToString();
-            // The player lookup runs before the Contains check below, so id must be in both tables
-            // here.
-            m_headSprite.spriteName = ImageName.ImageName_HeadIcon + ((m_LevelManager.GetPlayerControl()[id] as PlayerController3).GetPlayerInfo().h + 1);
             if (m_LevelManager.GetPlayerControl().Contains(id))
             {
+                m_headSprite.spriteName = ImageName.ImageName_HeadIcon + ((m_LevelManager.GetPlayerControl()[id] as PlayerController3).GetPlayerInfo().h + 1);
                 go_redRing.SetActive(true);
                 go_redRing.transform.parent = (m_LevelManager.GetPlayerControl()[id] as PlayerController3).transform;
                 go_redRing.transform.localPosition = Vector3.zero;
